@@ -1,0 +1,13 @@
+using Microsoft.Maui.Graphics;
+using CommunityToolkit.Maui.Behaviors;
+using DrariNo.ViewModels.Search;
+using DrariNo.Views;
+using DrariNo.Core;
+using DrariNo.ViewModels;
+using DrariNo.Views.Lists;
+
+namespace DrariNo.Views.Search;
+
+public partial class ProductSearchView : ViewBase
+{
+}

@@ -1,0 +1,19 @@
+namespace DrariNo.ViewModels.Search
+{
+    /// <summary>
+    /// Unknown is 0, so an unset barcode type reads as Unknown rather than a concrete kind.
+    /// </summary>
+    public enum BarcodeTypes
+    {
+        Unknown,
+        QrCode,
+        FlatCode
+    }
+    public enum SearchStates
+    {
+        RecentSearches,
+        SearchSuggestions,
+        SearchSuggestionsEmpty,
+        ProductSearchResults
+    }
+}
