@@ -51,7 +51,9 @@ public sealed class MemberSeed
     public string CrcNumber { get; set; }
     public int PrimaryStore { get; set; }
     public bool EmailOptOut { get; set; }
-    public bool EReceiptEnrolled { get; set; }
+    /// <summary>E-receipt preference: EmailOptInStatus, PaperLessOptInStatus, TutorialEnabled.</summary>
+    public JObject EReceipt { get; set; } = [];
+    /// <summary>Interests and email preferences, keyed as the preferences page sends them.</summary>
     public JObject Preferences { get; set; } = [];
     public WalletPoints WalletPoints { get; set; }
     public YtdPoints YtdPoints { get; set; }
@@ -146,7 +148,33 @@ public sealed class ApiState
             json = reader.ReadToEnd();
         }
 
-        return new ApiState(JsonConvert.DeserializeObject<SeedData>(json, Json.Settings));
+        // Dates are written relative to the day the stand-in starts ("today", "today+7", "today-30"),
+        // so weekly ads, coupons and promotions are current whenever it runs.
+        json = System.Text.RegularExpressions.Regex.Replace(json, "\"today([+-]\\d+)?\"", m =>
+        {
+            int days = m.Groups[1].Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : 0;
+            return "\"" + DateTime.UtcNow.Date.AddDays(days).AddHours(12).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture) + "\"";
+        });
+
+        var skipped = new List<string>();
+        var settings = new JsonSerializerSettings
+        {
+            NullValueHandling = NullValueHandling.Ignore,
+            DateTimeZoneHandling = DateTimeZoneHandling.Utc,
+            // A seed value that does not fit its model property is skipped (and reported), not fatal.
+            Error = (_, e) =>
+            {
+                skipped.Add(e.ErrorContext.Path + ": " + e.ErrorContext.Error.Message);
+                e.ErrorContext.Handled = true;
+            },
+        };
+        var data = JsonConvert.DeserializeObject<SeedData>(json, settings);
+        foreach (var line in skipped.Take(20))
+        {
+            Console.Error.WriteLine("data.json: skipped " + line);
+        }
+
+        return new ApiState(data);
     }
 
     public static string NewAccountId(string walletId, string campaignId) => $"{walletId}-{campaignId}";
@@ -297,7 +325,42 @@ public static class Reflect
         }
         catch (Exception ex) when (ex is FormatException or InvalidCastException or OverflowException)
         {
-            // A value that does not fit the model's type is left out, as the real API would.
+            try
+            {
+                // Collections and nested objects go through JSON into the model's own type.
+                prop.SetValue(target, JsonConvert.DeserializeObject(JsonConvert.SerializeObject(value, Json.Settings), prop.PropertyType, Json.Settings));
+            }
+            catch (JsonException)
+            {
+                // A value that does not fit the model's type is left out, as the real API would.
+            }
+        }
+    }
+
+    /// <summary>A new model object with the given properties set by name (see <see cref="Set"/>).</summary>
+    public static T Make<T>(object values) where T : new()
+    {
+        var target = new T();
+        foreach (var p in values.GetType().GetProperties())
+        {
+            Set(target, p.Name, p.GetValue(values));
+        }
+
+        return target;
+    }
+
+    /// <summary>Copies every property the target lacks (null or default) from a source of another type.</summary>
+    public static void Fill(object target, object source)
+    {
+        if (target == null || source == null) return;
+        foreach (var prop in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite && p.GetIndexParameters().Length == 0))
+        {
+            var current = prop.GetValue(target);
+            bool empty = current == null || (current is string s && s.Length == 0)
+                || (prop.PropertyType.IsValueType && Nullable.GetUnderlyingType(prop.PropertyType) == null && current.Equals(Activator.CreateInstance(prop.PropertyType)));
+            if (!empty || prop.PropertyType == typeof(bool)) continue;
+            var value = Get(source, prop.Name);
+            if (value != null) Set(target, prop.Name, value);
         }
     }
 
