@@ -1,0 +1,8 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace DrariNo.Models.Messages;
+
+[ExcludeFromCodeCoverage(Justification = "Message")]
+public class ApplicationSleepingMessage
+{
+}

@@ -1,0 +1,6 @@
+namespace DrariNo.Models.Static;
+
+public static class Constants
+{
+    public const string FavoritedItems = "FavoritedItems";
+}
