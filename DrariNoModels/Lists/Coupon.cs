@@ -16,6 +16,8 @@ public class Coupon
 
     public string AccountID { get; set; }
 
+    public string State { get; set; }
+
     public string RecommendationGuid { get; set; }
 
     public string CatalogueGuid { get; set; }
