@@ -1,0 +1,12 @@
+namespace DrariNo.Models.Home;
+
+public enum HorizontalScrollViewItemType
+{
+    HomeCoupon,
+    HomePickedForYou,
+    HomeNewToMyStore,
+    HomeBuyItAgain,
+    AisleLocation,
+    Recipe,
+    RecipeCategory,
+}

@@ -1,0 +1,6 @@
+namespace DrariNo.Models.Lists;
+
+public class ListStarterImage
+{
+    public string ListStarterImageAbsoluteURL { get; set; }
+}

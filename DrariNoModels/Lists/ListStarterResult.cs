@@ -1,0 +1,6 @@
+namespace DrariNo.Models.Lists;
+
+public class ListStarterResult
+{
+    public List<ListStarter> ListStarters { get; set; }
+}
