@@ -1,12 +1,10 @@
 using DrariNo.Models.Customers;
 using DrariNo.Models.Store;
-using DrariNo.Models.WhiteLabel;
 using DrariNo.Services.Api.Customers.Models;
 using DrariNo.Services.Azure;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
-using WhiteLabelResult = DrariNo.Models.WhiteLabel.WhiteLabelResult;
 
 namespace DrariNo.Services.Api.Customers;
 

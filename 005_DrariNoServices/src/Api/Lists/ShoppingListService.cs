@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using DrariNo.Models.EveryChange;
 using DrariNo.Models.Lists;
 using DrariNo.Services.Api.Lists.Models;
 using DrariNo.Services.Azure;
