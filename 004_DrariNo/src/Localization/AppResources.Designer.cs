@@ -4384,5 +4384,95 @@ namespace DrariNo.Localization {
                 return ResourceManager.GetString("RetryInXSecondsText", resourceCulture);
             }
         }
+        
+        internal static string FilterText {
+            get {
+                return ResourceManager.GetString("FilterText", resourceCulture);
+            }
+        }
+        
+        internal static string ListByCategories {
+            get {
+                return ResourceManager.GetString("ListByCategories", resourceCulture);
+            }
+        }
+        
+        internal static string MatchOnBarcodeText {
+            get {
+                return ResourceManager.GetString("MatchOnBarcodeText", resourceCulture);
+            }
+        }
+        
+        internal static string NoResultsForText {
+            get {
+                return ResourceManager.GetString("NoResultsForText", resourceCulture);
+            }
+        }
+        
+        internal static string RequestAnItem {
+            get {
+                return ResourceManager.GetString("RequestAnItem", resourceCulture);
+            }
+        }
+        
+        internal static string SearchForDifferentText {
+            get {
+                return ResourceManager.GetString("SearchForDifferentText", resourceCulture);
+            }
+        }
+        
+        internal static string SearchText {
+            get {
+                return ResourceManager.GetString("SearchText", resourceCulture);
+            }
+        }
+        
+        internal static string Comma {
+            get {
+                return ResourceManager.GetString("Comma", resourceCulture);
+            }
+        }
+        
+        internal static string Dot {
+            get {
+                return ResourceManager.GetString("Dot", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorInApi {
+            get {
+                return ResourceManager.GetString("ErrorInApi", resourceCulture);
+            }
+        }
+        
+        internal static string LetsMakeIt {
+            get {
+                return ResourceManager.GetString("LetsMakeIt", resourceCulture);
+            }
+        }
+        
+        internal static string MinuteUOMText {
+            get {
+                return ResourceManager.GetString("MinuteUOMText", resourceCulture);
+            }
+        }
+        
+        internal static string NutritionInfoText {
+            get {
+                return ResourceManager.GetString("NutritionInfoText", resourceCulture);
+            }
+        }
+        
+        internal static string Ok {
+            get {
+                return ResourceManager.GetString("Ok", resourceCulture);
+            }
+        }
+        
+        internal static string WalletPercentBackMultiple {
+            get {
+                return ResourceManager.GetString("WalletPercentBackMultiple", resourceCulture);
+            }
+        }
     }
 }
