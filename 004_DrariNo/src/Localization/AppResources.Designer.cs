@@ -4463,12 +4463,6 @@ namespace DrariNo.Localization {
             }
         }
         
-        internal static string Ok {
-            get {
-                return ResourceManager.GetString("Ok", resourceCulture);
-            }
-        }
-        
         internal static string WalletPercentBackMultiple {
             get {
                 return ResourceManager.GetString("WalletPercentBackMultiple", resourceCulture);
