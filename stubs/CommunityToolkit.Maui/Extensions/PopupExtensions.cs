@@ -15,6 +15,7 @@ public static class PopupExtensions
         var closed = popup.WaitForCloseAsync();
         var host = new ContentPage { Content = popup, BackgroundColor = Microsoft.Maui.Graphics.Colors.Transparent };
         popup.Host = host;
+        popup.HostNavigation = page.Navigation;
         await page.Navigation.PushModalAsync(host, false);
         using (token.Register(() => _ = popup.CloseAsync()))
         {

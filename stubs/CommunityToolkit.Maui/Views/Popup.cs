@@ -25,8 +25,10 @@ public class Popup : ContentView
 
     public event EventHandler<PopupClosedEventArgs>? Closed;
 
-    /// <summary>The modal page that shows this popup while it is open.</summary>
+    /// <summary>The modal page that shows this popup while it is open, and where it was pushed.</summary>
     internal ContentPage? Host { get; set; }
+
+    internal INavigation? HostNavigation { get; set; }
 
     internal Task<object?> WaitForCloseAsync()
     {
@@ -38,10 +40,11 @@ public class Popup : ContentView
     public async Task CloseAsync(object? result = null, CancellationToken token = default)
     {
         var host = Host;
+        var navigation = HostNavigation;
         Host = null;
-        if (host is not null)
+        HostNavigation = null;
+        if (host is not null && navigation is not null)
         {
-            var navigation = host.Navigation;
             if (navigation.ModalStack.Count > 0 && navigation.ModalStack[^1] == host)
             {
                 await navigation.PopModalAsync(false);
