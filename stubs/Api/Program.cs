@@ -1148,7 +1148,7 @@ public static partial class ApiStandIn
             lock (state.Gate)
             {
                 var receipt = state.Data.Members.SelectMany(m => m.Receipts).FirstOrDefault(r => r.TransactionId == body?.TransactionId);
-                return receipt == null ? NotFound("receipt") : Results.Content(ReceiptHtml(receipt), "text/html", Encoding.UTF8);
+                return receipt == null ? NotFound("receipt") : Results.Content(ReceiptHtml(receipt, state), "text/html", Encoding.UTF8);
             }
         });
 
@@ -1178,26 +1178,23 @@ public static partial class ApiStandIn
         });
     }
 
-    /// <summary>The printable receipt: store, lines sold, totals and points, from the receipt's own fields.</summary>
-    private static string ReceiptHtml(Receipt receipt)
+    /// <summary>The printable receipt: store, the lines sold (named from the catalogue by UPC), total and points.</summary>
+    private static string ReceiptHtml(Receipt receipt, ApiState state)
     {
-        var r = JObject.FromObject(receipt, JsonSerializer.Create(Json.Settings));
-        string E(string s) => WebUtility.HtmlEncode(s ?? string.Empty);
-        var sb = new StringBuilder("<html><body><h2>");
-        sb.Append(E(r.SelectToken("BusinessUnit.Banner")?.ToString())).Append("</h2><p>");
-        foreach (var line in r.SelectToken("BusinessUnit.Address.Line") as JArray ?? []) sb.Append(E(line.ToString())).Append("<br/>");
-        sb.Append("</p><p>").Append(E(receipt.TransactionId)).Append(" · ").Append(E(r["TransactionDateTime"]?.ToString())).Append("</p><table>");
-        foreach (var item in r["ItemsUngrouped"] as JArray ?? [])
+        static string E(string s) => WebUtility.HtmlEncode(s ?? string.Empty);
+        var sb = new StringBuilder("<html><body><h2>").Append(E(receipt.BusinessUnit?.Banner)).Append("</h2><p>");
+        foreach (var line in receipt.BusinessUnit?.Address?.Line ?? []) sb.Append(E(line)).Append("<br/>");
+        sb.Append("</p><p>").Append(E(receipt.TransactionId)).Append(" &middot; ")
+          .Append(E(receipt.TransactionDateTime.ToString("MM/dd/yyyy h:mm tt", CultureInfo.InvariantCulture))).Append("</p><table>");
+        foreach (var group in (receipt.ItemsUngrouped ?? []).Where(i => i?.SaleItem != null).GroupBy(i => i.SaleItem.ItemId))
         {
-            var sale = item["SaleItem"];
-            if (sale == null) continue;
-            sb.Append("<tr><td>").Append(E(sale["Description"]?.ToString() ?? sale["ItemId"]?.ToString()))
-              .Append("</td><td>").Append(E(sale["Quantity"]?.ToString())).Append("</td><td>").Append(E(sale["Amount"]?.ToString() ?? sale["Price"]?.ToString())).Append("</td></tr>");
+            var product = state.ProductByUpc(group.Key);
+            sb.Append("<tr><td>").Append(E(product?.ProductDesc ?? group.Key)).Append("</td><td>").Append(group.Count())
+              .Append("</td><td>").Append(product == null ? string.Empty : (group.Count() * product.RegularPrice).ToString("C", CultureInfo.GetCultureInfo("en-US"))).Append("</td></tr>");
         }
 
-        sb.Append("</table><p>Total: ").Append(E(r.SelectToken("Totals.Grand")?.ToString())).Append("</p><p>Points: ")
-          .Append(E(r.SelectToken("RetailerSpecific.Rewards.BasePoints")?.ToString())).Append(" + ")
-          .Append(E(r.SelectToken("RetailerSpecific.Rewards.BonusPoints")?.ToString())).Append("</p></body></html>");
+        sb.Append("</table><p>Total: ").Append(receipt.Totals?.Grand.ToString("C", CultureInfo.GetCultureInfo("en-US"))).Append("</p><p>Points earned: ")
+          .Append(E(receipt.RetailerSpecific?.Rewards?.BasePoints)).Append(" base + ").Append(E(receipt.RetailerSpecific?.Rewards?.BonusPoints)).Append(" bonus</p></body></html>");
         return sb.ToString();
     }
 
