@@ -234,7 +234,7 @@ public sealed class ApiState
         var copy = Json.Clone(product);
         if (storeId > 0)
         {
-            Reflect.Set(copy, "StoreId", storeId);
+            Reflect.Set(copy, "StoreID", storeId);
         }
 
         if (member != null)
@@ -270,8 +270,15 @@ public static class Json
 /// </summary>
 public static class Reflect
 {
-    private static PropertyInfo Prop(object target, string name) =>
-        target?.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+    /// <summary>The property of that name: exact case first, then a settable one in any case.</summary>
+    private static PropertyInfo Prop(object target, string name)
+    {
+        if (target == null) return null;
+        var props = target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0).ToList();
+        return props.FirstOrDefault(p => p.Name == name)
+               ?? props.FirstOrDefault(p => p.CanWrite && string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))
+               ?? props.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+    }
 
     public static object Get(object target, string name) => Prop(target, name)?.GetValue(target);
 

@@ -88,6 +88,9 @@ public static partial class ApiStandIn
             await next();
         });
 
+        // Routing runs after the rewrite, so the rewritten path picks the endpoint.
+        app.UseRouting();
+
         // The real API wants the member's bearer token on every call the authorized client makes.
         app.Use(async (context, next) =>
         {
