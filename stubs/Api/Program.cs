@@ -1160,11 +1160,14 @@ public static partial class ApiStandIn
         {
             if (string.IsNullOrEmpty(Q(req, "key")))
                 return Ok(new { status = "REQUEST_DENIED", error_message = "You must use an API key.", predictions = Array.Empty<object>() });
+            // Digits suggest the zip codes they begin; text suggests "City, ST, USA" (what the store
+            // search splits into city and state).
             var input = Q(req, "input")?.Trim() ?? string.Empty;
+            bool digits = input.Length > 0 && input.All(char.IsDigit);
             var predictions = state.Data.Places
-                .SelectMany(p => new[] { ($"{p.City}, {p.State}, USA", p.City), ($"{p.Zip}, {p.City}, {p.State}, USA", p.Zip) })
-                .Where(x => input.Length > 0 && (x.Item1.StartsWith(input, StringComparison.OrdinalIgnoreCase) || x.Item2.StartsWith(input, StringComparison.OrdinalIgnoreCase)))
-                .Select(x => x.Item1).Distinct().Take(5)
+                .Select(p => digits ? (p.Zip.StartsWith(input, StringComparison.Ordinal) ? p.Zip : null)
+                                    : (p.City.StartsWith(input, StringComparison.OrdinalIgnoreCase) || $"{p.City}, {p.State}".StartsWith(input, StringComparison.OrdinalIgnoreCase) ? $"{p.City}, {p.State}, USA" : null))
+                .Where(d => d != null).Distinct().Take(5)
                 .Select(d => new { description = d, place_id = "local-" + Convert.ToHexString(Encoding.UTF8.GetBytes(d)).ToLowerInvariant() })
                 .ToList();
             var answer = new { status = predictions.Count > 0 ? "OK" : "ZERO_RESULTS", predictions };
