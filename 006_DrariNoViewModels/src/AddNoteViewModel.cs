@@ -65,7 +65,7 @@ public partial class AddNoteViewModel : ProductViewModelBase
         WeakReferenceMessenger.Default.Send(new CloseKeyboardMessage());
 
         // Use product's ID or fallback to active list if product doesn't have one
-        var shoppingListId = productDisplay.ShoppingListId != Guid.Empty ? productDisplay.ShoppingListId : ShoppingListService.ActiveShoppingListId ?? Guid.Empty;
+        var shoppingListId = productDisplay.ShoppingListId != Guid.Empty ? productDisplay.ShoppingListId : _settingsService.ActiveShoppingListId ?? Guid.Empty;
         // An empty Guid is sent when neither the product nor the service has a list id.
         var success = await ShoppingListService.UpdateProductAsync(shoppingListId.ToString(), productDisplay.Product);
         // Analytics are sent whether or not the save worked.

@@ -120,9 +120,9 @@ namespace DrariNo.ViewModels
                     ApplicationSettings.ChildStore = (storeResult.ChildStore == null) ? String.Empty : storeResult.ChildStore.ToString();
                     ApplicationSettings.ChildPhone = String.IsNullOrEmpty(storeResult.ChildPhone) ? String.Empty : storeResult.ChildPhone;
                     ApplicationSettings.WD_StoreOpenDate = storeResult.StoreOpenDate;
-                    // Written again straight to ApplicationSettings, bypassing the "0" check in
+                    // Written again straight to the settings service, bypassing the "0" check in
                     // SetCustomerStoreId.
-                    ApplicationSettings.UserStoreId = (storeResult.StoreCode == null) ? String.Empty : storeResult.StoreCode.ToString();
+                    _settingsService.UserStoreId = (storeResult.StoreCode == null) ? String.Empty : storeResult.StoreCode.ToString();
                 }
                 return true;
             }
@@ -137,7 +137,7 @@ namespace DrariNo.ViewModels
                 // When Customers is null the count is recorded as "0", the same as an empty list.
                 additionalData.Add("CustomerCount", (customerResult?.Customers?.Count.ToString() ?? "0"));
 
-                ExceptionHandlingExtensions.TrackError(exception: ex, additionalData: additionalData);
+                ExceptionHandlingExtensions.TrackError(exception: ex, properties: additionalData);
 
                 return false;
             }

@@ -232,7 +232,13 @@ namespace DrariNo.ViewModels
         Connectivity_WarningScreen_Dismiss,
         ProductSearch_BIAtab_engaged,
         ProductSearch_All_engaged,
-        Wallet_Open
+        Wallet_Open,
+        ListStarter_item_checked,
+        ListStarter_item_unchecked,
+        Preferences_paperless_on,
+        Preferences_paperless_off,
+        Preferences_emailreceipts_on,
+        Preferences_emailreceipts_off
     }
 
     /// <summary>
@@ -244,5 +250,7 @@ namespace DrariNo.ViewModels
         Success,
         Failure,
         Info,
+        Warning,
+        Error,
     }
 }

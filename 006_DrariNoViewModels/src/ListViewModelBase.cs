@@ -84,6 +84,10 @@ public abstract class ListViewModelBase : ViewModelBase
         IsLoading = _loadingCount > 0;
     }
 
+    protected void StartIsLoading(LoadingDataContext context) => StartIsLoading();
+
+    protected void StopIsLoading(LoadingDataContext context) => StopIsLoading();
+
     protected void StartIsRefreshing(int count = 1)
     {
         _refreshCount += count;
@@ -112,4 +116,12 @@ public abstract class ListViewModelBase : ViewModelBase
         await Task.CompletedTask;
     }
     #endregion
+}
+
+/// <summary>
+/// What a page is loading; each context counts as one loading operation.
+/// </summary>
+public enum LoadingDataContext
+{
+    Product = 1
 }

@@ -69,10 +69,10 @@ namespace DrariNo.ViewModels
 
                 StoreRequest storeRequest = new()
                 {
-                    Appcode = Constants.ApplicationId,
+                    Appcode = _deviceService.ApplicationId,
                     TransactionID = string.Empty,
                     AppVer = _configurationService.General.AppVer,
-                    StoreID = _sessionService.UserStoreId,
+                    StoreID = _settingsService.UserStoreId,
                     IsChildStore = false
                 };
 
@@ -252,7 +252,7 @@ namespace DrariNo.ViewModels
                     // A fresh GUID becomes the favourite's ID. It is stored as FavoriteID only
                     // after the add succeeds, so a later removal can reference it.
                     product.ProductId = Guid.NewGuid().ToString();
-                    product.CreatedBy = _sessionService.JALVIRIOMemberId;
+                    product.CreatedBy = _settingsService.JALVIRIOMemberId;
                     product.CreatedDate = DateTime.Now;
 
                     List<Product> productsToFavorite = [product];

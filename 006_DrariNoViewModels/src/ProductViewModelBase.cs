@@ -15,7 +15,6 @@ using DrariNo.Services.Misc;
 using DrariNo.ViewModels.Lists.Support;
 using DrariNo.ViewModels.Messages;
 using System.Collections.ObjectModel;
-using DrariNo.ViewModels.OffersClipped;
 using System.Timers;
 using Timer = System.Timers.Timer;
 

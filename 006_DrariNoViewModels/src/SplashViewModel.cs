@@ -116,11 +116,11 @@ namespace DrariNo.ViewModels
 								FirebaseExtensions.SendOnUpdateNotAvailableAnalytics(this, updateStatus.InstalledVersion ?? "unknown");
 								await BeginApp();
 								break;
-							case AvailableUpdate.Flexible:
+							case AvailableUpdate.Suggested:
 								FirebaseExtensions.SendOnFlexibleUpdateAnalytics(this, updateStatus.LatestVersion ?? "unknown");
 								await ShowPopup(NavigationKeys.Dialogs.RecommendUpdateApplication, updateStatus.StoreUrl, true);
 								break;
-							case AvailableUpdate.Immediate:
+							case AvailableUpdate.Required:
 								FirebaseExtensions.SendOnImmediateUpdateAnalytics(this, updateStatus.MinimumVersion ?? "unknown");
 								await ShowPopup(NavigationKeys.Dialogs.ForceUpdateApplication, updateStatus.StoreUrl, true);
 								break;
@@ -142,7 +142,7 @@ namespace DrariNo.ViewModels
 		/// </summary>
 		private bool IsAppUpdated()
 		{
-			string currentVersion = BuildInfoMetadata.AppVersion;
+			string currentVersion = Ioc.Default.GetService<IDeviceService>()?.AppVersion;
 			Version? storedVersion = ApplicationSettings.AppVersion;
 
 			if (Version.TryParse(currentVersion, out Version version))

@@ -37,9 +37,9 @@ namespace DrariNo.ViewModels
 
 		#region Private Properties
 
-		private ILocalizationService LocalizationService => _localizationService ??= Ioc.Default.GetService<ILocalizationService>();
+		protected ILocalizationService LocalizationService => _localizationService ??= Ioc.Default.GetService<ILocalizationService>();
 
-		private IShoppingListService ShoppingListService => _shoppingListService ??= Ioc.Default.GetService<IShoppingListService>();
+		protected IShoppingListService ShoppingListService => _shoppingListService ??= Ioc.Default.GetService<IShoppingListService>();
 
 		#endregion
 
@@ -191,12 +191,31 @@ namespace DrariNo.ViewModels
 			return frmttdStrHrs;
 		}
 
+		/// <summary>
+		/// Clears the disconnected toast and says once that the connection is back.
+		/// </summary>
 		internal void SetConnected()
 		{
+			if (!_hasDisconnectedMessage || _isConnectedToastShown)
+				return;
+
+			_hasDisconnectedMessage = false;
+			_isConnectedToastShown = true;
+			ClearPersistentToast();
+			ShowToast(ToastTypes.Success, LocalizationService?.GetString("ConnectivityConnectedToast"));
 		}
 
+		/// <summary>
+		/// Shows the disconnected toast until the connection comes back.
+		/// </summary>
 		internal void SetDisconnected()
 		{
+			if (_hasDisconnectedMessage)
+				return;
+
+			_hasDisconnectedMessage = true;
+			_isConnectedToastShown = false;
+			ShowPersistentToast(ToastTypes.Failure, LocalizationService?.GetString("ConnectivityDisconnectedToast"));
 		}
 
 		protected async Task NavigateTo(string viewKey)
@@ -250,6 +269,7 @@ namespace DrariNo.ViewModels
 
 		protected void EndOffline()
 		{
+			_navigationService.EndOffline();
 		}
 
 		[RelayCommand]
@@ -263,9 +283,14 @@ namespace DrariNo.ViewModels
 			await _navigationService.ShowPopup(viewKey, animate);
 		}
 
-		protected async Task ShowPopup(string viewKey, object parameter, bool animate = true)
+		/// <summary>
+		/// isFromUserTap and suppressReload are named by some callers; the navigation service has no
+		/// counterpart for them, and a call that names them without a parameter shows the popup
+		/// without one.
+		/// </summary>
+		protected async Task ShowPopup(string viewKey, object parameter = null, bool animate = true, bool isFromUserTap = false, bool suppressReload = false)
 		{
-			await _navigationService.ShowPopup(viewKey, parameter, animate);
+			await (parameter == null && (isFromUserTap || suppressReload) ? _navigationService.ShowPopup(viewKey, animate) : _navigationService.ShowPopup(viewKey, parameter, animate));
 		}
 
 		/// <summary>
@@ -296,9 +321,9 @@ namespace DrariNo.ViewModels
 			ToastRequested?.Invoke(this, args);
 		}
 
-		protected void ShowToast(ToastTypes type, string body, int secondsToDisplay = 5)
+		protected void ShowToast(ToastTypes type, string body, int toastDuration = 5)
 		{
-			var args = new ShowToastEventArgs(type, string.Empty, body, string.Empty, null, secondsToDisplay);
+			var args = new ShowToastEventArgs(type, string.Empty, body, string.Empty, null, toastDuration);
 			ToastRequested?.Invoke(this, args);
 		}
 

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using ExtensionMethods;
 using DrariNo.Models.Constants;
 using DrariNo.Services.Api.Ads;
 using DrariNo.Services.Api.Lists;

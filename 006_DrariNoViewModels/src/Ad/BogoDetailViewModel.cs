@@ -7,10 +7,8 @@ using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
-using DrariNo.ViewModels.Common;
 using DrariNo.ViewModels.Lists.Support;
 using DrariNo.ViewModels.Messages;
-using DrariNo.ViewModels.Support;
 // ReSharper disable PartialTypeWithSinglePart
 
 namespace DrariNo.ViewModels.Ad;
@@ -120,7 +118,7 @@ public partial class BogoDetailViewModel : ViewModelBase
                                 return;
                             
                             isActionInvoked = true;
-                            await NavigateTo(DrariNo.ViewModels.Support.NavigationKeys.Lists.ListDetail, shoppingList.Id);
+                            await NavigateTo(NavigationKeys.Lists.ListDetail, shoppingList.Id);
                         }, 5);
 
                     productDisplay.IsAddedInCurrentShoppingList = true;
@@ -163,7 +161,7 @@ public partial class BogoDetailViewModel : ViewModelBase
                         return;
                             
                     isActionInvoked = true;
-                    await NavigateTo(DrariNo.ViewModels.Support.NavigationKeys.Lists.ListDetail, SelectedShoppingListDisplay?.ShoppingList.Id);
+                    await NavigateTo(NavigationKeys.Lists.ListDetail, SelectedShoppingListDisplay?.ShoppingList.Id);
                 }, 5);
         }
 

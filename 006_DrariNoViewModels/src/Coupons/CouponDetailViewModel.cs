@@ -201,7 +201,7 @@ public partial class CouponDetailViewModel : ProductViewModelBase
 
         var searchCriteria = new SearchCriteria { UPCs = new List<string>() };
 
-        var shoppingLists = await _shoppingListService.GetShoppingLists(SettingsService.JALVIRIOMemberId);
+        var shoppingLists = await _shoppingListService.GetShoppingLists(_settingsService.JALVIRIOMemberId);
         if (shoppingLists?.Count > 0)
         {
             var activeShoppingList = await _shoppingListService.GetActiveShoppingList();

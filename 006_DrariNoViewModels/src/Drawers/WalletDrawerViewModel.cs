@@ -248,9 +248,9 @@ public partial class WalletDrawerViewModel : ViewModelBase
             ClippedSavingsCtaText = _localizationService.GetString("WalletClippedSavingsAdd");
         }
 
-        // Points, money-back offers and expiry are loaded only when IsFrescoYMas is false;
+        // Points, money-back offers and expiry are loaded only when IsFenreLia is false;
         // otherwise those properties keep their defaults or earlier values.
-        if (!_bannerService.IsFrescoYMas)
+        if (!_bannerService.IsFenreLia)
         {
             RewardsPoints = await _walletService.GetWalletBalance();
             // Points are shown as a dollar value at 100 points per dollar: 1234 points becomes

@@ -242,7 +242,7 @@ public partial class CarDescriptionViewModel : FlybuyOrderViewModel
             }
             else
             {
-                ace.RunOnMainThread(
+                _deviceService.RunOnMainThread(
                     () => ShowToast(
                         ToastTypes.Failure,
                         _localizationService.GetString("FlybuyError2", "flybuy/Strings"),
@@ -260,7 +260,7 @@ public partial class CarDescriptionViewModel : FlybuyOrderViewModel
         // The check uses the order this screen was opened with, not the order passed in the event.
         if (_order is not null && !string.IsNullOrEmpty(_order.RedeemCode))
         {
-            await ace.RunOnMainThread(
+            await _deviceService.RunOnMainThread(
                 async () =>
                 {
                     // The flag picks the target screen: unset goes to Pickup, set goes to Parked.
@@ -283,7 +283,7 @@ public partial class CarDescriptionViewModel : FlybuyOrderViewModel
         }
         else
         {
-            await ace.RunOnMainThread(
+            await _deviceService.RunOnMainThread(
                 () => ShowToast(
                     ToastTypes.Failure,
                     _localizationService.GetString("FlybuyError1", "flybuy/Strings"),
@@ -341,7 +341,7 @@ public partial class CarDescriptionViewModel : FlybuyOrderViewModel
             }
             else
             {
-                await ace.RunOnMainThread(
+                await _deviceService.RunOnMainThread(
                     () => ShowToast(
                         ToastTypes.Failure,
                         _localizationService.GetString("FlybuyError2", "flybuy/Strings"),

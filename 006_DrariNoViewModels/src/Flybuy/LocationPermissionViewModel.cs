@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using DrariNo.ViewModels.Flybuy.Models;
-using DrariNo.Services.Api.Tillhub;
+using DrariNo.Models.Flybuy;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;

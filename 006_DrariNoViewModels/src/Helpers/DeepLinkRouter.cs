@@ -162,11 +162,11 @@ static public class DeepLinkRouter
                         case "liststarters":
                             if (queryVars.TryGetValue(_listStarterParam, out string listStarterId))
                             {
-                                await NavigationService.NavigateTo(NavigationKeys.Lists.StarterDetail, listStarterId);
+                                await NavigationService.NavigateTo(NavigationKeys.Lists.ListStartersDetail, new DrariNo.Models.Lists.ListStarter { ListStarterID = listStarterId });
                                 break;
                             }
 
-                            await NavigationService.NavigateTo(NavigationKeys.Lists.StarterSeeAll);
+                            await NavigationService.NavigateTo(NavigationKeys.Lists.ListStarters);
                             break;
 
                         case "mypreferences":
@@ -174,7 +174,7 @@ static public class DeepLinkRouter
                             break;
 
                         case "address":
-                            await NavigationService.NavigateTo(NavigationKeys.Store.StoreDetails, Common.Constants.ApplicationSettings.UserStoreId);
+                            await NavigationService.NavigateTo(NavigationKeys.Store.StoreDetails, CommunityToolkit.Mvvm.DependencyInjection.Ioc.Default.GetService<ISettingsService>()?.UserStoreId);
                             break;
 
                         case "pickedforyou":

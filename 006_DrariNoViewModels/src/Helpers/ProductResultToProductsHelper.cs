@@ -78,7 +78,7 @@ public static class ProductResultToProductsHelper
     /// Returns null when the result is null or mapping throws. A thrown exception is tracked and
     /// not rethrown.
     /// </summary>
-    public static Product? MapToProduct(ProductResultBase result, string customerMemberId)
+    public static Product? MapToProduct(this ProductResultBase result, string customerMemberId)
     {
         try
         {

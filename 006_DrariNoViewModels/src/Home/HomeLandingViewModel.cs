@@ -529,9 +529,9 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
                     break;
 
                 case "Address":
-                    if (!string.IsNullOrEmpty(ApplicationSettings.UserStoreId))
+                    if (!string.IsNullOrEmpty(_settingsService.UserStoreId))
                     {
-                        await NavigateTo(NavigationKeys.Store.StoreDetails, ApplicationSettings.UserStoreId);
+                        await NavigateTo(NavigationKeys.Store.StoreDetails, _settingsService.UserStoreId);
                     }
                     else
                     {
@@ -606,8 +606,9 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
                     break;
 
                 case "WalletPages":
-                    // Wallet pages send only the message and do no navigation here.
-                    StrongReferenceMessenger.Default.Send(new NavigateWalletPromoActionMessage(btnAction));
+                    // Wallet pages send only the message and do no navigation here; the wallet
+                    // drawer listens on the weak messenger.
+                    WeakReferenceMessenger.Default.Send(new NavigateWalletPromoActionMessage(btnAction));
                     break;
 
                 default:
@@ -964,9 +965,8 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
         HasPickedForYouProducts = false;
         PickedForYouSectionItems.Clear();
 
-        // The recommendation call is given MFCustomerId, not the store id.
-        var userStoreId = _settingsService.MFCustomerId;
-        var products = await LoadProducts(() => _recommendationsService.GetPersonalizedProductsAsync(userStoreId));
+        // The customer's deals, the same products the Picked For You page lists.
+        var products = await LoadProducts(() => _recommendationsService.GetMyDeals());
 
         if (products != null && products.Count > 0)
         {
@@ -1022,7 +1022,7 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
         HasBuyItAgain = false;
         // Unlike the other sections, the old items are cleared only when the new result is
         // non-empty. All items are shown, not just the first 10.
-        var buyItAgainProducts = await LoadProducts(() => _shoppingListService.GetHomeBuyItAgainProductsAsync());
+        var buyItAgainProducts = await LoadProducts(() => _shoppingListService.GetMyUsualsAsync());
         if (buyItAgainProducts != null && buyItAgainProducts.Count > 0)
         {
             BuyItAgainSectionItems.Clear();
@@ -1322,7 +1322,7 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
                 // then the recipes landing page opens.
                 do
                 {
-                    var recipeItems = await _recipeService.GetRecipesByCategoryAsync(offset);
+                    var recipeItems = await _recipeService.GetRecipesByCategoryAsync(offset, null, null, default);
                     if (recipeItems?.Recipes == null)
                     {
                         break;

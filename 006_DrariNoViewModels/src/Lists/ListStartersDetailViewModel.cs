@@ -382,7 +382,7 @@ public partial class ListStartersDetailViewModel : ViewModelBase
         {
             // Failures are recorded and not rethrown, so the user sees no toast and the command
             // completes normally.
-            DrariNo.Services.Configuration.ExceptionHandlingExtensions.TrackError(ex, null);
+            ExceptionHandlingExtensions.TrackError(ex, null);
         }
     }
 

@@ -59,7 +59,6 @@ public partial class DiagnosticsViewModel : ViewModelBase
     ///     Gets or sets a value indicating whether show properties.
     /// </summary>
     [ObservableProperty]
-    [property: ExcludeFromCodeCoverage]
     private bool _showProperties;
 
     /// <summary>

@@ -1,15 +1,9 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.BusinessObjects.Contracts.Api.Customers.Responses;
-using DrariNo.BusinessObjects.Contracts.Api.Recipes.Responses;
-using DrariNo.BusinessObjects.TextFilters;
-using DrariNo.BusinessObjects.Types;
-using DrariNo.Configuration;
 using DrariNo.Services.Api.Customers;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
-using DrariNo.Services.Device.Messaging;
 
 namespace DrariNo.ViewModels.More;
 

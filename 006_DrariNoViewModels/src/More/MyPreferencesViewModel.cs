@@ -174,7 +174,7 @@ public partial class MyPreferencesViewModel : ViewModelBase
     [RelayCommand]
     public async Task GoToMyStoreDetails(StoreLocatorDisplay storeLocatorDisplayitem)
     {
-        await NavigateTo(NavigationKeys.Store.StoreDetails, ApplicationSettings.UserStoreId);
+        await NavigateTo(NavigationKeys.Store.StoreDetails, _settingsService.UserStoreId);
     }
 
     [RelayCommand]

@@ -58,7 +58,7 @@ public class NewToMyStoreViewModel : ProductViewModelBase
                 priceTypes,
                 favorites,
                 SelectedShoppingListDisplay.ShoppingList,
-                isPreferredQuantity: false,
+                false,
                 _localizationService);
 
             Products.AddRange(newToMyStoreProducts);

@@ -12,7 +12,6 @@ using DrariNo.Services.Data;
 using DrariNo.Services.Device;
 using DrariNo.ViewModels.Helpers;
 using Customer = DrariNo.Models.Customers.Customer;
-using AppResources = DrariNo.ViewModels.Strings.AppResources;
 using IIdentityService = DrariNo.Services.Azure.IIdentityService;
 using DrariNo.Models.Messages;
 using DrariNo.ViewModels.Lists;
@@ -237,14 +236,14 @@ public partial class OnboardingLandingViewModel : AuthenticatableViewModel
         // with the store link and leave navigation to it. Any other enum value does nothing.
         switch (result.AvailableUpdate)
         {
-            case AvailableUpdate.UpToDate:
+            case AvailableUpdate.None:
                 WeakReferenceMessenger.Default.Send(new UserLoggedInMessage());
                 await this.BeginApp();
                 break;
-            case AvailableUpdate.Recommended:
+            case AvailableUpdate.Suggested:
                 await this.ShowPopup(NavigationKeys.Dialogs.RecommendUpdateApplication, result.StoreUrl);
                 break;
-            case AvailableUpdate.Forced:
+            case AvailableUpdate.Required:
                 await this.ShowPopup(NavigationKeys.Dialogs.ForceUpdateApplication, result.StoreUrl);
                 break;
         }

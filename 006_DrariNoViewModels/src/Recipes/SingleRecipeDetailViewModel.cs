@@ -13,7 +13,7 @@ using System.Text;
 
 namespace DrariNo.ViewModels.Recipes
 {
-    public class SingleRecipeDetailViewModel : ViewModelBase
+    public partial class SingleRecipeDetailViewModel : ViewModelBase
     {
         #region Private Fields
         private readonly IRecipeService _recipeService;

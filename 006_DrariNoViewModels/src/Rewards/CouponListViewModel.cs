@@ -18,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace DrariNo.ViewModels.Rewards
 {
-    public abstract class CouponListViewModel : ListViewModelBase
+    public abstract partial class CouponListViewModel : ListViewModelBase
     {
         protected readonly ILocalizationService _localizationService;
         protected readonly ICouponService _couponService;
@@ -450,7 +450,7 @@ namespace DrariNo.ViewModels.Rewards
 
         private void GetFeaturedOffersCoupon()
         {
-            if(!_bannerService.IsFrescoYMas)
+            if(!_bannerService.IsFenreLia)
                 {
                 // Only the first coupon that is not loaded and has a featuredoffer tag is shown,
                 // with the tag compared in lower case. When IsFrescoYMas is set, the collection is

@@ -7,7 +7,6 @@ using DrariNo.Services.Api.Coupons;
 using DrariNo.Services.Device;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
-using DrariNo.Services.Authentication;
 using DrariNo.ViewModels.Rewards.Support;
 
 namespace DrariNo.ViewModels.Rewards

@@ -11,7 +11,6 @@ using DrariNo.Services.Data;
 using DrariNo.Services.Device;
 using DrariNo.Services.Misc;
 using DrariNo.ViewModels.Helpers;
-using DrariNo.ViewModels.Rewards.Landing;
 using DrariNo.ViewModels.Rewards.Support;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,21 @@ namespace DrariNo.ViewModels.Search
         QrCode,
         FlatCode
     }
+    /// <summary>
+    /// The value is the count passed to StartIsLoading/StopIsLoading.
+    /// </summary>
+    public enum LoadDataObjects
+    {
+        PageInitialization = 1
+    }
+
+    /// <summary>
+    /// Ids of the price types the service returns; regular pricing is 1.
+    /// </summary>
+    public enum PricingTypes
+    {
+        RegularPricing = 1
+    }
     public enum SearchStates
     {
         RecentSearches,

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.Mobile.Shared;
 using DrariNo.Models.More.Receipt;
 using DrariNo.Models.Lists.ProductDetails;
 using DrariNo.Models.Lists;
@@ -9,23 +8,20 @@ using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
 using DrariNo.ViewModels.Lists.Support;
-using DrariNo.ViewModels.Nutrition;
 using DrariNo.Services.Misc;
 using CommunityToolkit.Mvvm.Messaging;
 using DrariNo.ViewModels.Search.Support;
-using DrariNo.ViewModels.Stores.Support;
 using DrariNo.ViewModels.More;
 
 using System.Linq;
 using System.Collections.ObjectModel;
 using DrariNo.ViewModels.Lists;
 using DrariNo.ViewModels.Helpers;
-using DrariNo.Mobile.Shared.ConstantsAndLocalization;
 using ProductResult = DrariNo.Models.More.Receipt.ProductResult;
 
 namespace DrariNo.ViewModels.Search
 {
-    public class ProductSearchViewModel : ProductViewModelBase
+    public partial class ProductSearchViewModel : ProductViewModelBase
     {
         private readonly ISharedService _sharedService;
         private const int PAGE_SIZE = 100;
@@ -172,7 +168,7 @@ namespace DrariNo.ViewModels.Search
             SearchSuggestions.Clear();
 
             PagedProductSearchResult searchResults = await _shoppingListService.ProductSearchAsync(searchProduct,
-                pageNumber: 1,
+                page: 1,
                 pageSize: PAGE_SIZE);
 
             ProcessSearchSuggestionResults(searchResults);
@@ -253,7 +249,7 @@ namespace DrariNo.ViewModels.Search
             Filter = null;
 
             PagedProductSearchResult products = await _shoppingListService.ProductSearchAsync(searchProduct,
-                pageNumber: 1,
+                page: 1,
                 pageSize: PAGE_SIZE);
 
             if (products?.Result != null)

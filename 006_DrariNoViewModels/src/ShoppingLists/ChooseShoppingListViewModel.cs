@@ -1,12 +1,10 @@
 using System.Collections.ObjectModel;
-using DrariNo.ViewModels.Lists.Base;
 using DrariNo.ViewModels.Lists.Support;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using DrariNo.ViewModels.Messages;
 using DrariNo.Models.Lists;
-using DrariNo.ViewModels.Base;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Device;

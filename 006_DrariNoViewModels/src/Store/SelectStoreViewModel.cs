@@ -5,15 +5,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Identity.Client;
-using DrariNo.ViewModels.Constants;
 using DrariNo.ViewModels.Store.Support;
-using static DrariNo.Services.Extensions.Configuration.ConfigurationExtensions;
-using static DrariNo.Services.Extensions.Helpers.Common.HelperExtensions;
-using static DrariNo.Services.Extensions.Exception.ExceptionHandlingExtensions;
-using static DrariNo.Services.Extensions.Localization.LocalizationExtensions;
-using static DrariNo.Services.Extensions.Toast.ToastExtensions;
-using static DrariNo.ViewModels.Constants.NavigationConstants;
-using static DrariNo.ViewModels.Extensions.Widget.WidgetExtensions;
 using DrariNo.Services.Api.Customers;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Api.Store;
@@ -348,11 +340,11 @@ public partial class SelectStoreViewModel :  ViewModelBase
                 // UserStoreId is written last and then sent to the store service. The server
                 // update happens only after every local setting is saved, and its result is
                 // discarded.
-                ApplicationSettings.UserStoreId = storeLocatorDisplayListItem?.StoreLocatorDisplayItem?.StoreCode.ToString() ?? string.Empty;
+                _settingsService.UserStoreId = storeLocatorDisplayListItem?.StoreLocatorDisplayItem?.StoreCode.ToString() ?? string.Empty;
 
-                if (ApplicationSettings.UserStoreId != null)
+                if (_settingsService.UserStoreId != null)
                 {
-                    _ = await _storeService.UpdateStore(ApplicationSettings.UserStoreId);
+                    _ = await _storeService.UpdateStore(_settingsService.UserStoreId);
                 }
             }
             
@@ -397,7 +389,7 @@ public partial class SelectStoreViewModel :  ViewModelBase
             
             // On iPad the map view is switched on before loading. On iPhone it is switched on only
             // after the search finishes, further below.
-            if (_deviceService.GetDeviceType() == DeviceTypes.iPad) SelectStoreMapViewButton = true;
+            if (_deviceService.GetDeviceType() == DeviceTypes.Ios) SelectStoreMapViewButton = true;
 
             this.SendFindStoreByLocationAnalytics();
 
@@ -430,7 +422,7 @@ public partial class SelectStoreViewModel :  ViewModelBase
 
                 // Only iPhone is told to redraw pins here, while the zip, city and store-code
                 // searches always send the message.
-                if (_deviceService.GetDeviceType() == DeviceTypes.iPhone) StrongReferenceMessenger.Default.Send(new UpdateMapPinsMessage(true)); 
+                if (_deviceService.GetDeviceType() == DeviceTypes.Ios) StrongReferenceMessenger.Default.Send(new UpdateMapPinsMessage(true)); 
             }
             else if (result != null && !string.IsNullOrEmpty(result.ErrorCode = "10011"))
             {
@@ -438,7 +430,7 @@ public partial class SelectStoreViewModel :  ViewModelBase
                 ShowToast(ToastTypes.Failure, _localizationService.GetString("ThereAreNo") + _localizationService.GetString("Brand") + _localizationService.GetString("NoStores"));
             }
 
-            if (_deviceService.GetDeviceType() == DeviceTypes.iPhone) SelectStoreMapViewButton = true;
+            if (_deviceService.GetDeviceType() == DeviceTypes.Ios) SelectStoreMapViewButton = true;
         }
         catch (Exception ex)
         {

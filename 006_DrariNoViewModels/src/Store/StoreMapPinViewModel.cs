@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using DrariNo.Helper.Firebase;
 using DrariNo.Models.Lists;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Api.Store;
@@ -193,13 +192,13 @@ public partial class StoreMapPinViewModel : ViewModelBase
                 : StoreLocatorItem.StoreLocatorDisplayItem.ChildPhone;
 
             // The store code, as text, is the id sent to the store service below.
-            ApplicationSettings.UserStoreId = StoreLocatorItem?.StoreLocatorDisplayItem?.StoreCode.ToString() ?? string.Empty;
+            _settingsService.UserStoreId = StoreLocatorItem?.StoreLocatorDisplayItem?.StoreCode.ToString() ?? string.Empty;
 
-            if(ApplicationSettings.UserStoreId is not null)
+            if(_settingsService.UserStoreId is not null)
             {
                 // The server-side store update runs before the list count is read. A default list
                 // is created only when the account has zero shopping lists.
-                await _storeService.UpdateStore(ApplicationSettings.UserStoreId);
+                await _storeService.UpdateStore(_settingsService.UserStoreId);
                 var numberOfShoppingLists = await _shoppingListService.GetShoppingListCount();
 
                 if (numberOfShoppingLists == 0)
@@ -244,7 +243,7 @@ public partial class StoreMapPinViewModel : ViewModelBase
             {
                 Id = Guid.NewGuid(),
                 Name = defaultListName,
-                CreatedBy = _settingsService.BraneRelId,
+                CreatedBy = _settingsService.JALVIRIOMemberId,
                 CreatedDate = DateTime.UtcNow,
                 Products = new List<Product>(),
                 AdhocProducts = new List<Product>()

@@ -88,7 +88,7 @@ namespace DrariNo.ViewModels.Store
                 // IndexOf returns -1, so the whole address is kept.
                 StreetAddress1 = (string.IsNullOrEmpty(addr) || addr.Equals("LIQUOR", StringComparison.CurrentCultureIgnoreCase) ? (ApplicationSettings.WD_Address.ToTitleCase()[(ApplicationSettings.WD_Address.IndexOf(' ') + 1)..]) : addr.ToTitleCase());
                 StoreDepartments = _localizationService.GetString("AlsoAvailable") + string.Join(_localizationService.GetString("Comma"), departments);
-                StoreAddressLine = ApplicationSettings.WD_Address.ToTitleCase() + _localizationService.GetString("PoundSign") + ApplicationSettings.UserStoreId;
+                StoreAddressLine = ApplicationSettings.WD_Address.ToTitleCase() + _localizationService.GetString("PoundSign") + _settingsService.UserStoreId;
                 // Hours that already carry the "open today from" wording are only reworded. Any
                 // other text is formatted through GetStoreHours.
                 if (ApplicationSettings.WD_WorkingHours.Contains(_localizationService.GetString("OpenTodayFrom")))

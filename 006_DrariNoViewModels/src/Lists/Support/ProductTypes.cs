@@ -14,5 +14,15 @@ namespace DrariNo.ViewModels.Lists.Support
         /// Types determined by the utility of a flag from a registered and "known" shopping list.
         /// </summary>
         Known,
+
+        /// <summary>
+        /// Free-text items the user typed into a list (Product.IsAdhoc).
+        /// </summary>
+        Adhoc,
+
+        /// <summary>
+        /// Catalog products.
+        /// </summary>
+        Regular,
     }
 }
