@@ -12,4 +12,9 @@ public class RecipeListResult
     public List<RecipeDetail> Recipes { get; set; }
 
     public int TotalCount { get; set; }
+
+    /// <summary>
+    /// How many recipes this page holds; the next page starts that many further on.
+    /// </summary>
+    public int ResultCount { get; set; }
 }

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.Models.Constants;
 using DrariNo.Models.Lists;
 using DrariNo.Services.Api.Ads;
 using DrariNo.Services.Configuration;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.Models.Constants;
 using DrariNo.Models.Lists;
 using DrariNo.Services.Api.Ads;
 using DrariNo.Services.Api.Lists;

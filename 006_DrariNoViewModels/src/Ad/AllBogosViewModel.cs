@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.Models.Constants;
 using DrariNo.Services.Api.Ads;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;

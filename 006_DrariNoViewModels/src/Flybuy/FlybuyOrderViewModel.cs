@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Newtonsoft.Json.Linq;
-using DrariNo.Models.Content;
 using DrariNo.Models.Flybuy;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;

@@ -49,7 +49,7 @@ public partial class ListStartersViewModel : ViewModelBase
     {
         // Analytics is sent before navigation starts, so the event is recorded even if navigation
         // fails.
-        FirebaseExtensions.SendListStarterItemDetailAnalytics(this, listStarter.ListStarterID);
+        FirebaseExtensions.SendListStarterItemDetailAnalytics(this, listStarter.ListStarterID, null);
         await NavigateTo(NavigationKeys.Lists.ListStartersDetail, listStarter);
     }
 }

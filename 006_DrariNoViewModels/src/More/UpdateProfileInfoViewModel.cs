@@ -1,3 +1,5 @@
+using DrariNo.Models.Customers;
+
 namespace DrariNo.ViewModels.More;
 
 /// <summary>

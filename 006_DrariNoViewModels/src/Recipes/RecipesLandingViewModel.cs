@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using DrariNo.Models.Common;
 using DrariNo.Models.Recipe;
 using DrariNo.Services.Api.Recipes;
 using DrariNo.Services.Configuration;

@@ -17,13 +17,6 @@ namespace DrariNo.ViewModels.Search
         PageInitialization = 1
     }
 
-    /// <summary>
-    /// Ids of the price types the service returns; regular pricing is 1.
-    /// </summary>
-    public enum PricingTypes
-    {
-        RegularPricing = 1
-    }
     public enum SearchStates
     {
         RecentSearches,

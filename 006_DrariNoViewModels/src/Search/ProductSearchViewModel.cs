@@ -17,7 +17,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using DrariNo.ViewModels.Lists;
 using DrariNo.ViewModels.Helpers;
-using ProductResult = DrariNo.Models.More.Receipt.ProductResult;
+using ProductResult = DrariNo.Models.Lists.ProductResult;
 
 namespace DrariNo.ViewModels.Search
 {
