@@ -793,17 +793,6 @@ public static partial class ApiStandIn
         app.MapGet("/Recommendations/GetMyDeals", (HttpRequest req) =>
             Recommend(req, m => state.Data.Products.Where(p => Reflect.Double(p, "PromoPrice") > 0)
                 .OrderByDescending(p => m.Usuals.Contains(Reflect.Long(p, "ProductWDCode")))));
-
-        // Picked for you: products in the categories the member buys, that they don't buy yet.
-        app.MapGet("/Recommendations/GetPersonalizedProducts", (HttpRequest req) =>
-            Recommend(req, m =>
-            {
-                var usual = m.Usuals.Select(state.ProductByWdCode).Where(p => p != null).ToList();
-                var categories = usual.Select(p => Reflect.Str(p, "CatDesc")).ToHashSet(StringComparer.OrdinalIgnoreCase);
-                return state.Data.Products.Where(p => !usual.Contains(p))
-                    .OrderByDescending(p => categories.Contains(Reflect.Str(p, "CatDesc") ?? string.Empty))
-                    .ThenByDescending(p => Reflect.Double(p, "PromoPrice") > 0);
-            }));
     }
 
     #endregion

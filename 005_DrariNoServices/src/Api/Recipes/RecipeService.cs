@@ -146,16 +146,6 @@ public class RecipeService : ApiServiceBase, IRecipeService
             "DT_GetRecipesByCategoryAsync_WebRequestAction", request);
     }
 
-    /// <summary>
-    /// Reads one page of all recipes, newest first, starting at the given offset.
-    /// </summary>
-    /// <param name="recipeCount">The offset: the number of recipes already read.</param>
-    /// <returns>Task of recipe list.</returns>
-    public Task<RecipeListResult> GetRecipesByCategoryAsync(int recipeCount)
-    {
-        return GetRecipesByCategoryAsync(recipeCount, null, null, RecipeCategorySortTypes.Newest);
-    }
-
     /// <inheritdoc />
     public async Task<RecipeListResult> GetFavoritesByCategoryAsync(int recipeCount, List<string> categoryIds, RecipeCategorySortTypes sortType)
     {

@@ -65,16 +65,4 @@ public class RecommendationsService : ApiServiceBase, IRecommendationsService
         var response = await PostAsync<PagedProductSearchResult>(url, "DT_Recommendations_GetProductDetails", searchCriteria);
         return response?.Result;
     }
-
-    /// <summary>
-    /// Products picked for the customer (home page "picked for you").
-    /// </summary>
-    /// <param name="customerId">The Mobile First customer id.</param>
-    public async Task<List<ProductResult>> GetPersonalizedProductsAsync(string customerId)
-    {
-        string url = "Recommendations/GetPersonalizedProducts?" +
-                     $"StoreID={_sharedService.CustomerStoreId}&MemberID={_sharedService.CustomerMemberId}&CustomerID={customerId}";
-        var response = await Get<ProductsResponse>(url, "DT_Recommendations_GetPersonalizedProducts");
-        return response?.Result;
-    }
 }
