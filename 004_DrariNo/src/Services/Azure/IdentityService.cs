@@ -626,9 +626,9 @@ public class IdentityService : IIdentityService
 
     private void PrepareWebView(AcquireTokenInteractiveParameterBuilder builder)
     {
-        // Every interactive call goes through here, so all prompts use the embedded web view
-        // instead of the system browser.
-        builder.WithUseEmbeddedWebView(true);
+        // Every interactive call goes through here, so all prompts use the web view the platform
+        // builder chooses (embedded, or the system browser).
+        builder.WithUseEmbeddedWebView(_platformAuthBuilder.UseEmbeddedWebView());
     }
         
     private void TrackEvent(string message, Dictionary<string, string>? eventsLogs = null)
