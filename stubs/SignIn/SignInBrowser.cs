@@ -1,9 +1,12 @@
 // Stand-in for the browser that the Azure AD B2C user flows open (on the phone: the system browser
 // tab MSAL starts). MSAL's system-browser flow hands it the authorize URL and listens on its loopback
 // redirect URI; this "browser" loads the URL from the sign-in stand-in (SignInService), whose page
-// signs the member in at once, and follows the redirect to MSAL's loopback listener, as a browser
-// would. Told to cancel (CancelSignIn), the user presses the page's cancel instead, and MSAL reports
+// signs the member in at once, and follows the redirect (or posts the page's form, response_mode=
+// form_post) to MSAL's loopback listener, as a browser would. Told to cancel (CancelSignIn), the user presses the page's cancel instead, and MSAL reports
 // authentication_canceled.
+using System.Net;
+using System.Text.RegularExpressions;
+
 namespace DrariNo.Stubs.SignIn;
 
 public sealed class SignInBrowser
@@ -38,12 +41,26 @@ public sealed class SignInBrowser
                 url += (url.Contains('?') ? "&" : "?") + CancelMarker + "=1";
 
             using var page = await _signIn.GetAsync(url);
-            var next = page.Headers.Location;
-            if ((int)page.StatusCode / 100 != 3 || next is null || !SignInService.IsLoopback(next.AbsoluteUri))
+            var html = await page.Content.ReadAsStringAsync();
+            HttpRequestMessage Next()
+            {
+                // A redirect to the loopback listener, or a page whose form posts there (form_post).
+                if ((int)page.StatusCode / 100 == 3 && page.Headers.Location is { } location && SignInService.IsLoopback(location.AbsoluteUri))
+                    return new HttpRequestMessage(HttpMethod.Get, location);
+                var form = Regex.Match(html, "<form[^>]*method=\"post\"[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+                var action = WebUtility.HtmlDecode(form.Groups[1].Value);
+                if (!page.IsSuccessStatusCode || !form.Success || !SignInService.IsLoopback(action))
+                    return null!;
+                var fields = Regex.Matches(html, "<input[^>]*name=\"([^\"]*)\"[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase)
+                    .Select(m => new KeyValuePair<string, string>(WebUtility.HtmlDecode(m.Groups[1].Value), WebUtility.HtmlDecode(m.Groups[2].Value)));
+                return new HttpRequestMessage(HttpMethod.Post, action) { Content = new FormUrlEncodedContent(fields) };
+            }
+
+            if (Next() is null)
             {
                 // A real browser would stay on this error page; MSAL keeps listening until its
                 // request is cancelled.
-                SignInService.Log?.Invoke($"[sign-in browser] the page shows {(int)page.StatusCode}: {await page.Content.ReadAsStringAsync()}");
+                SignInService.Log?.Invoke($"[sign-in browser] the page shows {(int)page.StatusCode}: {html}");
                 return;
             }
 
@@ -53,8 +70,9 @@ public sealed class SignInBrowser
             {
                 try
                 {
-                    using var done = await Loopback.GetAsync(next);
-                    SignInService.Log?.Invoke($"[sign-in browser] redirected to {next.GetLeftPart(UriPartial.Path)} -> {(int)done.StatusCode}");
+                    using var request = Next();
+                    using var done = await Loopback.SendAsync(request);
+                    SignInService.Log?.Invoke($"[sign-in browser] {request.Method} {request.RequestUri!.GetLeftPart(UriPartial.Path)} -> {(int)done.StatusCode}");
                     return;
                 }
                 catch (HttpRequestException) when (attempt < 100)

@@ -129,26 +129,28 @@ public sealed class SignInService : HttpMessageHandler, IMsalHttpClientFactory
             return Text(HttpStatusCode.BadRequest, "AADB2C90006: the redirect URI must be a loopback http URI here.");
 
         var state = q.GetValueOrDefault("state");
+        var formPost = q.GetValueOrDefault("response_mode") == "form_post";
+        HttpResponseMessage Redirect(params (string Key, string Value)[] values) => Answer(redirectUri!, state, formPost, values);
         if (policy is null)
-            return Redirect(redirectUri!, state, ("error", "invalid_request"), ("error_description", "AADB2C90008: the user flow is not one of this tenant's."));
+            return Redirect(("error", "invalid_request"), ("error_description", "AADB2C90008: the user flow is not one of this tenant's."));
         if (q.GetValueOrDefault("response_type") != "code")
-            return Redirect(redirectUri!, state, ("error", "unsupported_response_type"), ("error_description", "AADB2C90079: only the code flow is served."));
+            return Redirect(("error", "unsupported_response_type"), ("error_description", "AADB2C90079: only the code flow is served."));
         if (q.GetValueOrDefault("code_challenge_method") != "S256" || string.IsNullOrEmpty(q.GetValueOrDefault("code_challenge")))
-            return Redirect(redirectUri!, state, ("error", "invalid_request"), ("error_description", "AADB2C90183: PKCE (S256) is required."));
+            return Redirect(("error", "invalid_request"), ("error_description", "AADB2C90183: PKCE (S256) is required."));
         if (q.ContainsKey(SignInBrowser.CancelMarker))
-            return Redirect(redirectUri!, state, ("error", "access_denied"), ("error_subcode", "cancel"), ("error_description", "AADB2C90091: The user has cancelled."));
+            return Redirect(("error", "access_denied"), ("error_subcode", "cancel"), ("error_description", "AADB2C90091: The user has cancelled."));
 
         if (string.Equals(policy, _tenant.AccountDeletePolicy, StringComparison.OrdinalIgnoreCase))
         {
             foreach (var (token, grant) in _refreshTokens)
                 if (grant.Member == Member) _refreshTokens.TryRemove(token, out _);
-            return Redirect(redirectUri!, state, ("error", "server_error"),
+            return Redirect(("error", "server_error"),
                 ("error_description", "AAD_Custom_AccountDeleted_SessionRevoked: the account was deleted and its sessions revoked."));
         }
 
         var code = NewHandle();
         _codes[code] = new Grant(Member, policy, redirectUri!, q.GetValueOrDefault("code_challenge"), q.GetValueOrDefault("nonce"));
-        return Redirect(redirectUri!, state, ("code", code));
+        return Redirect(("code", code));
     }
 
     // The token endpoint, as MSAL reaches it: authorization_code (with PKCE) and refresh_token.
@@ -201,6 +203,7 @@ public sealed class SignInService : HttpMessageHandler, IMsalHttpClientFactory
             ["sub"] = m.ObjectId,
             ["oid"] = m.ObjectId,
             ["aud"] = _tenant.ClientId,
+            ["jti"] = Guid.NewGuid().ToString(),
             ["iat"] = now.ToUnixTimeSeconds(),
             ["nbf"] = now.ToUnixTimeSeconds(),
             ["exp"] = (now + TimeSpan.FromHours(1)).ToUnixTimeSeconds(),
@@ -225,6 +228,7 @@ public sealed class SignInService : HttpMessageHandler, IMsalHttpClientFactory
             ["oid"] = m.ObjectId,
             ["aud"] = apiScopes[0],
             ["azp"] = _tenant.ClientId,
+            ["jti"] = Guid.NewGuid().ToString(),
             ["scp"] = string.Join(" ", apiScopes.Select(s => s.Split('/').Last())),
             ["iat"] = now.ToUnixTimeSeconds(),
             ["nbf"] = now.ToUnixTimeSeconds(),
@@ -246,10 +250,14 @@ public sealed class SignInService : HttpMessageHandler, IMsalHttpClientFactory
             ["id_token_expires_in"] = 3600,
             ["refresh_token"] = refreshToken,
             ["refresh_token_expires_in"] = 1209600,
-            ["client_info"] = Base64Url(Encoding.UTF8.GetBytes(new JsonObject { ["uid"] = uid, ["utid"] = _tenant.TenantId }.ToJsonString())),
+            ["client_info"] = Base64Url(Encoding.UTF8.GetBytes(new JsonObject { ["uid"] = uid, ["utid"] = TenantGuid }.ToJsonString())),
         };
         return Json(HttpStatusCode.OK, body);
     }
+
+    // The tenant's GUID, as B2C puts it in client_info (utid) even when the authority names the
+    // tenant by its domain: MSAL splits the account id "{uid}.{utid}" at its dots.
+    private string TenantGuid => new Guid(MD5.HashData(Encoding.UTF8.GetBytes(_tenant.TenantId.ToLowerInvariant()))).ToString();
 
     private sealed record Grant(SignInMember Member, string Policy, string RedirectUri, string? CodeChallenge, string? Nonce);
 
@@ -281,10 +289,20 @@ public sealed class SignInService : HttpMessageHandler, IMsalHttpClientFactory
         return result;
     }
 
-    private static HttpResponseMessage Redirect(string redirectUri, string? state, params (string Key, string Value)[] values)
+    // The authorize answer, in the response mode asked for: a redirect carrying the values in its
+    // query, or (form_post, what MSAL's system-browser flow asks for) a page whose form the browser
+    // posts to the redirect URI.
+    private static HttpResponseMessage Answer(string redirectUri, string? state, bool formPost, params (string Key, string Value)[] values)
     {
         var parameters = values.ToList();
         if (state is not null) parameters.Add(("state", state));
+        if (formPost)
+        {
+            var inputs = string.Concat(parameters.Select(p =>
+                $"<input type=\"hidden\" name=\"{WebUtility.HtmlEncode(p.Key)}\" value=\"{WebUtility.HtmlEncode(p.Value)}\"/>"));
+            var html = $"<html><body onload=\"document.forms[0].submit()\"><form method=\"post\" action=\"{WebUtility.HtmlEncode(redirectUri)}\">{inputs}</form></body></html>";
+            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(html, Encoding.UTF8, "text/html") };
+        }
         var query = string.Join("&", parameters.Select(p => $"{Uri.EscapeDataString(p.Key)}={Uri.EscapeDataString(p.Value)}"));
         var response = new HttpResponseMessage(HttpStatusCode.Found);
         response.Headers.Location = new Uri(redirectUri + (redirectUri.Contains('?') ? "&" : "?") + query);
