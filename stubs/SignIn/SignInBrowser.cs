@@ -1,9 +1,10 @@
 // Stand-in for the browser that the Azure AD B2C user flows open (on the phone: the system browser
 // tab MSAL starts). MSAL's system-browser flow hands it the authorize URL and listens on its loopback
 // redirect URI; this "browser" loads the URL from the sign-in stand-in (SignInService), whose page
-// signs the member in at once, and follows the redirect (or posts the page's form, response_mode=
-// form_post) to MSAL's loopback listener, as a browser would. Told to cancel (CancelSignIn), the user presses the page's cancel instead, and MSAL reports
-// authentication_canceled.
+// signs the member in at once, and follows the redirect (or posts the page's form, for
+// response_mode=form_post) to MSAL's loopback listener, as a browser would. Told to cancel
+// (CancelSignIn, or DRARINO_SIGNIN_CANCEL=1), its user presses the page's cancel instead, and MSAL
+// reports authentication_canceled.
 using System.Net;
 using System.Text.RegularExpressions;
 
