@@ -9,6 +9,14 @@ namespace DrariNo.ViewModels.Search
         QrCode,
         FlatCode
     }
+    /// <summary>
+    /// The value is the count passed to StartIsLoading/StopIsLoading.
+    /// </summary>
+    public enum LoadDataObjects
+    {
+        PageInitialization = 1
+    }
+
     public enum SearchStates
     {
         RecentSearches,
