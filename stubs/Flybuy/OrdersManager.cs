@@ -8,7 +8,7 @@ namespace FlyBuy;
 /// customer fetches it by that code, claims it (with a car description) and reports their way in
 /// (en_route, arrived, waiting). Once the customer has arrived, the crew brings the order out after
 /// CrewDelay and the order and its customer become completed. Every change, the customer's or the
-/// store's, is told through OrderUpdated.
+/// store's, is told through OrderUpdated (before the call that made it is answered).
 /// </summary>
 public sealed class OrdersManager
 {
@@ -110,8 +110,8 @@ public sealed class OrdersManager
             return;
         }
 
-        callback(claimed, null);
         OrderUpdated?.Invoke(this, claimed!);
+        callback(claimed, null);
     }
 
     /// <summary>
@@ -147,11 +147,14 @@ public sealed class OrdersManager
             }
         }
 
-        callback(updated, error);
+        // Observers hear of the change before the caller's answer, so whatever the caller does in
+        // its answer (another update) is told after it, in order.
         if (changed)
         {
             OrderUpdated?.Invoke(this, updated!);
         }
+
+        callback(updated, error);
     }
 
     /// <summary>
