@@ -13,7 +13,7 @@ global using DrariNo.Services.Device;
 global using DrariNo.Services.Api.Customers.Models;
 global using DrariNo.Services.Api.More;
 global using DrariNo.Services.Api.More.Model;
-global using DrariNo.ViewModels.Global;
+global using DrariNo.ViewModels.More;
 global using DrariNo.ViewModels.Rewards.Support;
 global using DrariNo.ViewModels.Search;
 global using System.Globalization;

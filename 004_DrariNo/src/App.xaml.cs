@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.DependencyInjection;
 using CommunityToolkit.Mvvm.Messaging;
 using Dynatrace.MAUI;
-using JALVIRIO.Flipp.NuGet.Android;
 using DrariNo.ViewModels;
 using DrariNo.ViewModels.Helpers;
 using DrariNo.Models.Messages;
@@ -10,8 +9,6 @@ using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
-using DrariNo.Services.Device.Notifications;
-using DrariNo.Services.Setup;
 using DrariNo.Views;
 using DrariNo.Views.Home;
 using System.Web;

@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
-using Android.Content;
-using Android.Graphics;
 using FFImageLoading;
 using Maui.GoogleMaps.Hosting;
 using Microsoft.Extensions.Configuration;
@@ -10,8 +8,6 @@ using Microsoft.Identity.Client;
 using Mopups.Hosting;
 using Mopups.Services;
 using DrariNo.Configuration;
-using DrariNo.Controls.Effects;
-using DrariNo.Controls.Handlers;
 using DrariNo.Controls.View;
 using DrariNo.Services.Api.Ads;
 using DrariNo.Services.Api.AppStatus;

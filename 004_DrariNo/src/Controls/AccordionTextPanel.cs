@@ -70,7 +70,7 @@ public partial class AccordionTextPanel : Grid
     /// </summary>
     public static readonly BindableProperty ContentProperty = BindableProperty.Create(
         nameof(Content),
-        typeof(View),
+        typeof(Microsoft.Maui.Controls.View),
         typeof(AccordionTextPanel),
         defaultValue: null,
         propertyChanged: OnContentChanged,
@@ -437,9 +437,9 @@ public partial class AccordionTextPanel : Grid
         set => SetValue(HasStandardLinksProperty, value);
     }
 
-    public View Content
+    public Microsoft.Maui.Controls.View Content
     {
-        get => (View)GetValue(ContentProperty);
+        get => (Microsoft.Maui.Controls.View)GetValue(ContentProperty);
         set => SetValue(ContentProperty, value);
     }
 
@@ -454,7 +454,7 @@ public partial class AccordionTextPanel : Grid
         AccordionTextPanel accordionTextPanel = (AccordionTextPanel)bindable;
         accordionTextPanel._body.Children.Clear();
 
-        if (newValue is View view)
+        if (newValue is Microsoft.Maui.Controls.View view)
         {
             accordionTextPanel._body.Children.Add(view);
         }

@@ -75,8 +75,8 @@ internal class ActivityMask : Grid
                 converter: _backgroundConverter));
 
         // Spans all three rows and columns so the tint covers the whole overlay.
-        SetColumnSpan(_mask, 3);
-        SetRowSpan(_mask, 3);
+        SetColumnSpan((BindableObject)_mask, 3);
+        SetRowSpan((BindableObject)_mask, 3);
 
         Children.Add(_mask);
 
@@ -95,8 +95,8 @@ internal class ActivityMask : Grid
                 BindingMode.OneWay,
                 converter: _foregroundConverter));
 
-        SetColumn(_activityIndicator, 1);
-        SetRow(_activityIndicator, 1);
+        SetColumn((BindableObject)_activityIndicator, 1);
+        SetRow((BindableObject)_activityIndicator, 1);
 
         Children.Add(_activityIndicator);        
     }

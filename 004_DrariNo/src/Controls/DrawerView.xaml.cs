@@ -9,7 +9,7 @@ public partial class DrawerView : ContentView
     public static readonly BindableProperty SwipeDirectionProperty =
         BindableProperty.Create(nameof(SwipeDirection), typeof(SwipeDirections), typeof(DrawerView), SwipeDirections.Up, propertyChanged: OnSwipeDirectionChanged);
     public static readonly BindableProperty DrawerContentProperty =
-        BindableProperty.Create(nameof(DrawerContent), typeof(View), typeof(DrawerView), defaultValue: null, propertyChanged: OnDrawerContentChanged);
+        BindableProperty.Create(nameof(DrawerContent), typeof(Microsoft.Maui.Controls.View), typeof(DrawerView), defaultValue: null, propertyChanged: OnDrawerContentChanged);
     public static readonly BindableProperty MaxBoundsProperty =
         BindableProperty.Create(nameof(MaxBounds), typeof(double), typeof(DrawerView), 0.6);
     public static readonly BindableProperty MinBoundsProperty =
@@ -96,9 +96,9 @@ public partial class DrawerView : ContentView
         set { SetValue(SwipeDirectionProperty, value); }
     }
 
-    public View DrawerContent
+    public Microsoft.Maui.Controls.View DrawerContent
     {
-        get { return (View)GetValue(DrawerContentProperty); }
+        get { return (Microsoft.Maui.Controls.View)GetValue(DrawerContentProperty); }
         set { SetValue(DrawerContentProperty, value); }
     }
 

@@ -39,10 +39,10 @@ public class StickyCollectionView : CollectionView
         DisposeElements();
     }
 
-    private View _stickyHeader;
+    private Microsoft.Maui.Controls.View _stickyHeader;
 
     [TypeConverter(typeof(ReferenceTypeConverter))]
-    public View StickyElement
+    public Microsoft.Maui.Controls.View StickyElement
     {
         set
         {

@@ -6,7 +6,7 @@ public static class ResourceHelper
     /// Returns the app-level resource under key only when it exists and is of type T; a missing
     /// app, missing key or wrong type yields defaultValue.
     /// </summary>
-    public static T GetResource<T>(string key, T defaultValue)
+    public static T GetResource<T>(string key, T defaultValue = default)
     {
         if (Application.Current != null &&
             Application.Current.Resources.TryGetValue(key, out object? value) &&

@@ -1,4 +1,4 @@
-namespace DrariNo.ViewModels.Global;
+namespace DrariNo.ViewModels.More;
 
 public partial class NativeBrowserViewModel : ViewModelBase
 {

@@ -1,6 +1,5 @@
 using DrariNo.ViewModels.Lists.Support;
 using System.ComponentModel;
-using DrariNo.Services.ImageExtention;
 using CommunityToolkit.Mvvm.Input;
 using System.Timers;
 

@@ -1,5 +1,5 @@
 using CommunityToolkit.Maui.Converters;
-[assembly: Microsoft.Maui.Controls.XamlCompilation(Microsoft.Maui.Controls.XamlCompilationOptions.Compile)]
+[assembly: Microsoft.Maui.Controls.Xaml.XamlCompilation(Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
 namespace DrariNo.Controls.More;
 
 public partial class ReceiptDetailsPriceView : ContentView

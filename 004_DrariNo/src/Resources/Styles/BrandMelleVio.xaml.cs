@@ -1,5 +1,3 @@
-using DrariNo.Constants;
-using DrariNo.Fonts;
 
 namespace DrariNo.Resources.Styles;
 
