@@ -1,0 +1,92 @@
+namespace DrariNo.Controls.Toast;
+
+/// <summary>
+/// Shows toasts over a grid: a banner with title, body and an optional action, laid over every row
+/// and column of the container. A toast with a positive duration removes itself after that many
+/// seconds; one without stays until ClearPersistentToasts.
+/// </summary>
+internal class ToastManager
+{
+    private readonly Grid _container;
+    private readonly List<Microsoft.Maui.Controls.View> _persistent = new();
+
+    public ToastManager(Grid container)
+    {
+        _container = container;
+    }
+
+    /// <summary>The toasts showing now.</summary>
+    public IList<Microsoft.Maui.Controls.View> Toasts { get; } = new List<Microsoft.Maui.Controls.View>();
+
+    public void ShowToast(ToastTypes type, string title, string body, string actionText, Action action, int secondsToDisplay)
+    {
+        if (_container == null)
+        {
+            return;
+        }
+
+        var content = new VerticalStackLayout { Spacing = 2, Padding = new Thickness(12) };
+        if (!string.IsNullOrEmpty(title))
+        {
+            content.Add(new Label { Text = title, FontAttributes = FontAttributes.Bold, TextColor = Colors.White });
+        }
+        if (!string.IsNullOrEmpty(body))
+        {
+            content.Add(new Label { Text = body, TextColor = Colors.White });
+        }
+
+        Border toast = null;
+        if (!string.IsNullOrEmpty(actionText))
+        {
+            var button = new Button { Text = actionText };
+            button.Clicked += (_, _) =>
+            {
+                action?.Invoke();
+                Remove(toast);
+            };
+            content.Add(button);
+        }
+
+        toast = new Border
+        {
+            AutomationId = "toast" + type,
+            BackgroundColor = type switch
+            {
+                ToastTypes.Failure => Colors.DarkRed,
+                ToastTypes.Info => Colors.DimGray,
+                _ => Colors.DarkGreen
+            },
+            VerticalOptions = LayoutOptions.End,
+            Margin = new Thickness(16),
+            Content = content
+        };
+        Grid.SetRowSpan((BindableObject)toast, Math.Max(1, _container.RowDefinitions.Count));
+        Grid.SetColumnSpan((BindableObject)toast, Math.Max(1, _container.ColumnDefinitions.Count));
+        _container.Children.Add(toast);
+        Toasts.Add(toast);
+
+        if (secondsToDisplay > 0 && _container.Dispatcher != null)
+        {
+            _container.Dispatcher.DispatchDelayed(TimeSpan.FromSeconds(secondsToDisplay), () => Remove(toast));
+        }
+        else if (secondsToDisplay <= 0)
+        {
+            _persistent.Add(toast);
+        }
+    }
+
+    public void ClearPersistentToasts()
+    {
+        foreach (var toast in _persistent.ToList())
+        {
+            Remove(toast);
+        }
+    }
+
+    private void Remove(Microsoft.Maui.Controls.View toast)
+    {
+        _persistent.Remove(toast);
+        Toasts.Remove(toast);
+        _container.Children.Remove(toast);
+    }
+}
