@@ -1422,4 +1422,23 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
             : _localizationService.GetString("DaysLeft");
         return $"{daysLeft} {daysLeftText}";
     }
+    /// <summary>
+    /// Follows a deep link the home page was opened with: its "deeplink" (or "link") parameter is
+    /// routed by the DeepLinkRouter; without one nothing happens.
+    /// </summary>
+    public async void ProcessDeeplink(Dictionary<string, string> queryParams)
+    {
+        if (queryParams != null &&
+            (queryParams.TryGetValue("deeplink", out var link) || queryParams.TryGetValue("link", out link)) &&
+            !string.IsNullOrWhiteSpace(link))
+        {
+            await DeepLinkRouter.RouteLink(link);
+        }
+    }
+
+    /// <summary>
+    /// The navigation query the home page received, handled as a deep link's parameters.
+    /// </summary>
+    public void ProcessQuery(Dictionary<string, object> query)
+        => ProcessDeeplink(query?.ToDictionary(pair => pair.Key, pair => pair.Value?.ToString()));
 }

@@ -7,7 +7,9 @@ namespace DrariNo.ViewModels.Search
     {
         Unknown,
         QrCode,
-        FlatCode
+        FlatCode,
+        Coupon = QrCode,
+        UPC = FlatCode
     }
     /// <summary>
     /// The value is the count passed to StartIsLoading/StopIsLoading.
