@@ -1,5 +1,4 @@
 using DrariNo.Controllers;
-using DrariNo.Constants;
 using DrariNo.Controls;
 using DrariNo.Converters.Wallet;
 using DrariNo.ViewModels.Drawers;
@@ -24,11 +23,6 @@ public partial class WalletDrawer : ContentView
     private Label lblPercentBackOfferTitle;
     private Label lblPercentBackOfferBody;
     private Button lblSelectBonus;
-
-    public WalletDrawer()
-    {
-        InitializeComponent();
-    }
 
     /// <summary>
     /// Builds the drawer in code; the converter must be added before any FindResource call for it.

@@ -33,12 +33,7 @@ public partial class WalletDrawer : ContentView
         {
             // Only the "WalletPages" value opens the drawer; other promo targets are ignored. The
             // registration check keeps one handler per drawer instance.
-            WeakReferenceMessenger.Default.Register<NavigateWalletPromoActionMessage>(this,
-                (r, m) =>
-                {
-                    if (!string.IsNullOrEmpty(m.Value) && m.Value == "WalletPages")
-                        this.IsExpanded = true;
-                });
+            WeakReferenceMessenger.Default.Register<NavigateWalletPromoActionMessage>(this, OnNavigateWalletPromoAction);
         }
     }
 

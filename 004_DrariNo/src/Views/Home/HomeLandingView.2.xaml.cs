@@ -8,11 +8,6 @@ namespace DrariNo.Views.Home
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomeLandingView : ViewBase
     {
-        public HomeLandingView()
-        {
-            BuildLayout();
-        }
-
         /// <summary>
         /// Every binding path is resolved against the page's BindingContext. nameof ties each path
         /// to a HomeLandingViewModel member, so a renamed member is renamed here too, but a binding

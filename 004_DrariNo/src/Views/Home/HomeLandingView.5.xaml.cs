@@ -1,13 +1,9 @@
 using Microsoft.Maui.Layouts;
-using DrariNo.Common.ExceptionHandler;
-using DrariNo.Constants;
 using DrariNo.Controls;
 using DrariNo.Controls.View;
-using DrariNo.Controls.View.Elements;
 using DrariNo.Localization;
 using DrariNo.ViewModels;
 using DrariNo.ViewModels.Home;
-using ScrollEventArgs = Microsoft.Maui.Controls.ScrollEventArgs;
 using MPackage = DrariNo.Models;
 using CPackage = DrariNo.ViewModels.Home;
 

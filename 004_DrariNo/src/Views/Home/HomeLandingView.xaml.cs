@@ -8,24 +8,17 @@ using DrariNo.Controls;
 using DrariNo.Controls.View;
 using DrariNo.Converters;
 using DrariNo.Helpers;
-using DrariNo.Interfaces;
 using DrariNo.Localization;
 using DrariNo.Models.Home;
 using DrariNo.Models.Home.Enums;
 using DrariNo.Models.Lists;
-using DrariNo.Services.Interfaces;
 using DrariNo.ViewModels.Home;
 using DrariNo.ViewModels.Lists.Support;
 using DrariNo.Views.Drawers;
 using DrariNo.Views.Flybuy;
-using DrariNo.Views.Scanner;
 using DrariNo.ViewModels.Rewards.Support;
 using DrariNo.ViewModels;
-using DrariNo.ViewModels.Secure;
-using DrariNo.Services.Analytics.Events;
-using static DrariNo.Models.ECom.ShopperLanguageResponse;
 using CommunityToolkit.Maui.Converters;
-using DrariNo.Models.Notification;
 using DrariNo.Models.Flybuy;
 using System.Collections.Generic;
 using DrariNo.Models.Home.Enums.WeeklyAd;
@@ -218,7 +211,7 @@ BackgroundColor = Colors.White,
 WidthRequest = 400,
 HeightRequest = 250,
 Margin = new Thickness(0, 16, 0, 0),
-ItemTemplate = new DataTemplate(LoadCarouselItemTemplate)
+ItemTemplate = new DataTemplate(CreateCarouselItemView)
 };
 cslHome.SetBinding(VisualElement.IsVisibleProperty, "HasCarouselItems");
 cslHome.SetBinding(ItemsView.ItemsSourceProperty, "CarouselItems");
@@ -268,7 +261,7 @@ hscBuyItAgain.SetValue(HorizontalScrollView.ShowSelectedListProperty, true);
 
 hscPromoTiles = new VerticalStackLayout { AutomationId = "hscPromoTiles" };
 hscPromoTiles.SetBinding(BindableLayout.ItemsSourceProperty, "PromoTiles");
-BindableLayout.SetItemTemplate(hscPromoTiles, new DataTemplate(LoadPromoTileTemplate));
+BindableLayout.SetItemTemplate(hscPromoTiles, CreatePromoTileTemplate());
 
 hscNewToMyStore = new HorizontalScrollView { AutomationId = "hscNewToMyStore" };
 hscNewToMyStore.SetBinding(HorizontalScrollView.CtaCommandProperty, "AddProductToListCommand");

@@ -3,16 +3,12 @@ namespace DrariNo.Views.Lists;
 using CommunityToolkit.Mvvm.Input;
 using Controls;
 using Controls.List;
-using Data;
 using Dynatrace;
 using FFImageLoading.Maui;
 using Helpers;
-using Layout;
 using Mopups.Services;
-using Pages;
 using ViewModels;
 
-[XamlFilePath("Views\\Lists\\ListDetailView.xaml")]
 public partial class ListDetailView : ViewBase {
     /// <summary>
     /// The factory runs per realized cell, so each header row gets its own ProductFirstGroupHeader

@@ -14,6 +14,7 @@ public partial class ListDetailView : ViewBase
 {
     private sealed partial class ProductItemTemplate
     {
+        internal object[] parentValues = System.Array.Empty<object>();
         internal object LoadDataTemplate()
         {
             var page = FindPage();

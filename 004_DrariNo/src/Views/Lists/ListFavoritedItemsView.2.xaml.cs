@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 
 namespace DrariNo.Views.Lists;
 
-[XamlFilePath("Views\\Lists\\ListFavoritedItemsView.xaml")]
 public partial class ListFavoritedItemsView : ViewBase
 {
     public ListFavoritedItemsView(ListFavoritedItemsViewModel viewModel, IViewModelPreloader viewModelPreloader) : base(viewModel)

@@ -2,7 +2,6 @@ using Microsoft.Maui.Graphics;
 using CommunityToolkit.Maui.Behaviors;
 using DrariNo.ViewModels.Search;
 using DrariNo.Views;
-using DrariNo.Core;
 using DrariNo.ViewModels;
 using DrariNo.Views.Lists;
 
