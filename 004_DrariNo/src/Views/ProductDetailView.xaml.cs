@@ -4,7 +4,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls;
 using DrariNo.Localization;
-using DrariNo.Services.Messages;
 using DrariNo.ViewModels;
 
 namespace DrariNo.Views

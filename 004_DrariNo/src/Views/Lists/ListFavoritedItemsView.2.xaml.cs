@@ -1,11 +1,8 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using DrariNo.Common.Extensions;
 using DrariNo.Models.Messages;
 using DrariNo.Models.Static;
-using DrariNo.ViewModels.Interfaces;
 using DrariNo.ViewModels.Lists;
-using DrariNo.ViewModels.Support;
 using DrariNo.ViewModels;
 using System.Threading.Tasks;
 

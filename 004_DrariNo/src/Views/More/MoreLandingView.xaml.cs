@@ -1,7 +1,6 @@
 using DrariNo.Controls;
 using DrariNo.Controls.View;
 using DrariNo.Localization;
-using DrariNo.ViewModels.Authentication;
 using DrariNo.ViewModels.More;
 
 namespace DrariNo.Views.More;

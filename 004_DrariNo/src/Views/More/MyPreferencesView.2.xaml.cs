@@ -1,7 +1,5 @@
 using CommunityToolkit.Maui.Behaviors;
 using DrariNo.Controls;
-using DrariNo.Controls.Popups;
-using DrariNo.Services.Services;
 using DrariNo.ViewModels.More;
 
 namespace DrariNo.Views.More;

@@ -6,9 +6,11 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.Layouts;
 using DrariNo.Models.Customers;
 
-public partial class MyPreferencesView : global::DrariNo.Views.More.ViewBase {
+public partial class MyPreferencesView : global::DrariNo.Views.ViewBase {
 
     private sealed partial class dt {
+        internal object[] parentValues = System.Array.Empty<object>();
+        internal NameScope _scope227, _scope220, _scope218, _scope26, _scope22, _scope12, _scope0;
 
         internal object LoadDataTemplate() {
             var lblInterestName = new Label();

@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Views;
 using DrariNo.Controls;
 using DrariNo.Services;
-using DrariNo.ViewModels.Interfaces;
 using DrariNo.ViewModels.Recipes.Support;
 
 namespace DrariNo.Views.Recipes;
@@ -45,7 +44,7 @@ public partial class RecipeCategoryFilterView : ViewBase
         {
             AutomationId = "lblCategoryTypeName",
             StyleId = "lblCategoryTypeName",
-            Style = (Style)FindTemplateResource("SilverGray14TextBold")
+            Style = (Style)FindResource("SilverGray14TextBold")
         };
         lblCategoryTypeName.SetBinding(Label.TextProperty, new Binding(nameof(RecipeCategoryGroupDisplay.Name)));
         Grid.SetColumn(lblCategoryTypeName, 0);
@@ -55,7 +54,7 @@ public partial class RecipeCategoryFilterView : ViewBase
         {
             AutomationId = "lblSelectedCategoriesCount",
             StyleId = "lblSelectedCategoriesCount",
-            Style = (Style)FindTemplateResource("Black14Regular"),
+            Style = (Style)FindResource("Black14Regular"),
             HorizontalOptions = LayoutOptions.FillAndExpand,
             Margin = new Thickness(5, 3, 0, 3)
         };
@@ -98,7 +97,7 @@ public partial class RecipeCategoryFilterView : ViewBase
 
         var spacer = new BoxView
         {
-            Style = (Style)FindTemplateResource("Spacer")
+            Style = (Style)FindResource("Spacer")
         };
         // The spacer sits in the second row and spans the three columns, under the name and the
         // count.
@@ -111,28 +110,15 @@ public partial class RecipeCategoryFilterView : ViewBase
         var categoryList = new ListView
         {
             SelectionMode = ListViewSelectionMode.None,
-            SeparatorColor = (Color)FindTemplateResource("Gray100"),
+            SeparatorColor = (Color)FindResource("Gray100"),
             SeparatorVisibility = SeparatorVisibility.Default,
             VerticalScrollBarVisibility = ScrollBarVisibility.Never,
-            ItemTemplate = new DataTemplate(LoadFilterOptionTemplate)
+            ItemTemplate = CreateCategoryItemTemplate()
         };
         categoryList.SetBinding(ListView.ItemsSourceProperty, new Binding(nameof(RecipeCategoryGroupDisplay.Categories)));
 
         expFilter.Content = categoryList;
 
         return expFilter;
-    }
-
-    /// <summary>
-    /// Looks the key up in the view's own resources first, then in the application's resources. It
-    /// returns null when neither has the key, so the callers' casts then give a null Style or
-    /// Color.
-    /// </summary>
-    private object FindTemplateResource(string key)
-    {
-        if (Resources != null && Resources.TryGetValue(key, out var value))
-            return value;
-
-        return Application.Current != null && Application.Current.Resources.TryGetValue(key, out value) ? value : null;
     }
 }

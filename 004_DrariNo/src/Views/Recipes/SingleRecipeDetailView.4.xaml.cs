@@ -2,22 +2,13 @@ namespace DrariNo.Views.Recipes;
 
 public partial class SingleRecipeDetailView : ViewBase
 {
-    #region constructor
-
-    public SingleRecipeDetailView()
-    {
-        InitializeComponent();            
-    }
-
-    #endregion
-
     #region private methods
 
     /// <summary>
     /// Builds one step cell for the steps list: bold "Step n" heading, the step text 8 units below
     /// it, then a 1-unit light grey line with 16 units above and below.
     /// </summary>
-    private object LoadDataTemplate()
+    private object LoadStepDataTemplate()
     {
         var viewTemplate = new StackLayout();
         viewTemplate.HorizontalOptions = LayoutOptions.FillAndExpand;

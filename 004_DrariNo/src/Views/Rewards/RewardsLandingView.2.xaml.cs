@@ -1,17 +1,9 @@
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
 using DrariNo.Controls.ListItems;
-using DrariNo.Controls.Views.Rewards;
 using DrariNo.Localization;
-using DrariNo.Messages.Rewards;
-using DrariNo.ViewModels.Base;
 using DrariNo.ViewModels.Rewards;
 using DrariNo.ViewModels.Rewards.Support;
 using FFImageLoading.Maui;
-using AdaptiveCardItem = DrariNo.Controls.View.AdaptiveCardItem;
-using ISCardControl = DrariNo.Controls.Views.Rewards.ISCardControl;
-using ProgressCircle = DrariNo.Controls.View.ProgressCircle;
-using ProgressCircleControl = DrariNo.Controls.Views.Rewards.ProgressCircleControl;
-using AdaptiveCardItem1 = DrariNo.Controls.Views.Rewards.AdaptiveCardItem;
 
 
 namespace DrariNo.Views.Rewards;

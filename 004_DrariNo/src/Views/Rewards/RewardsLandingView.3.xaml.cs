@@ -1,6 +1,5 @@
 using DrariNo.Controls;
 using DrariNo.ViewModels.Coupons.Support;
-using DrariNo.ViewModels.Rewards.ViewModels;
 
 namespace DrariNo.Views.Rewards;
 

@@ -7,6 +7,7 @@ namespace DrariNo.Views.Rewards;
 
 public partial class RewardsLandingView {
     private sealed partial class CouponItemTemplate {
+        internal NameScope _scope0;
         /// <summary>
         /// Builds one coupon card for the list; every binding but the two commands reads the item's
         /// own binding context, so each card follows the coupon it is recycled onto.

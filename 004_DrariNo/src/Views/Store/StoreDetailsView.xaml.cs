@@ -1,9 +1,5 @@
 using DrariNo.Models;
-using DrariNo.Models.TrackingEvents;
 using DrariNo.Services;
-using DrariNo.Services.AlgoliaAutocomplete;
-using DrariNo.Services.Settings;
-using DrariNo.Util;
 using DrariNo.ViewModels.Store;
 using FFImageLoading.Cache;
 using FFImageLoading.Maui;
