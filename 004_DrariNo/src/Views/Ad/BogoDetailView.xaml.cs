@@ -318,7 +318,7 @@ public partial class BogoDetailView : ViewBase
         Grid.SetRowSpan(activityMask, 3);
         rootGrid.Children.Add(activityMask);
 
-        var nameScope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.INameScope nameScope = new Microsoft.Maui.Controls.Internals.NameScope();
         Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(this, nameScope);
         nameScope.RegisterName("indicatorView", indicatorView);
         nameScope.RegisterName("lblProductName", lblProductName);
@@ -349,5 +349,15 @@ public partial class BogoDetailView : ViewBase
         }
 
         return default;
+    }
+
+    /// <summary>
+    /// One picture of the product carousel: each item of ProductImages is an image address.
+    /// </summary>
+    private object LoadProductImageTemplate()
+    {
+        var image = new Image { Aspect = Aspect.AspectFit };
+        image.SetBinding(Image.SourceProperty, ".");
+        return image;
     }
 }

@@ -346,4 +346,38 @@ public partial class WalletDrawer : ContentView
             return value;
         throw new KeyNotFoundException($"StaticResource not found for key {key}");
     }
+
+    /// <summary>
+    /// One active percent-back offer of the summary: its description and when it ends.
+    /// </summary>
+    private sealed class ActiveMoneyBackOfferTemplate
+    {
+        internal WalletDrawer root;
+
+        internal object LoadDataTemplate()
+        {
+            var description = new Label();
+            description.SetBinding(Label.TextProperty, "Offer.CouponDescription");
+            var expiration = new Label();
+            expiration.SetBinding(Label.TextProperty, "Expiration");
+            return new VerticalStackLayout { Margin = new Thickness(0, 0, 12, 0), Children = { description, expiration } };
+        }
+    }
+
+    /// <summary>
+    /// One percent-back offer to choose: tapping it selects the offer.
+    /// </summary>
+    private sealed class MoneyBackOfferTemplate
+    {
+        internal WalletDrawer root;
+
+        internal object LoadDataTemplate()
+        {
+            var button = new Button { Margin = new Thickness(0, 0, 12, 0) };
+            button.SetBinding(Button.TextProperty, "Offer.CouponDescription");
+            button.SetBinding(Button.CommandProperty, new Binding("BindingContext.SelectMoneyBackOfferCommand", source: root));
+            button.SetBinding(Button.CommandParameterProperty, ".");
+            return button;
+        }
+    }
 }

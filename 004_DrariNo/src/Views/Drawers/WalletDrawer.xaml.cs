@@ -120,6 +120,26 @@ public partial class WalletDrawer : ContentView
         _toastManager?.ShowToast(toastType, e.Title, e.Body, e.ActionText, e.Action, e.SecondsToDisplay);
     }
 
+    /// <summary>
+    /// The drawer's tabs: 0 is the summary, any other index the percent-back offers.
+    /// </summary>
+    public int SelectedTabIndex
+    {
+        get => _viewModel?.DisplayState == WalletDisplayStates.MoneyBackOffers ? 1 : 0;
+        set
+        {
+            if (value == 0)
+                _viewModel?.ShowSummaryCommand.Execute(null);
+            else
+                _viewModel?.ShowMoneyBackOffersCommand.Execute(null);
+        }
+    }
+
+    /// <summary>
+    /// Called when the page holding the drawer goes away: toasts stop until it is expanded again.
+    /// </summary>
+    public void Dispose() => UnbindEvents();
+
     private void OnToastCleared(object? sender, ClearToastEventArgs e)
         => _toastManager?.ClearPersistentToasts();
 

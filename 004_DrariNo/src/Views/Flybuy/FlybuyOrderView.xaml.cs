@@ -34,6 +34,15 @@ public partial class FlybuyOrderView
             viewModel.GetOrders();
         }
     }
+    /// <summary>
+    /// Whether the pickup details under the action button (subtitle, store and time) show.
+    /// </summary>
+    public bool IsFitchPanelVisible { get; private set; } = true;
+
+    public void SetFitchPanelHidden(bool hidden) => ToggleFitchPanelVisible(!hidden);
+
+    public void ToggleFitchPanelVisible(bool visible) => IsFitchPanelVisible = visible;
+
     public void InitializeFlybuy()
     {
         if (BindingContext is FlybuyOrderViewModel vm)

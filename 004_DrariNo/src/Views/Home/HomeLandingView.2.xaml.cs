@@ -167,11 +167,7 @@ namespace DrariNo.Views.Home
         /// </summary>
         private static Binding CreateViewModelBinding(string path)
         {
-            return new Binding(path, source: new RelativeSource
-            {
-                Mode = RelativeSourceMode.FindAncestorBindingContext,
-                AncestorType = typeof(HomeLandingViewModel)
-            });
+            return new Binding(path, source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(HomeLandingViewModel)));
         }
 
         private static CollectionView CreateProductList()

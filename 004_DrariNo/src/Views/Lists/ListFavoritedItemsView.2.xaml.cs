@@ -1,13 +1,17 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
+using DrariNo.Common.Extensions;
 using DrariNo.Models.Messages;
 using DrariNo.Models.Static;
+using DrariNo.ViewModels.Interfaces;
 using DrariNo.ViewModels.Lists;
+using DrariNo.ViewModels.Support;
 using DrariNo.ViewModels;
 using System.Threading.Tasks;
 
 namespace DrariNo.Views.Lists;
 
+[XamlFilePath("Views\\Lists\\ListFavoritedItemsView.xaml")]
 public partial class ListFavoritedItemsView : ViewBase
 {
     public ListFavoritedItemsView(ListFavoritedItemsViewModel viewModel, IViewModelPreloader viewModelPreloader) : base(viewModel)

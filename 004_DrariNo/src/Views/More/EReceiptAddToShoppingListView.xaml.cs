@@ -16,6 +16,16 @@ namespace DrariNo.Views.More;
 
 public partial class EReceiptAddToShoppingListView : ViewBase
 {
+    private ViewHeader hdrReceiptList;
+    private Label lblDataStamp;
+    private Label lblShoppingListName;
+    private CommandableLabel btnChangeShoppingList;
+    private Label lblItemsToAdd;
+    private CommandableLabel comReceiptItemsUncheckAll;
+    private CommandableLabel comReceiptItemsCheckAll;
+    private StackLayout staProductList;
+    private Button btnAddToList;
+
     public EReceiptAddToShoppingListView()
     {
         InitializeComponent();
@@ -176,7 +186,7 @@ public partial class EReceiptAddToShoppingListView : ViewBase
             AutomationId = "staProductList"
         };
         staProductList.SetBinding(BindableLayout.ItemsSourceProperty, "ProductList");
-        BindableLayout.SetItemTemplate(staProductList, new DataTemplate(CreateProductTemplate));
+        BindableLayout.SetItemTemplate(staProductList, new DataTemplate(LoadDataTemplate));
         productScroll.Content = staProductList;
         itemsGrid.Children.Add(productScroll);
         contentGrid.Children.Add(itemsGrid);

@@ -1,4 +1,3 @@
-using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;
 using DrariNo.Controls.ListItems;
 using DrariNo.Localization;
 using DrariNo.ViewModels.Rewards;

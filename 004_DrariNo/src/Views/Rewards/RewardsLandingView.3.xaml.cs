@@ -34,7 +34,7 @@ public partial class RewardsLandingView : ViewBase
 			if (FindResource("DarkGreyColor") is Color borderColor)
 				frame.BorderColor = borderColor;
 			// Dynamic, so a later change to the resource updates existing tiles.
-			frame.SetDynamicResource(Frame.CornerRadiusProperty, "ButtonRoundedCorner");
+			frame.SetDynamicResource(Microsoft.Maui.Controls.Frame.CornerRadiusProperty, "ButtonRoundedCorner");
 
 			var grid = new CommandableGrid
 			{

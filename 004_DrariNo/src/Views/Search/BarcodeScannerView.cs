@@ -121,6 +121,6 @@ public partial class BarcodeScannerView : ViewBase {
 	private static object? GetBindingSource16(ViewModels.Search.BarcodeScannerViewModel? it) => it;
 
 	private static (bool, bool) GetBindingValue17(ViewModels.Search.BarcodeScannerViewModel? it) { if (it is ViewModels.Search.BarcodeScannerViewModel viewModel) return (viewModel.IsLoading, true); return default; }
-	private static void SetBindingValue17(ViewModels.Search.BarcodeScannerViewModel? it, bool v) { if (it is ViewModels.Search.BarcodeScannerViewModel viewModel) viewModel.IsLoading = v; }
+	private static void SetBindingValue17(ViewModels.Search.BarcodeScannerViewModel? it, bool v) { } // IsLoading is read-only: the view model counts its loads
 	private static object? GetBindingSource17(ViewModels.Search.BarcodeScannerViewModel? it) => it;
 }

@@ -44,7 +44,7 @@ public partial class BarcodeScannerView : ViewBase
 			// QR codes are searched as coupons. Every other format, including non-UPC ones such as
 			// Code 128, is passed on as UPC.
 			var barcodeType = barcodeResult.Format == ZXing.Net.Maui.BarcodeFormat.QrCode
-				? BarcodeTypes.Coupon : BarcodeTypes.UPC;
+				? BarcodeTypes.QrCode : BarcodeTypes.FlatCode;
 
 			_viewModel?.Search(barcodeResult.Value, barcodeType);
 		}

@@ -10,6 +10,8 @@ namespace DrariNo.Views.Search;
 /// </summary>
 public partial class ProductSearchView : ViewBase
 {
+    private ProductSearchView This => this;
+
     /// <summary>
     /// Builds one suggested-product row per item. The screen's commands live on the page's
     /// BindingContext, not on the item's, so each command binding is sourced from This.
