@@ -1,7 +1,11 @@
+using DrariNo.ViewModels.Search;
+
 namespace DrariNo.Views.Search;
 
 public partial class ProductSearchView : ViewBase
 {
+    private new ProductSearchViewModel ViewModel { get => (ProductSearchViewModel)base.ViewModel; set => base.ViewModel = value; }
+
     public ProductSearchView()
     {
         this.ViewModel = this.Resolve<ProductSearchViewModel>();
