@@ -1,5 +1,4 @@
 using DrariNo.Controllers;
-using DrariNo.Constants;
 using DrariNo.Controls;
 using DrariNo.Converters.Wallet;
 using DrariNo.ViewModels.Drawers;
@@ -24,11 +23,6 @@ public partial class WalletDrawer : ContentView
     private Label lblPercentBackOfferTitle;
     private Label lblPercentBackOfferBody;
     private Button lblSelectBonus;
-
-    public WalletDrawer()
-    {
-        InitializeComponent();
-    }
 
     /// <summary>
     /// Builds the drawer in code; the converter must be added before any FindResource call for it.
@@ -351,5 +345,39 @@ public partial class WalletDrawer : ContentView
         if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
             return value;
         throw new KeyNotFoundException($"StaticResource not found for key {key}");
+    }
+
+    /// <summary>
+    /// One active percent-back offer of the summary: its description and when it ends.
+    /// </summary>
+    private sealed class ActiveMoneyBackOfferTemplate
+    {
+        internal WalletDrawer root;
+
+        internal object LoadDataTemplate()
+        {
+            var description = new Label();
+            description.SetBinding(Label.TextProperty, "Offer.CouponDescription");
+            var expiration = new Label();
+            expiration.SetBinding(Label.TextProperty, "Expiration");
+            return new VerticalStackLayout { Margin = new Thickness(0, 0, 12, 0), Children = { description, expiration } };
+        }
+    }
+
+    /// <summary>
+    /// One percent-back offer to choose: tapping it selects the offer.
+    /// </summary>
+    private sealed class MoneyBackOfferTemplate
+    {
+        internal WalletDrawer root;
+
+        internal object LoadDataTemplate()
+        {
+            var button = new Button { Margin = new Thickness(0, 0, 12, 0) };
+            button.SetBinding(Button.TextProperty, "Offer.CouponDescription");
+            button.SetBinding(Button.CommandProperty, new Binding("BindingContext.SelectMoneyBackOfferCommand", source: root));
+            button.SetBinding(Button.CommandParameterProperty, ".");
+            return button;
+        }
     }
 }

@@ -1,6 +1,5 @@
 using DrariNo.Controls;
 using DrariNo.ViewModels.Coupons.Support;
-using DrariNo.ViewModels.Rewards.ViewModels;
 
 namespace DrariNo.Views.Rewards;
 
@@ -35,7 +34,7 @@ public partial class RewardsLandingView : ViewBase
 			if (FindResource("DarkGreyColor") is Color borderColor)
 				frame.BorderColor = borderColor;
 			// Dynamic, so a later change to the resource updates existing tiles.
-			frame.SetDynamicResource(Frame.CornerRadiusProperty, "ButtonRoundedCorner");
+			frame.SetDynamicResource(Microsoft.Maui.Controls.Frame.CornerRadiusProperty, "ButtonRoundedCorner");
 
 			var grid = new CommandableGrid
 			{
