@@ -1,0 +1,13 @@
+using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo.ViewModels;
+
+namespace DrariNo.Views;
+
+public partial class SplashView : ViewBase
+{
+	public SplashView()
+	{
+		InitializeComponent();
+		ViewModel = Ioc.Default.GetService<SplashViewModel>();
+	}
+}
