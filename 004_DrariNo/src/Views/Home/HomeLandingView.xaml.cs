@@ -54,7 +54,6 @@ WalletDrawer drwWallet;
 public HomeLandingView()
 {
 InitializeComponent();
-ViewControllers.RefreshView = this;
 this.SetGlobalBindingContext<HomeLandingViewModel>();
 // FindByName works only because InitializeComponent registers every named element in this page's
 // name scope; without that registration the lookup returns null and the cast yields a null field.
@@ -448,41 +447,19 @@ sctLoyalty.Source = drwWalletView;
 // The wallet drawer is disposed on every disappear although the page instance and its field
 // remain.
 drwWallet.Dispose();
-// Cleared so refresh requests stop reaching this page while it is off screen.
-ViewControllers.RefreshView = null;
-await ViewControllers.ScannerController.HideScannerModeHeader();
 base.OnDisappearing();
 }
 protected async override void OnNavigatedTo(NavigatedToEventArgs args)
 {
 base.OnNavigatedTo(args);
 imgRefreshAnimation.IsVisible = false;
-await ViewControllers.ScannerController.HideScannerModeHeader();
-MainController.LastSelctedTab = ViewControllers.NavigationController.CurrentGlobalTabName;
-// Returning from the PIN, secure contact confirmation or secure registration pages keeps the saved
-// flyer store and language; any other arrival clears them.
-if ((args.PreviousPage is not SetPinView) && (args.PreviousPage is not UpdateSecureContactInformationConfirmationView) && (args.PreviousPage is not SecureRegistrationView))
-{
+// Any arrival clears the saved flyer store and language.
 Preferences.Remove(Preferences_Keys.StoreViewSelectedFlyerStoreId);
 Preferences.Remove(Preferences_Keys.StoreViewSelectedFlyerLanguageId);
-}
-// On the loyalty tab the section is tied to the wallet drawer itself and opened at its first tab;
-// elsewhere it uses the drawer view.
-if (!string.IsNullOrWhiteSpace(ViewControllers.NavigationController.CurrentGlobalTabName) &&
-ViewControllers.NavigationController.CurrentGlobalTabName.Contains(NavigationController.GlobalTabConstants.LOYALTY))
-{
-drwWallet.SelectedTabIndex = 0;
-if (sctLoyalty.Source != drwWallet)
-{
-sctLoyalty.Source = drwWallet;
-}
-}
-else
-{
+// The section uses the drawer view.
 if (sctLoyalty.Source != drwWalletView)
 {
 sctLoyalty.Source = drwWalletView;
-}
 }
 }
 /// <summary>
@@ -491,7 +468,6 @@ sctLoyalty.Source = drwWalletView;
 /// <param name="queryParams">The query parameters given.</param>
 public void ProcessDeeplink(Dictionary<string, string> queryParams)
 {
-TraceHelper.AddMessage("HomeLandingView.ProcessDeeplink");
 var vm = (HomeLandingViewModel)BindingContext;
 vm.ProcessDeeplink(queryParams);
 }
@@ -501,7 +477,6 @@ vm.ProcessDeeplink(queryParams);
 /// <param name="query">The query parameters given.</param>
 public void ProcessQuery(Dictionary<string, object> query)
 {
-TraceHelper.AddMessage("HomeLandingView.ProcessQuery");
 var vm = (HomeLandingViewModel)BindingContext;
 vm.ProcessQuery(query);
 }

@@ -16,11 +16,11 @@ public partial class MyPreferencesView : ViewBase
     {
         base.OnAppearing();
 
-        // The Initialize call runs again here when the view model resolves, so it happens on every
-        // appearance, not only the first.
-        if (VMLocator.TryResolve(this, context => context.Initialize(), out MyPreferencesViewModel vm))
+        // The view model is resolved and initialized on every appearance, not only the first.
+        if (Resolve<MyPreferencesViewModel>() is MyPreferencesViewModel vm)
         {
-            vm.Initialize();
+            ViewModel = vm;
+            vm.Initialize(null);
         }
     }
 

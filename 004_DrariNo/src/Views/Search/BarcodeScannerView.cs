@@ -5,7 +5,6 @@ namespace DrariNo.Views.Search;
 /// <summary>
 /// Represents the view for barcode scanner.
 /// </summary>
-[XamlFilePath("Views\\Search\\BarcodeScannerView.xaml")]
 public partial class BarcodeScannerView : ViewBase {
 	/// <summary>
 	/// Binding accessors. Each getter returns (value, true) when the source is a
