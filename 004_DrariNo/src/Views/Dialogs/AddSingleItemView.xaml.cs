@@ -1,0 +1,14 @@
+using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo.ViewModels.Dialogs;
+
+namespace DrariNo.Views.Dialogs;
+
+public partial class AddSingleItemView : PopupView
+{
+	public AddSingleItemView()
+	{
+		InitializeComponent();
+		// Resolved from the shared Ioc container; stays null if the view model is not registered.
+		ViewModel = Ioc.Default.GetService<AddSingleItemViewModel>();
+	}
+}
