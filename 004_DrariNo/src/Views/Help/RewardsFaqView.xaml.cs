@@ -1,0 +1,14 @@
+using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo.ViewModels.Help;
+
+namespace DrariNo.Views.Help;
+
+public partial class RewardsFaqView : ViewBase
+{
+	public RewardsFaqView()
+	{
+		InitializeComponent();
+		// Resolved from the shared Ioc container; stays null if the view model is not registered.
+		ViewModel = Ioc.Default.GetService<RewardsFaqViewModel>();
+	}
+}
