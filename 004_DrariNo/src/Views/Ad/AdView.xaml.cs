@@ -1,0 +1,14 @@
+using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo.ViewModels.Ad;
+
+namespace DrariNo.Views.Ad;
+
+public partial class AdView : ViewBase
+{
+	public AdView()
+	{
+		InitializeComponent();
+		// Resolved from the shared Ioc container; stays null if the view model is not registered.
+		ViewModel = Ioc.Default.GetService<AdViewModel>();
+	}
+}
