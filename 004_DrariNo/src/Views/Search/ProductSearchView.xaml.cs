@@ -19,15 +19,12 @@ public partial class ProductSearchView : ViewBase
     {
         base.OnAppearing();
         // Runs on every appearance, so results refresh each time the screen is shown again.
-        await this.ViewModel.RefreshCommand.ExecuteAsync(null);
+        await this.ViewModel.RefreshListCommand.ExecuteAsync(null);
     }
 
     private void XEntry_Focused(object sender, FocusEventArgs e)
     {
-        var (Text, _) = this.ViewModel.ParseNumberOfResults();
-
-        // Only the text of the parsed pair is shown.
-        this.XNumber.Text = Text;
+        this.XNumber.Text = this.ViewModel.TotalProductsCount;
     }
 
     private sealed partial class ResultTextHelpers
