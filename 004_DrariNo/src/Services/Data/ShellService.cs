@@ -18,7 +18,16 @@ public class ShellService : IShellService
             return;
         }
 
-        var dispatcher = Application.Current?.Dispatcher;
+        var dispatcher = Dispatcher.GetForCurrentThread();
+        try
+        {
+            dispatcher = Application.Current?.Dispatcher ?? dispatcher;
+        }
+        catch (InvalidOperationException)
+        {
+            // No dispatcher on this host: the state is set here.
+        }
+
         if (dispatcher != null && dispatcher.IsDispatchRequired)
         {
             dispatcher.Dispatch(viewModel.ConfigureTutorialState);

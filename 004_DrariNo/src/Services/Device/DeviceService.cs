@@ -198,7 +198,24 @@ public class DeviceService : IDeviceService
         return (location.Latitude, location.Longitude);
     }
 
-    private static IDispatcher MainDispatcher => Application.Current?.Dispatcher ?? Dispatcher.GetForCurrentThread();
+    /// <summary>
+    /// The running app's dispatcher (its main thread), else the current thread's; null on a host
+    /// that has none, where the work runs inline.
+    /// </summary>
+    private static IDispatcher MainDispatcher
+    {
+        get
+        {
+            try
+            {
+                return Application.Current?.Dispatcher ?? Dispatcher.GetForCurrentThread();
+            }
+            catch (InvalidOperationException)
+            {
+                return Dispatcher.GetForCurrentThread();
+            }
+        }
+    }
 
     private static Task RunOnMainThreadAsync(Func<Task> action)
     {

@@ -463,7 +463,24 @@ public class NavigationService : INavigationService
 
     #region Main thread
 
-    private static IDispatcher MainDispatcher => Application.Current?.Dispatcher ?? Dispatcher.GetForCurrentThread();
+    /// <summary>
+    /// The running app's dispatcher (its main thread), else the current thread's; null on a host
+    /// that has none, where the work runs inline.
+    /// </summary>
+    private static IDispatcher MainDispatcher
+    {
+        get
+        {
+            try
+            {
+                return Application.Current?.Dispatcher ?? Dispatcher.GetForCurrentThread();
+            }
+            catch (InvalidOperationException)
+            {
+                return Dispatcher.GetForCurrentThread();
+            }
+        }
+    }
 
     /// <summary>
     /// Pages are changed on the main thread: at once when already there, else through the app's
