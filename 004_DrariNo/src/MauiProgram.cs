@@ -58,6 +58,49 @@ public static class MauiProgram
     };
 
     /// <summary>
+    /// Builds the app. The configuration is layered first, so IConfiguration (which the builder
+    /// puts in the container) holds it when ConfigureServices reads it. Then the services, the
+    /// routes and the settings migration; Build runs IocConfigurationService, which hands the
+    /// container to Ioc.Default. App links reach HandleAppLink through the lifecycle event
+    /// "AppLink" (an Action&lt;string&gt;), which a host without Android's intents invokes
+    /// itself; on Android the link of the intent that starts or resumes the activity.
+    /// </summary>
+    public static MauiApp CreateMauiApp()
+    {
+        var builder = MauiApp.CreateBuilder();
+
+        ConfigureConfiguration(builder.Configuration);
+
+        builder
+            .UseMauiApp<App>()
+            .ConfigureMopups()
+            .UseFFImageLoading()
+            .UseGoogleMaps(builder.Configuration["General:GoogleAPIKey"]);
+        // The toolkit's and the barcode reader's namespaces are not imported in this file.
+        global::CommunityToolkit.Maui.AppHostBuilderExtensions.UseMauiCommunityToolkit(builder);
+        global::ZXing.Net.Maui.Controls.AppHostBuilderExtensions.UseBarcodeReader(builder);
+
+        global::Microsoft.Maui.LifecycleEvents.MauiAppHostBuilderExtensions.ConfigureLifecycleEvents(builder, events =>
+        {
+            events.AddEvent<Action<string>>("AppLink", HandleAppLink);
+#if ANDROID
+            events.AddEvent<global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnCreate>(
+                nameof(global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnCreate),
+                (activity, _) => HandleAppLink(activity.Intent?.DataString));
+            events.AddEvent<global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnNewIntent>(
+                nameof(global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnNewIntent),
+                (_, intent) => HandleAppLink(intent?.DataString));
+#endif
+        });
+
+        ConfigureServices(builder.Services);
+        ConfigureNavigation(builder.Services);
+        MigrateAppSettings(builder.Services);
+
+        return builder.Build();
+    }
+
+    /// <summary>
     /// The order of steps here matters. IConfiguration must already be in the collection, the
     /// configuration service is built before the preferences and device services that take it, and
     /// ApplicationSettings is initialized only once both of those exist.
