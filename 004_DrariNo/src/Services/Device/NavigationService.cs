@@ -3,7 +3,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Mopups.Interfaces;
 using Mopups.Pages;
 using DrariNo.ViewModels;
-using DrariNo.ViewModels.Global;
+using DrariNo.ViewModels.More;
 using DrariNo.Views;
 
 namespace DrariNo.Services.Device;
