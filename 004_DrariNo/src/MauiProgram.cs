@@ -58,8 +58,7 @@ public static class MauiProgram
     /// puts in the container) holds it when ConfigureServices reads it. Then the services, the
     /// routes and the settings migration; Build runs IocConfigurationService, which hands the
     /// container to Ioc.Default. App links reach HandleAppLink through the lifecycle event
-    /// "AppLink" (an Action&lt;string&gt;), which a host without Android's intents invokes
-    /// itself; on Android the link of the intent that starts or resumes the activity.
+    /// "AppLink" (an Action&lt;string&gt;), which the host invokes with the link it was handed.
     /// </summary>
     public static MauiApp CreateMauiApp()
     {
@@ -79,14 +78,6 @@ public static class MauiProgram
         global::Microsoft.Maui.LifecycleEvents.MauiAppHostBuilderExtensions.ConfigureLifecycleEvents(builder, events =>
         {
             events.AddEvent<Action<string>>("AppLink", HandleAppLink);
-#if ANDROID
-            events.AddEvent<global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnCreate>(
-                nameof(global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnCreate),
-                (activity, _) => HandleAppLink(activity.Intent?.DataString));
-            events.AddEvent<global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnNewIntent>(
-                nameof(global::Microsoft.Maui.LifecycleEvents.AndroidLifecycle.OnNewIntent),
-                (_, intent) => HandleAppLink(intent?.DataString));
-#endif
         });
 
         ConfigureServices(builder.Services);
