@@ -6,5 +6,8 @@ public partial class ListDetailView : ViewBase
 	{
 		// Builds the bindings and resources declared in XAML, such as EmptyDataTemplate.
 		InitializeComponent();
+		// The product rows and the group headers are built in code (ListDetailView.5 and .2).
+		lstProducts.ItemTemplate = new DataTemplate(new ProductItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
+		lstProducts.GroupHeaderTemplate = CreateProductFirstGroupHeaderTemplate();
 	}
 }

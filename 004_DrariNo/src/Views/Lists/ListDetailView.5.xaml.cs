@@ -53,6 +53,7 @@ public partial class ListDetailView : ViewBase
             cellGrid.SetBinding(VisualElement.OpacityProperty, new Binding("IsSelected", converter: (IValueConverter)GetResource("ActiveOpacityConverter")));
             cellGrid.RowDefinitions = new RowDefinitionCollection(
                 new RowDefinition(GridLength.Auto),
+                new RowDefinition(GridLength.Auto),
                 new RowDefinition(GridLength.Auto));
             cellGrid.ColumnDefinitions = new ColumnDefinitionCollection(
                 new ColumnDefinition(new GridLength(55)),
@@ -95,6 +96,14 @@ public partial class ListDetailView : ViewBase
             chkProduct.Behaviors.Add(checkboxBehaviour);
             checkboxGrid.Children.Add(chkProduct);
             cellGrid.Children.Add(checkboxGrid);
+
+            // The shopper's note on the item, under the coupons and in line with the product.
+            var notesLabel = new Label { AutomationId = "lblNotes", FontSize = 14, Margin = new Thickness(-24, 0, 16, 8) };
+            notesLabel.SetBinding(Label.TextProperty, new Binding("Notes"));
+            notesLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("HasNotes"));
+            Grid.SetRow(notesLabel, 2);
+            Grid.SetColumn(notesLabel, 1);
+            cellGrid.Children.Add(notesLabel);
 
             // Row 1 spans both columns under the product line. Its rows are the 50-high header, a
             // 1-high spacer line, then the coupon list sized to its content.
