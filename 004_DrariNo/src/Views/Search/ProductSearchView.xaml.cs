@@ -27,6 +27,14 @@ public partial class ProductSearchView : ViewBase
         this.XNumber.Text = this.ViewModel.TotalProductsCount;
     }
 
+    /// <summary>
+    /// The footer shows the list products are added to; tapping it changes that list.
+    /// </summary>
+    private async void HandleShoppingListsClick(object sender, TappedEventArgs e)
+    {
+        await this.ViewModel.ChangeShoppingListCommand.ExecuteAsync(null);
+    }
+
     private sealed partial class ResultTextHelpers
     {
         private static (string, bool) ToValidResult(string text)
