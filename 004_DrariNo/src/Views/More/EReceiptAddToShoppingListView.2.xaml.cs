@@ -308,7 +308,7 @@ public partial class EReceiptAddToShoppingListView
         // the data, not only when the user taps.
         var checkedChangedBehavior = new EventToCommandBehavior { EventName = "CheckedChanged" };
         checkedChangedBehavior.SetBinding(EventToCommandBehavior.CommandProperty,
-            new Binding("BindingContext.UpdateThisItemCommand", source: this.FindByName<object>("staProductList")));
+            new Binding("BindingContext.UpdateThisItemCommand", source: staProductList));
         // The "." path passes the whole ProductDisplay of this row as the parameter, so the
         // command knows which item was ticked.
         checkedChangedBehavior.SetBinding(EventToCommandBehavior.CommandParameterProperty, new Binding("."));
