@@ -9,5 +9,6 @@ public partial class SplashView : ViewBase
 	{
 		InitializeComponent();
 		ViewModel = Ioc.Default.GetService<SplashViewModel>();
+		ViewModel?.Initialize(null); // the start waits for this and for the page to appear
 	}
 }

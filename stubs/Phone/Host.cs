@@ -1,0 +1,269 @@
+// Stands in for the phone: the host of the app. It sets the main thread's dispatcher, hands
+// Essentials the device (Device.cs), makes sure the store's API stand-in answers, calls
+// MauiProgram.CreateMauiApp(), creates the App's window and sends it the lifecycle events, and
+// carries out the typed commands on the screen (Screen.cs). The Phone program and the tests both
+// start the app through this class. The app's container goes to Ioc.Default once per process, so
+// a process starts one Host.
+using System.Reflection;
+using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo;
+using DrariNo.Services.Configuration;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.LifecycleEvents;
+using Mopups.Services;
+
+namespace Phone;
+
+/// <summary>The phone's settings: command-line options, else environment variables, else defaults.</summary>
+public sealed class HostOptions
+{
+    /// <summary>The preferences file (DRARINO_PREFERENCES, --preferences); the app's data and
+    /// cache folders sit beside it.</summary>
+    public string PreferencesFile { get; set; } = Environment.GetEnvironmentVariable("DRARINO_PREFERENCES")
+        ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "DrariNo", "preferences.json");
+
+    /// <summary>The store API (DRARINO_API, --api): null for the address the app's configuration
+    /// names. When nothing answers there, the API stand-in starts in-process on it (port 0: a
+    /// free port, and the app's configuration is pointed at it).</summary>
+    public string ApiUrl { get; set; } = Environment.GetEnvironmentVariable("DRARINO_API");
+
+    /// <summary>The device's position (DRARINO_LOCATION, --location lat,lon): downtown Atlanta.</summary>
+    public double Latitude { get; set; } = 33.7490;
+    public double Longitude { get; set; } = -84.3880;
+
+    /// <summary>The installed app's version (DRARINO_APP_VERSION, --app-version); the API stand-in's
+    /// data names 5.2.0 the latest and 5.0.0 the minimum.</summary>
+    public string AppVersion { get; set; } = Environment.GetEnvironmentVariable("DRARINO_APP_VERSION") ?? "5.2.0";
+
+    /// <summary>Where the device says what it opens.</summary>
+    public TextWriter Out { get; set; } = Console.Out;
+
+    public static HostOptions Parse(string[] args)
+    {
+        var options = new HostOptions();
+        options.SetLocation(Environment.GetEnvironmentVariable("DRARINO_LOCATION"));
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--preferences": options.PreferencesFile = args[i + 1]; break;
+                case "--api": options.ApiUrl = args[i + 1]; break;
+                case "--location": options.SetLocation(args[i + 1]); break;
+                case "--app-version": options.AppVersion = args[i + 1]; break;
+                default: throw new ArgumentException($"unknown option {args[i]}");
+            }
+        }
+        return options;
+    }
+
+    private void SetLocation(string latLon)
+    {
+        var parts = latLon?.Split(',');
+        if (parts?.Length != 2) return;
+        Latitude = double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture);
+        Longitude = double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
+
+public sealed class Host : IAsyncDisposable
+{
+    private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(250);
+    private static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+
+    public HostOptions Options { get; }
+    public UiThread Main { get; } = new();
+    public Device Device { get; }
+    public Screen Screen { get; } = new();
+    public MauiApp App { get; private set; }
+    public Window Window { get; private set; }
+    public string ApiUrl { get; private set; }
+    private WebApplication _api;
+
+    private Host(HostOptions options)
+    {
+        Options = options;
+        Device = new Device(options);
+    }
+
+    public static async Task<Host> StartAsync(HostOptions options)
+    {
+        var host = new Host(options);
+        DispatcherProvider.SetCurrent(host.Main);
+        host.Device.Plug(host.Main);
+        await host.Main.Run(() =>
+        {
+            host.App = MauiProgram.CreateMauiApp();
+            return Task.CompletedTask;
+        });
+        await host.StartApiAsync();
+        await host.Main.Run(() =>
+        {
+            var application = host.App.Services.GetRequiredService<IApplication>();
+            var window = application.CreateWindow(new ActivationState(new MauiContext(host.App.Services)));
+            host.Window = (Window)window;
+            window.Created();
+            window.Activated();
+            return Task.CompletedTask;
+        });
+        host.Settle();
+        return host;
+    }
+
+    /// <summary>
+    /// The API the app calls: the configured address (or Options.ApiUrl) when something answers
+    /// there, else the API stand-in started here on it.
+    /// </summary>
+    private async Task StartApiAsync()
+    {
+        var configuration = App.Services.GetRequiredService<IConfigurationService>();
+        var configured = new Uri(configuration.General.ApiUrlBase).GetLeftPart(UriPartial.Authority);
+        var wanted = (Options.ApiUrl ?? configured).TrimEnd('/');
+        if (new Uri(wanted).Port != 0 && await Answers(wanted))
+        {
+            ApiUrl = wanted;
+        }
+        else
+        {
+            _api = DrariNo.ApiStandIn.ApiStandIn.Build(wanted);
+            await _api.StartAsync();
+            ApiUrl = _api.Urls.First().TrimEnd('/');
+        }
+        if (ApiUrl != configured)
+        {
+            foreach (var section in new object[] { configuration.General, configuration.Onboarding, configuration.B2C, configuration.Services })
+                Repoint(section, configured, ApiUrl);
+        }
+    }
+
+    private static async Task<bool> Answers(string url)
+    {
+        using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(2) };
+        try { await client.GetAsync(url + "/"); return true; }
+        catch (Exception ex) when (ex is HttpRequestException or TaskCanceledException) { return false; }
+    }
+
+    /// <summary>Every address of the configuration that names the configured API names the one used.</summary>
+    private static void Repoint(object model, string from, string to)
+    {
+        if (model == null) return;
+        foreach (var property in model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (property.PropertyType == typeof(string) && property.CanWrite && property.GetValue(model) is string value && value.StartsWith(from, StringComparison.OrdinalIgnoreCase))
+                property.SetValue(model, to + value[from.Length..]);
+            else if (property.PropertyType.Namespace?.StartsWith("DrariNo") == true && property.PropertyType.IsClass)
+                Repoint(property.GetValue(model), from, to);
+        }
+    }
+
+    /// <summary>Runs the work on the main thread, then lets the app settle.</summary>
+    public void Run(Func<Task> work)
+    {
+        var done = Main.Run(work);
+        Settle();
+        // Work still waiting (on a dialog the screen cannot show) is left to run on.
+        if (done.IsFaulted) done.GetAwaiter().GetResult();
+    }
+
+    public void Run(Action work) => Run(() => { work(); return Task.CompletedTask; });
+
+    /// <summary>Waits until the app is idle, showing whatever page took the screen meanwhile.</summary>
+    public void Settle()
+    {
+        for (int round = 0; round < 10; round++)
+        {
+            Main.WaitIdle(Quiet, Patience);
+            bool changed = false;
+            Main.Run(() => { changed = Screen.ShowCurrent(); return Task.CompletedTask; }).GetAwaiter().GetResult();
+            if (!changed) return;
+        }
+    }
+
+    /// <summary>The screen as text.</summary>
+    public string Render()
+    {
+        string text = null;
+        Main.Run(() => { text = Screen.Render(); return Task.CompletedTask; }).GetAwaiter().GetResult();
+        return text;
+    }
+
+    /// <summary>The page on top (popup first).</summary>
+    public Page TopPage
+    {
+        get
+        {
+            Page page = null;
+            Main.Run(() => { page = Screen.TopPage; return Task.CompletedTask; }).GetAwaiter().GetResult();
+            return page;
+        }
+    }
+
+    /// <summary>
+    /// Carries out one typed line (see Program.cs for the list). Returns what the phone has to
+    /// say about it (an unknown command, nothing to tap...), or null; false in Quit when it ends.
+    /// </summary>
+    public string Do(string line)
+    {
+        line = line.Trim();
+        var space = line.IndexOf(' ');
+        var (command, rest) = space < 0 ? (line, "") : (line[..space], line[(space + 1)..].Trim());
+        string said = null;
+        switch (command.ToLowerInvariant())
+        {
+            case "": return null;
+            case "tap": Run(() => said = Screen.Tap(rest)); break;
+            case "type": Run(() => said = Screen.Type(rest)); break;
+            case "back": Run(Back); break;
+            case "tab": Run(() => said = Tab(rest)); break;
+            case "link":
+                Run(() => App.Services.GetRequiredService<ILifecycleEventService>().InvokeEvents<Action<string>>("AppLink", handler => handler(rest)));
+                break;
+            case "offline": Run(() => Device.SetOnline(false)); break;
+            case "online": Run(() => Device.SetOnline(true)); break;
+            case "sleep": Run(() => { IWindow window = Window; window.Deactivated(); window.Stopped(); }); break;
+            case "resume": Run(() => { IWindow window = Window; window.Resumed(); window.Activated(); }); break;
+            default: return $"unknown command: {line} (tap, type, back, tab, link, offline, online, sleep, resume, quit)";
+        }
+        return said;
+    }
+
+    /// <summary>The back button: the top popup, else the top modal page, else the window's page.</summary>
+    private async Task Back()
+    {
+        if (await ((MopupService)MopupService.Instance).HandleBackButtonAsync()) return;
+        var root = Window.Page;
+        var modal = root?.Navigation.ModalStack.LastOrDefault();
+        if (modal != null)
+        {
+            if (!modal.SendBackButtonPressed()) await root.Navigation.PopModalAsync();
+            return;
+        }
+        if (root?.SendBackButtonPressed() != true) Options.Out.WriteLine("(phone) back at the first page: the phone would leave the app");
+    }
+
+    /// <summary>Selects a tab of the Shell by its number (0 Home ... 4 More) or its title.</summary>
+    private string Tab(string which)
+    {
+        if (Window.Page is not Shell { CurrentItem: { } tabs }) return "no tabs on screen";
+        var tab = int.TryParse(which, out var index) && index >= 0 && index < tabs.Items.Count
+            ? tabs.Items[index]
+            : tabs.Items.FirstOrDefault(t => string.Equals(t.Title, which, StringComparison.OrdinalIgnoreCase));
+        if (tab == null) return $"no tab {which}";
+        tabs.CurrentItem = tab;
+        return null;
+    }
+
+    /// <summary>The failures the main thread's work threw since the last call.</summary>
+    public List<Exception> TakeErrors()
+    {
+        var errors = new List<Exception>();
+        while (Main.Errors.TryDequeue(out var error)) errors.Add(error);
+        return errors;
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        if (_api != null) await _api.StopAsync();
+    }
+}

@@ -1,0 +1,279 @@
+// Stands in for the phone: its screen and the user's finger. With no platform handlers nothing is
+// drawn, so the screen walks the page's element tree and writes what a person would see as text
+// (list items are made from their item templates, as a list on the phone makes them); the finger
+// finds an element by its text or AutomationId / x:Name and taps it, or types into an entry.
+using System.Collections;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Mopups.Pages;
+using Mopups.Services;
+
+namespace Phone;
+
+public sealed class Screen
+{
+    private const int MaxItems = 12;
+    private readonly ConditionalWeakTable<object, View> _itemViews = new();
+    private Page _base;
+
+    /// <summary>The page on screen under any popup: the top modal page, else the Shell's or the
+    /// navigation page's shown page, else the window's page.</summary>
+    public static Page BasePage
+    {
+        get
+        {
+            var root = Application.Current?.Windows.FirstOrDefault()?.Page;
+            var modal = root?.Navigation.ModalStack.LastOrDefault();
+            if (modal != null) return Shown(modal);
+            return Shown(root);
+        }
+    }
+
+    private static Page Shown(Page page) => page switch
+    {
+        Shell shell => shell.CurrentPage
+                       ?? (shell.CurrentItem?.CurrentItem?.CurrentItem as IShellContentController)?.GetOrCreateContent(),
+        NavigationPage navigation => navigation.CurrentPage,
+        _ => page
+    };
+
+    /// <summary>What is on top: the top popup of Mopups' stack, else the base page.</summary>
+    public static Page TopPage => MopupService.Instance.PopupStack.LastOrDefault() ?? BasePage;
+
+    /// <summary>
+    /// As the phone shows a page: the one that took the screen appears, the one it replaced
+    /// disappears (a popup appears and goes through Mopups). Returns whether anything changed.
+    /// </summary>
+    public bool ShowCurrent()
+    {
+        var shown = BasePage;
+        if (shown == _base) return false;
+        _base?.SendDisappearing();
+        _base = shown;
+        shown?.SendAppearing();
+        return true;
+    }
+
+    public string Render()
+    {
+        var page = TopPage;
+        var text = new StringBuilder();
+        text.Append("== ").Append(page?.GetType().Name ?? "(nothing)");
+        if (!string.IsNullOrEmpty(page?.Title)) text.Append(" \"").Append(page.Title).Append('"');
+        if (page is PopupPage) text.Append(" (popup over ").Append(BasePage?.GetType().Name).Append(')');
+        text.AppendLine(" ==");
+        if (Application.Current?.Windows.FirstOrDefault()?.Page is Shell shell && shell.CurrentItem is { } tabs && page is not PopupPage)
+        {
+            text.AppendLine("tabs: " + string.Join("  ", tabs.Items.Select((t, i) =>
+                $"[{i} {t.Title}{(t == tabs.CurrentItem ? "*" : "")}]")));
+        }
+        foreach (var toolbarItem in page?.ToolbarItems ?? [])
+            text.AppendLine($"[{toolbarItem.Text}]");
+        if (page != null) Walk(page, 0, (depth, line, _) => { if (depth >= 0) text.Append(' ', depth * 2).AppendLine(line); });
+        return text.ToString();
+    }
+
+    // The walk: every visible element with something to show calls back with its line.
+    private void Walk(Element element, int depth, Action<int, string, Element> show)
+    {
+        if (element is VisualElement { IsVisible: false }) return;
+        var id = Id(element);
+        switch (element)
+        {
+            case Label label:
+                var labelText = Text(label);
+                if (!string.IsNullOrWhiteSpace(labelText)) show(depth, Quote(labelText) + id, label);
+                return;
+            case Button button:
+                show(depth, $"[{button.Text}]{id}", button);
+                return;
+            case ImageButton:
+                show(depth, $"[image button]{id}", element);
+                return;
+            case InputView input:
+                var placeholder = (input as Entry)?.Placeholder ?? (input as Editor)?.Placeholder ?? (input as SearchBar)?.Placeholder;
+                show(depth, $"[{input.GetType().Name.ToLowerInvariant()} \"{placeholder}\": {input.Text}]{id}", input);
+                return;
+            case CheckBox checkBox:
+                show(depth, $"[{(checkBox.IsChecked ? "x" : " ")}]{id}", checkBox);
+                return;
+            case Switch toggle:
+                show(depth, $"[switch {(toggle.IsToggled ? "on" : "off")}]{id}", toggle);
+                return;
+            case RadioButton radio:
+                show(depth, $"({(radio.IsChecked ? "•" : " ")}) {radio.Content}{id}", radio);
+                return;
+            case ItemsView or ListView:
+                WalkItems((VisualElement)element, depth, show);
+                return;
+        }
+
+        if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && id.Length > 0)
+            show(depth, $"[tap]{id}", view);
+        foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
+            Walk(child, element is Page || id.Length > 0 ? depth + 1 : depth, show);
+    }
+
+    /// <summary>A list: one line per item (its template's texts joined), the empty view when none.</summary>
+    private void WalkItems(VisualElement list, int depth, Action<int, string, Element> show)
+    {
+        var source = (list as ItemsView)?.ItemsSource ?? (list as ListView)?.ItemsSource;
+        var items = source?.Cast<object>().ToList() ?? [];
+        if ((list as ItemsView)?.GetType().GetProperty("IsGrouped")?.GetValue(list) is true)
+            items = items.SelectMany(group => (group as IEnumerable)?.Cast<object>().Prepend(new GroupHeader(group)) ?? [group]).ToList();
+        show(depth, $"list{Id(list)}: {items.Count(i => i is not GroupHeader)} items", list);
+        if (items.Count == 0 && list is ItemsView { EmptyView: { } empty })
+        {
+            if (empty is Element emptyView) Walk(emptyView, depth + 1, show);
+            else show(depth + 1, Quote(empty.ToString()), list);
+        }
+        foreach (var item in items.Take(MaxItems))
+        {
+            if (item is GroupHeader header)
+            {
+                show(depth + 1, $"-- {header.Group} --", list);
+                continue;
+            }
+            var view = ItemView(list, item);
+            var parts = new List<(string Line, Element Element)>();
+            if (view != null) Walk(view, 0, (_, line, e) => parts.Add((line, e)));
+            var line = parts.Count > 0 ? string.Join(" | ", parts.Select(p => p.Line)) : Quote(item?.ToString());
+            show(depth + 1, "• " + line, (Element)view ?? list);
+            foreach (var part in parts) show(-1, part.Line, part.Element); // found by the finger, not printed
+        }
+        if (items.Count > MaxItems) show(depth + 1, $"... {items.Count - MaxItems} more", list);
+    }
+
+    private sealed record GroupHeader(object Group);
+
+    /// <summary>The item's view from the list's item template, made once per item.</summary>
+    private View ItemView(VisualElement list, object item)
+    {
+        if (item == null) return null;
+        if (_itemViews.TryGetValue(item, out var made) && made.Parent == list) return made;
+        var template = (list as ItemsView)?.ItemTemplate ?? (list as ListView)?.ItemTemplate;
+        if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, list);
+        if (template == null) return null;
+        try
+        {
+            var content = template.CreateContent();
+            var view = content as View ?? (content as ViewCell)?.View
+                       ?? (content is TextCell cell ? new Label { Text = cell.Text } : null);
+            if (view == null) return null;
+            view.BindingContext = item;
+            view.Parent = list;
+            _itemViews.AddOrUpdate(item, view);
+            return view;
+        }
+        catch (Exception ex)
+        {
+            return new Label { Text = $"{item} (template failed: {ex.GetType().Name})" };
+        }
+    }
+
+    // The finger.
+
+    /// <summary>Taps the element with that AutomationId / x:Name, else that text (whole, then part).</summary>
+    public string Tap(string target)
+    {
+        var found = Find(target, e => true);
+        if (found == null) return $"nothing to tap: {target}";
+        for (var element = found; element != null; element = element.Parent)
+        {
+            switch (element)
+            {
+                case Button button:
+                    button.SendClicked();
+                    return null;
+                case ImageButton imageButton:
+                    ((IButtonController)imageButton).SendClicked();
+                    return null;
+                case CheckBox checkBox:
+                    checkBox.IsChecked = !checkBox.IsChecked;
+                    return null;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return null;
+                case RadioButton radio:
+                    radio.IsChecked = true;
+                    return null;
+                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() is { Count: > 0 } taps:
+                    foreach (var tap in taps) SendTapped(tap, view);
+                    return null;
+                case SelectableItemsView list when found.BindingContext != list.BindingContext:
+                    list.SelectedItem = found.BindingContext;
+                    return null;
+                case ListView listView when found.BindingContext != listView.BindingContext:
+                    listView.SelectedItem = found.BindingContext;
+                    typeof(ListView).GetMethod("NotifyRowTapped", [typeof(int), typeof(Cell)])?
+                        .Invoke(listView, [listView.ItemsSource.Cast<object>().ToList().IndexOf(found.BindingContext), null]);
+                    return null;
+                case Page:
+                    return $"{target} is not something to tap";
+            }
+        }
+        return $"{target} is not something to tap";
+    }
+
+    private static void SendTapped(TapGestureRecognizer tap, View view)
+    {
+        var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+            .FirstOrDefault(m => m.Name == "SendTapped");
+        if (send != null) send.Invoke(tap, send.GetParameters().Length == 1 ? [view] : [view, null]);
+        else if (tap.Command?.CanExecute(tap.CommandParameter) == true) tap.Command.Execute(tap.CommandParameter);
+    }
+
+    /// <summary>Types into the entry with that AutomationId / x:Name or placeholder, then presses return.</summary>
+    public string Type(string targetAndText)
+    {
+        var space = targetAndText.IndexOf(' ');
+        var (target, text) = space < 0 ? (targetAndText, "") : (targetAndText[..space], targetAndText[(space + 1)..]);
+        var input = Find(target, e => e is InputView, exactOnly: true) as InputView;
+        if (input == null)
+        {
+            // A placeholder may hold spaces: the longest one the line starts with.
+            var inputs = new List<InputView>();
+            Walk(TopPage, 0, (_, _, e) => { if (e is InputView i) inputs.Add(i); });
+            input = inputs.Where(i => Placeholder(i) is { Length: > 0 } p && targetAndText.StartsWith(p, StringComparison.OrdinalIgnoreCase))
+                .OrderByDescending(i => Placeholder(i).Length).FirstOrDefault();
+            if (input == null) return $"nothing to type into: {targetAndText}";
+            text = targetAndText[Placeholder(input).Length..].TrimStart();
+        }
+        input.Text = text;
+        switch (input)
+        {
+            case Entry entry: entry.SendCompleted(); break;
+            case Editor editor: editor.SendCompleted(); break;
+            case SearchBar searchBar: ((ISearchBarController)searchBar).OnSearchButtonPressed(); break;
+        }
+        return null;
+    }
+
+    private static string Placeholder(InputView input) => (input as Entry)?.Placeholder ?? (input as Editor)?.Placeholder ?? (input as SearchBar)?.Placeholder;
+
+    private Element Find(string target, Func<Element, bool> fits, bool exactOnly = false)
+    {
+        var shown = new List<(string Text, Element Element)>();
+        var page = TopPage;
+        if (page == null) return null;
+        Walk(page, 0, (_, line, e) => { if (fits(e)) shown.Add((line, e)); });
+        bool Named(Element e) => string.Equals(e.AutomationId, target, StringComparison.OrdinalIgnoreCase)
+                                 || string.Equals(e.StyleId, target, StringComparison.OrdinalIgnoreCase);
+        string Plain(Element e) => e switch { Label l => Text(l), Button b => b.Text, InputView i => Placeholder(i), _ => null };
+        return shown.Select(s => s.Element).FirstOrDefault(Named)
+               ?? (exactOnly ? null : shown.Select(s => s.Element).FirstOrDefault(e => string.Equals(Plain(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase)))
+               ?? (exactOnly ? null : shown.FirstOrDefault(s => s.Text.Contains(target, StringComparison.OrdinalIgnoreCase)).Element);
+    }
+
+    private static string Text(Label label) =>
+        label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+
+    private static string Quote(string text) => "\"" + text?.ReplaceLineEndings(" ").Trim() + "\"";
+
+    private static string Id(Element element)
+    {
+        var id = !string.IsNullOrEmpty(element.AutomationId) ? element.AutomationId : element.StyleId;
+        return string.IsNullOrEmpty(id) ? "" : " #" + id;
+    }
+}
