@@ -10,11 +10,45 @@ using DrariNo;
 using DrariNo.Services.Configuration;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Animations;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.LifecycleEvents;
 using Mopups.Services;
 
 namespace Phone;
+
+/// <summary>The app's or window's handler: no native view, only the context.</summary>
+public sealed class PlatformHandler<T> : Microsoft.Maui.Handlers.ElementHandler<T, object> where T : class, IElement
+{
+    public PlatformHandler(IMauiContext context) : base(ElementMapper) => SetMauiContext(context);
+    protected override object CreatePlatformElement() => new();
+}
+
+#pragma warning disable CS0612
+/// <summary>Android's named font sizes.</summary>
+public sealed class FontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        NamedSize.Micro => 10, NamedSize.Small => 14, NamedSize.Medium => 17, NamedSize.Large => 22,
+        NamedSize.Body => 16, NamedSize.Header => 96, NamedSize.Title => 24, NamedSize.Subtitle => 16,
+        NamedSize.Caption => 12, _ => 14,
+    };
+}
+#pragma warning restore CS0612
+
+/// <summary>The app's services, with the screen's animation manager: nothing moves here, so
+/// every animation ends at once (as on a phone with animations turned off).</summary>
+public sealed class PhoneServices(IServiceProvider services) : IServiceProvider
+{
+    private readonly IAnimationManager _animations = new AnimationManager(new StillTicker());
+    public object GetService(Type serviceType) => serviceType == typeof(IAnimationManager) ? _animations : services.GetService(serviceType);
+
+    private sealed class StillTicker : Ticker
+    {
+        public StillTicker() => SystemEnabled = false;
+    }
+}
 
 /// <summary>The phone's settings: command-line options, else environment variables, else defaults.</summary>
 public sealed class HostOptions
@@ -91,6 +125,9 @@ public sealed class Host : IAsyncDisposable
     {
         var host = new Host(options);
         DispatcherProvider.SetCurrent(host.Main);
+#pragma warning disable CS0612 // named font sizes (Small, Large...) are the platform's to say
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontSizes());
+#pragma warning restore CS0612
         host.Device.Plug(host.Main);
         await host.Main.Run(() =>
         {
@@ -101,10 +138,18 @@ public sealed class Host : IAsyncDisposable
         await host.Main.Run(() =>
         {
             var application = host.App.Services.GetRequiredService<IApplication>();
-            var window = application.CreateWindow(new ActivationState(new MauiContext(host.App.Services)));
+            // What the platform gives the app and its window: handlers holding the app's context,
+            // where pages made from the Shell's templates find the container and animations their
+            // manager (a still screen: every animation ends at once).
+            var context = new MauiContext(new PhoneServices(host.App.Services));
+            ((Application)application).Handler = new PlatformHandler<IApplication>(context);
+            host.Screen.History.Add(((Application)application).MainPage?.GetType().Name); // the window's first page
+            var window = application.CreateWindow(new ActivationState(context));
             host.Window = (Window)window;
+            host.Window.Handler = new PlatformHandler<IWindow>(context);
             window.Created();
             window.Activated();
+            host.Screen.ShowCurrent();
             return Task.CompletedTask;
         });
         host.Settle();
@@ -183,20 +228,20 @@ public sealed class Host : IAsyncDisposable
     /// <summary>The screen as text.</summary>
     public string Render()
     {
-        string text = null;
-        Main.Run(() => { text = Screen.Render(); return Task.CompletedTask; }).GetAwaiter().GetResult();
-        return text;
+        return OnMain(Screen.Render);
     }
 
     /// <summary>The page on top (popup first).</summary>
-    public Page TopPage
+    public Page TopPage => OnMain(() => Screen.TopPage);
+
+    /// <summary>The page under the popups.</summary>
+    public Page BasePage => OnMain(() => Screen.BasePage);
+
+    private T OnMain<T>(Func<T> read)
     {
-        get
-        {
-            Page page = null;
-            Main.Run(() => { page = Screen.TopPage; return Task.CompletedTask; }).GetAwaiter().GetResult();
-            return page;
-        }
+        T value = default;
+        Main.Run(() => { value = read(); return Task.CompletedTask; }).GetAwaiter().GetResult();
+        return value;
     }
 
     /// <summary>
@@ -254,13 +299,21 @@ public sealed class Host : IAsyncDisposable
         return null;
     }
 
-    /// <summary>The failures the main thread's work threw since the last call.</summary>
-    public List<Exception> TakeErrors()
+    /// <summary>What went wrong since the last call: failures the main thread's work threw, and
+    /// errors the app caught and reported (its diagnostics hand them to App Center's stand-in).</summary>
+    public List<string> TakeErrors()
     {
-        var errors = new List<Exception>();
-        while (Main.Errors.TryDequeue(out var error)) errors.Add(error);
+        var errors = new List<string>();
+        static string Say(Exception e) => $"{e.GetBaseException().GetType().Name}: {e.GetBaseException().Message}"
+            + (Environment.GetEnvironmentVariable("DRARINO_TRACE") == "1" ? "\n" + e.GetBaseException().StackTrace : "");
+        while (Main.Errors.TryDequeue(out var error)) errors.Add("the app threw " + Say(error));
+        var reported = Microsoft.AppCenter.Crashes.Crashes.TrackedErrors;
+        errors.AddRange(reported.Skip(_reported).Select(e => "the app reported " + Say(e.Exception)));
+        _reported = reported.Count;
         return errors;
     }
+
+    private int _reported;
 
     public async ValueTask DisposeAsync()
     {

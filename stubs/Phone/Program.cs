@@ -22,6 +22,6 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 void Show()
 {
     foreach (var error in host.TakeErrors())
-        Console.WriteLine($"(phone) the app threw {error.GetType().Name}: {error.Message}");
+        Console.WriteLine("(phone) " + error);
     Console.Write(host.Render());
 }

@@ -52,8 +52,12 @@ public sealed class Screen
         _base?.SendDisappearing();
         _base = shown;
         shown?.SendAppearing();
+        if (shown != null && History.LastOrDefault() != shown.GetType().Name) History.Add(shown.GetType().Name);
         return true;
     }
+
+    /// <summary>The pages that took the screen, in order.</summary>
+    public List<string> History { get; } = new();
 
     public string Render()
     {
@@ -107,6 +111,12 @@ public sealed class Screen
             case ItemsView or ListView:
                 WalkItems((VisualElement)element, depth, show);
                 return;
+            case Layout layout when BindableLayout.GetItemsSource(layout) != null:
+                // Items the layout made from its BindableLayout.ItemTemplate: one line each.
+                show(depth, $"list{id}: {layout.Count} items", layout);
+                foreach (var child in layout.OfType<Element>().Take(MaxItems)) ShowItem(child, depth + 1, show);
+                if (layout.Count > MaxItems) show(depth + 1, $"... {layout.Count - MaxItems} more", layout);
+                return;
         }
 
         if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && id.Length > 0)
@@ -136,13 +146,20 @@ public sealed class Screen
                 continue;
             }
             var view = ItemView(list, item);
-            var parts = new List<(string Line, Element Element)>();
-            if (view != null) Walk(view, 0, (_, line, e) => parts.Add((line, e)));
-            var line = parts.Count > 0 ? string.Join(" | ", parts.Select(p => p.Line)) : Quote(item?.ToString());
-            show(depth + 1, "• " + line, (Element)view ?? list);
-            foreach (var part in parts) show(-1, part.Line, part.Element); // found by the finger, not printed
+            if (view != null) ShowItem(view, depth + 1, show);
+            else show(depth + 1, "• " + Quote(item?.ToString()), list);
         }
         if (items.Count > MaxItems) show(depth + 1, $"... {items.Count - MaxItems} more", list);
+    }
+
+    /// <summary>An item on one line: its texts joined.</summary>
+    private void ShowItem(Element view, int depth, Action<int, string, Element> show)
+    {
+        var parts = new List<(string Line, Element Element)>();
+        Walk(view, 0, (_, line, e) => parts.Add((line, e)));
+        if (parts.Count == 0) return;
+        show(depth, "• " + string.Join(" | ", parts.Select(p => p.Line)), view);
+        foreach (var part in parts) show(-1, part.Line, part.Element); // found by the finger, not printed
     }
 
     private sealed record GroupHeader(object Group);

@@ -17,5 +17,6 @@ public partial class ListsLandingView : ViewBase
 	public ListsLandingView()
 	{
 		InitializeComponent();
+		SetGlobalBindingContext<ListsLandingViewModel>(); // the Shell's tab makes this page: its view model, as the other tabs'
 	}
 }

@@ -10,6 +10,7 @@ public partial class RewardsLandingView : ViewBase
 	public RewardsLandingView()
 	{
 		InitializeComponent();
+		SetGlobalBindingContext<DrariNo.ViewModels.Rewards.RewardsLandingViewModel>(); // the Shell's tab makes this page: its view model, as the other tabs'
 	}
 
 	private DataTemplate CreateCategoryTemplate()
