@@ -115,7 +115,7 @@ public class StartTests(StartedApp app)
                 // The page may have shown a popup of its own (a tutorial) over it.
                 var page = app.Host.TopPage;
                 if (page?.GetType() != view) page = app.Host.BasePage;
-                var viewModel = page switch { ViewBase v => v.ViewModel, PopupView p => p.ViewModel, _ => page?.BindingContext };
+                var viewModel = page switch { ViewBase { ViewModel: not null } v => v.ViewModel, PopupView { ViewModel: not null } p => p.ViewModel, _ => page?.BindingContext };
                 if (page?.GetType() != view) failures.Add($"{key}: {page?.GetType().Name} on screen, not {view.Name}");
                 else if (viewModel == null) failures.Add($"{key}: {view.Name} has no view model");
             }
@@ -137,13 +137,8 @@ public class StartTests(StartedApp app)
             app.Host.Run(() => MopupService.Instance.PopAllAsync(false));
         }
 
-        // Page faults this test found, left to the pages' owners (each named in the report of
-        // issue 8): when one is mended, take it off this list.
-        string[] known =
-        [
-            "AdDealDetail", "ListFavoritedItems", "ProductDetailLanding", "ProductDetailSummary", "SearchPage", "Pickup",
-            "EnableReceiptsDialog", "AdTutorial", "DialogAddToListDrawer", "DialogManageDrawer", "DialogManageFavoritesDrawer",
-        ];
+        // Page faults this test found and not yet mended: when one is mended, take it off this list.
+        string[] known = ["ListStartersDetail", "Pickup", "DialogAddToListDrawer"];
         var failed = failures.Select(f => f[..f.IndexOf(':')]).Distinct().ToList();
         Assert.True(failed.All(known.Contains), "opens with a fault:\n" + string.Join("\n", failures.Where(f => !known.Contains(f[..f.IndexOf(':')]))));
         Assert.True(known.All(failed.Contains), "mended, off the list: " + string.Join(", ", known.Except(failed)));

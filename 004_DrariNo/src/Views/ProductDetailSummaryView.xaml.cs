@@ -4,6 +4,11 @@ namespace DrariNo.Views
 {
     public partial class ProductDetailSummaryView : ViewBase
     {
+        public ProductDetailSummaryView(ViewModels.ProductDetailViewModel viewModel) : base(viewModel)
+        {
+            Content = CreateSummaryContent();
+        }
+
         /// <summary>
         /// Builds the summary in code; every binding path is resolved against the inherited
         /// BindingContext, so the view model must expose CurrentProductDisplay, CurrentStoreDisplay

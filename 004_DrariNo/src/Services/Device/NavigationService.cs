@@ -369,8 +369,8 @@ public class NavigationService : INavigationService
     private static ViewModelBase ViewModelOf(Page page) => page switch
     {
         null => null,
-        ViewBase viewBase => viewBase.ViewModel,
-        PopupView popupView => popupView.ViewModel,
+        ViewBase { ViewModel: not null } viewBase => viewBase.ViewModel,
+        PopupView { ViewModel: not null } popupView => popupView.ViewModel,
         _ => page.BindingContext as ViewModelBase
     };
 
