@@ -1,7 +1,0 @@
-namespace DrariNo.Models.Static;
-
-public enum MainFlyoutOption
-{
-    HOME_SCREEN,
-    VIEW_LIST
-}
