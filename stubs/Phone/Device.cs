@@ -24,6 +24,7 @@ public sealed class Device : IPreferences, IConnectivity, IDeviceInfo, IAppInfo,
     public Device(HostOptions options)
     {
         _options = options;
+        _online = options.Online;
         _preferences = File.Exists(options.PreferencesFile)
             ? JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(File.ReadAllText(options.PreferencesFile))
             : new();

@@ -8,6 +8,7 @@ using System.Reflection;
 using CommunityToolkit.Mvvm.DependencyInjection;
 using DrariNo;
 using DrariNo.Services.Configuration;
+using DrariNo.Stubs.SignIn;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Animations;
@@ -71,6 +72,13 @@ public sealed class HostOptions
     /// data names 5.2.0 the latest and 5.0.0 the minimum.</summary>
     public string AppVersion { get; set; } = Environment.GetEnvironmentVariable("DRARINO_APP_VERSION") ?? "5.2.0";
 
+    /// <summary>Whether the phone starts with a connection (DRARINO_ONLINE, --online true|false).</summary>
+    public bool Online { get; set; } = Environment.GetEnvironmentVariable("DRARINO_ONLINE") != "false";
+
+    /// <summary>The member the sign-in stand-in signs in (DRARINO_MEMBER, --member): a member id of
+    /// the API stand-in's data, null for the stand-in's own (1000001).</summary>
+    public string MemberId { get; set; } = Environment.GetEnvironmentVariable("DRARINO_MEMBER");
+
     /// <summary>Where the device says what it opens.</summary>
     public TextWriter Out { get; set; } = Console.Out;
 
@@ -86,6 +94,8 @@ public sealed class HostOptions
                 case "--api": options.ApiUrl = args[i + 1]; break;
                 case "--location": options.SetLocation(args[i + 1]); break;
                 case "--app-version": options.AppVersion = args[i + 1]; break;
+                case "--online": options.Online = bool.Parse(args[i + 1]); break;
+                case "--member": options.MemberId = args[i + 1]; break;
                 default: throw new ArgumentException($"unknown option {args[i]}");
             }
         }
@@ -124,6 +134,7 @@ public sealed class Host : IAsyncDisposable
     public static async Task<Host> StartAsync(HostOptions options)
     {
         var host = new Host(options);
+        if (options.MemberId != null) SignInMember.Default = Member(options.MemberId);
         DispatcherProvider.SetCurrent(host.Main);
 #pragma warning disable CS0612 // named font sizes (Small, Large...) are the platform's to say
         DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontSizes());
@@ -154,6 +165,20 @@ public sealed class Host : IAsyncDisposable
         });
         host.Settle();
         return host;
+    }
+
+    /// <summary>A member of the API stand-in's data as the sign-in stand-in signs them in, a new
+    /// account (created now).</summary>
+    private static SignInMember Member(string memberId)
+    {
+        var seed = DrariNo.ApiStandIn.ApiState.Load(null).Data.Members.First(m => m.Customer.MemberId == memberId);
+        return new SignInMember
+        {
+            ObjectId = $"5d1e0f4a-3b7c-4e2a-9c61-{long.Parse(memberId):D12}", MemberId = memberId,
+            GivenName = seed.Customer.FirstName, FamilyName = seed.Customer.LastName, Email = seed.Customer.EmailAddress,
+            Phone = seed.Customer.MobilePhone, WalletId = seed.WalletId, CrcNumber = seed.CrcNumber,
+            CreatedDateTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(),
+        };
     }
 
     /// <summary>

@@ -17,6 +17,6 @@ public sealed class SignInMember
     public string CrcNumber { get; init; } = "4400000000011";
     public string CreatedDateTime { get; init; } = "2023-02-14T00:00:00Z";
 
-    /// <summary>The member the stand-in signs in unless told otherwise.</summary>
-    public static SignInMember Default { get; } = new();
+    /// <summary>The member the stand-in signs in unless told otherwise (the phone's --member sets it).</summary>
+    public static SignInMember Default { get; set; } = new();
 }
