@@ -8,5 +8,6 @@ namespace DrariNo.Views.Store
 {
 	public partial class StoreDetailsView : ViewBase
 	{
+		public StoreDetailsView() => InitializeComponent();
 	}
 }
