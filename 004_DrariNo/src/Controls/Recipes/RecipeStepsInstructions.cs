@@ -28,7 +28,7 @@ public class RecipeStepsInstructions : ContentView
 
     private void Show(Steps step)
     {
-        _title.Text = step == null ? string.Empty : $"{AppResources.Step} {step.StepID}";
+        _title.Text = step == null ? string.Empty : string.Format(AppResources.Step, step.StepID);
         _description.Text = step?.StepDescription ?? string.Empty;
     }
 }
