@@ -33,7 +33,11 @@ public sealed class StartedApp : IDisposable
         Host = Host.StartAsync(new HostOptions { PreferencesFile = PreferencesFile, ApiUrl = "http://127.0.0.1:0", Out = TextWriter.Null })
             .GetAwaiter().GetResult();
         StartHistory = Host.Screen.History.ToList();
+        StartScreen = Host.Render();
     }
+
+    /// <summary>The screen once the app had started (other test classes may have signed in since).</summary>
+    public string StartScreen { get; }
 
     public T Get<T>() => Host.App.Services.GetRequiredService<T>();
 
@@ -68,7 +72,7 @@ public class StartTests(StartedApp app)
     public void SignedOutTheSplashLeadsToOnboardingAndSignedInToHome()
     {
         Assert.Equal(["SplashView", "OnboardingLandingView"], app.StartHistory.Where(p => p != "NavigationPage").Take(2));
-        Assert.Contains("[Get started]", app.Host.Render());
+        Assert.Contains("[Get started]", app.StartScreen);
 
         app.SignIn();
 
