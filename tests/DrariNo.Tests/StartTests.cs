@@ -33,7 +33,11 @@ public sealed class StartedApp : IDisposable
         Host = Host.StartAsync(new HostOptions { PreferencesFile = PreferencesFile, ApiUrl = "http://127.0.0.1:0", Out = TextWriter.Null })
             .GetAwaiter().GetResult();
         StartHistory = Host.Screen.History.ToList();
+        StartScreen = Host.Render();
     }
+
+    /// <summary>The screen once the app had started (other test classes may have signed in since).</summary>
+    public string StartScreen { get; }
 
     public T Get<T>() => Host.App.Services.GetRequiredService<T>();
 
@@ -68,7 +72,7 @@ public class StartTests(StartedApp app)
     public void SignedOutTheSplashLeadsToOnboardingAndSignedInToHome()
     {
         Assert.Equal(["SplashView", "OnboardingLandingView"], app.StartHistory.Where(p => p != "NavigationPage").Take(2));
-        Assert.Contains("[Get started]", app.Host.Render());
+        Assert.Contains("[Get started]", app.StartScreen);
 
         app.SignIn();
 
@@ -111,7 +115,8 @@ public class StartTests(StartedApp app)
         {
             try
             {
-                app.Host.Run(() => navigation.NavigateTo(key));
+                // Pickup opens with the parameter the app always passes (FlybuyOrderViewModel).
+                app.Host.Run(() => key == "Pickup" ? navigation.NavigateTo(key, new ViewModels.Flybuy.Models.FlybuyNavigationProvider(default, null)) : navigation.NavigateTo(key));
                 // The page may have shown a popup of its own (a tutorial) over it.
                 var page = app.Host.TopPage;
                 if (page?.GetType() != view) page = app.Host.BasePage;
@@ -138,7 +143,7 @@ public class StartTests(StartedApp app)
         }
 
         // Page faults this test found and not yet mended: when one is mended, take it off this list.
-        string[] known = ["ListStartersDetail", "Pickup", "DialogAddToListDrawer"];
+        string[] known = ["ListStartersDetail", "DialogAddToListDrawer"];
         var failed = failures.Select(f => f[..f.IndexOf(':')]).Distinct().ToList();
         Assert.True(failed.All(known.Contains), "opens with a fault:\n" + string.Join("\n", failures.Where(f => !known.Contains(f[..f.IndexOf(':')]))));
         Assert.True(known.All(failed.Contains), "mended, off the list: " + string.Join(", ", known.Except(failed)));
