@@ -130,7 +130,7 @@ namespace DrariNo
                     }
                     if (Shell.Current is not null)
                     {
-                        await Shell.Current.GoToAsync(nameof(HomeLandingView));
+                        await Shell.Current.GoToAsync("//" + nameof(HomeLandingView));
                         return;
                     }
                 }
