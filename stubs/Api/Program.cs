@@ -836,6 +836,7 @@ public static partial class ApiStandIn
             return WithWallet(body, (m, _) =>
             {
                 var offers = state.CouponsFor(m.WalletId, state.Data.Offers)
+                    .Where(c => c.State != ApiState.Loaded) // clipped offers are in the wallet, no longer offered
                     .Where(c => alcohol || !string.Equals(Reflect.Str(c, "JalvirioDigitalGroup"), "Alcohol", StringComparison.OrdinalIgnoreCase))
                     .Where(c => Reflect.Date(c, "CouponEndDate") is not { } end || end >= DateTime.UtcNow.Date).ToList();
                 return Ok(CouponList(offers, 0, int.MaxValue));

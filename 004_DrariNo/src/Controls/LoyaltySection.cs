@@ -21,7 +21,7 @@ public class LoyaltySection : ContentView
         expiring.SetBinding(Label.TextProperty, new MultiBinding
         {
             Bindings = { new Binding("ExpiringPoints"), new Binding("ExpiringDate") },
-            StringFormat = "{0} " + AppResources.ExpiringPointsDate + " {1}"
+            StringFormat = "{0} {1}"
         });
         expiring.SetBinding(IsVisibleProperty, "HasExpiringPoints");
 

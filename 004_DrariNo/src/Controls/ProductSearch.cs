@@ -19,7 +19,7 @@ public class ProductSearch : ContentView
     {
         var searchText = new Label
         {
-            Text = AppResources.SearchForProducts,
+            Text = string.Format(AppResources.SearchForProducts, AppResources.Brand),
             VerticalTextAlignment = TextAlignment.Center,
             AutomationId = "lblSearchForProducts"
         };

@@ -135,7 +135,9 @@ public partial class RewardsLandingViewModel : CouponListViewModel
                 }
                 else
                 {
-                    isLoadSuccessful = await _couponService.LoadCouponAsync(item.Offer.CouponID) != null;
+                    // The wallet account the load creates is the one a later tap unloads.
+                    item.Offer.AccountID = (await _couponService.LoadCouponAsync(item.Offer.CouponID))?.AccountID;
+                    isLoadSuccessful = item.Offer.AccountID != null;
                 }
 
                 if (isLoadSuccessful)

@@ -162,6 +162,13 @@ public class NavigationService : INavigationService
         {
             await navigation.PopAsync();
         }
+        else
+        {
+            return;
+        }
+
+        // The page back on screen takes what the page left set for it (a sort chosen on the sort page).
+        ViewModelOf(CurrentPage)?.Update();
     });
 
     public Task PopToRootAsync() => OnMainThread(async () =>

@@ -26,6 +26,12 @@ public partial class BogoDetailView : ViewBase
     private CommandableLabel comChangeShoopingList;
     private Button btnAddProductToShoppingList;
 
+    public BogoDetailView()
+    {
+        InitializeComponent();
+        ViewModel = CommunityToolkit.Mvvm.DependencyInjection.Ioc.Default.GetService<ViewModels.Ad.BogoDetailViewModel>();
+    }
+
     private void InitializeComponent()
     {
         Shell.SetNavBarIsVisible(this, false);
