@@ -46,6 +46,7 @@ public class ShoppingJobTests(StartedApp app)
         Assert.Matches("\"300 Expiring on \\d\\d/\\d\\d/\\d\\d\"", home); // once, not twice
         Assert.Contains("\"4400000000011\" #drwWallet_lblMemberId", home); // the wallet drawer's card
         Assert.Contains("\"1250 points ($12.50)\"", home);
+        Assert.Matches("\"You have \\$\\d+\\.\\d\\d in clipped savings", home);
 
         Assert.Null(app.Host.Do("tap My store"));
         Assert.Contains("\"DrariNo at 1000 Peachtree St Ne\" #lblStoreName", app.Host.Render());
