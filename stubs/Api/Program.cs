@@ -461,6 +461,7 @@ public static partial class ApiStandIn
             {
                 var m = state.MemberById(memberId);
                 if (m == null) return NotFound("member");
+                foreach (var list in m.Lists) list.CustomerId ??= memberId; // the owner, as the real API answers
                 return Ok(m.Lists.Where(l => !Reflect.Bool(l, "IsDelete")).ToList());
             }
         });

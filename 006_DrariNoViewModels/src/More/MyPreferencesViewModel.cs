@@ -453,8 +453,7 @@ public partial class MyPreferencesViewModel : ViewModelBase
         EnablePreferenceSave = EmailPreferenceCheck();
         // The collection is cleared and refilled so the list redraws with the changed selection
         // states.
-        EmailPreferenceItems.Clear();
-        EmailPreferenceItems.AddRange(emailPreferenceData);
+        RefillEmailPreferences();
         int checkedCount = EmailPreferenceItems.Count(x => x.IsEmailPreferenceSelected);
         SetAllEmailPreference = checkedCount == EmailPreferenceItems.Count;
     }
@@ -468,14 +467,24 @@ public partial class MyPreferencesViewModel : ViewModelBase
         return presentEmailPreference.Any(item => !emailPreferenceData.Any(x => x.EmailPreferenceName == item.EmailPreferenceName && x.IsEmailPreferenceSelected == item.IsEmailPreferenceSelected));
     }
 
+    // Refilling the list clears its rows, whose boxes then raise CheckedChanged: not a change of the user's.
+    private bool _refillingEmailPreferences;
+
+    private void RefillEmailPreferences()
+    {
+        _refillingEmailPreferences = true;
+        EmailPreferenceItems.Clear();
+        EmailPreferenceItems.AddRange(emailPreferenceData);
+        _refillingEmailPreferences = false;
+    }
+
     [RelayCommand]
     public void CheckBoxChecked(EmailPreferences emailPreferences)
     {
-        if (emailPreferences != null)
+        if (emailPreferences != null && !_refillingEmailPreferences)
         {
             EnablePreferenceSave = EmailPreferenceCheck();
-            EmailPreferenceItems.Clear();
-            EmailPreferenceItems.AddRange(emailPreferenceData);
+            RefillEmailPreferences();
             int checkedCount = EmailPreferenceItems.Count(x => x.IsEmailPreferenceSelected);
             SetAllEmailPreference = checkedCount == EmailPreferenceItems.Count;
             SetNoEmailPreference = checkedCount == 0;
@@ -530,7 +539,6 @@ public partial class MyPreferencesViewModel : ViewModelBase
         }
 
         EnablePreferenceSave = EmailPreferenceCheck();
-        EmailPreferenceItems.Clear();
-        EmailPreferenceItems.AddRange(emailPreferenceData);
+        RefillEmailPreferences();
     }
 }
