@@ -1,8 +1,7 @@
+using DrariNo.Models.Lists;
 using DrariNo.Services.Api.Customers;
 using DrariNo.Services.Api.Lists;
-using DrariNo.Services.Data;
 using DrariNo.Stubs.SignIn;
-using DrariNo.Models.Lists;
 using DrariNo.ViewModels.More;
 using DrariNo.Views;
 using Mopups.Services;
@@ -88,7 +87,18 @@ public class AccountJobTests(StartedApp app)
         var before = Call(customers.GetCustomerPreference).CustomerPreference;
         Tap("My preferences");
 
-        Tap("swtGoPaperless");
+        // With no connection the change is not saved.
+        var paperless = Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus;
+        Assert.Null(app.Host.Do("offline"));
+        try
+        {
+            Tap("swtGoPaperless");
+            Tap("btnSaveReceiptPreferences");
+        }
+        finally { app.Host.Do("online"); }
+        Assert.Equal(paperless, Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus);
+
+        Tap("swtGoPaperless"); // on again: the failed save set it back off
         Tap("btnSaveReceiptPreferences");
         Tap("Organic");
         Tap("btnSaveMyInterest");
