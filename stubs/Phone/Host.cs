@@ -136,6 +136,8 @@ public sealed class Host : IAsyncDisposable
         var host = new Host(options);
         if (options.MemberId != null) SignInMember.Default = Member(options.MemberId);
         DispatcherProvider.SetCurrent(host.Main);
+        // A phone set up in the United States: dates, prices and numbers as its culture shows them.
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
 #pragma warning disable CS0612 // named font sizes (Small, Large...) are the platform's to say
         DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontSizes());
 #pragma warning restore CS0612
