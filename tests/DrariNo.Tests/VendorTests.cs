@@ -11,8 +11,15 @@ namespace DrariNo.Tests;
 /// and RegisterMobilePush over the SDK stand-ins (orders and messages seeded from their data files).
 /// </summary>
 [Collection("vendor stand-ins")]
-public class VendorTests
+public class VendorTests : IDisposable
 {
+    /// <summary>The stand-ins are the started app's too, in this process: back to their seed.</summary>
+    public void Dispose()
+    {
+        FlyBuyCore.Reset();
+        MarketingCloudSdk.Reset();
+    }
+
     private static FlybuyService Pickup()
     {
         FlyBuyCore.Reset();
