@@ -130,7 +130,7 @@ public sealed class Screen
     {
         var source = (list as ItemsView)?.ItemsSource ?? (list as ListView)?.ItemsSource;
         var items = source?.Cast<object>().ToList() ?? [];
-        if ((list as ItemsView)?.GetType().GetProperty("IsGrouped")?.GetValue(list) is true)
+        if ((list as ItemsView)?.GetType().GetProperty("IsGrouped")?.GetValue(list) is true || list is ListView { IsGroupingEnabled: true })
             items = items.SelectMany(group => (group as IEnumerable)?.Cast<object>().Prepend(new GroupHeader(group)) ?? [group]).ToList();
         show(depth, $"list{Id(list)}: {items.Count(i => i is not GroupHeader)} items", list);
         if (items.Count == 0 && list is ItemsView { EmptyView: { } empty })

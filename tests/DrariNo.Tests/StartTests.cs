@@ -138,7 +138,7 @@ public class StartTests(StartedApp app)
         }
 
         // Page faults this test found and not yet mended: when one is mended, take it off this list.
-        string[] known = ["ListStartersDetail", "Pickup", "DialogAddToListDrawer"];
+        string[] known = ["ListStartersDetail", "Pickup"];
         var failed = failures.Select(f => f[..f.IndexOf(':')]).Distinct().ToList();
         Assert.True(failed.All(known.Contains), "opens with a fault:\n" + string.Join("\n", failures.Where(f => !known.Contains(f[..f.IndexOf(':')]))));
         Assert.True(known.All(failed.Contains), "mended, off the list: " + string.Join(", ", known.Except(failed)));

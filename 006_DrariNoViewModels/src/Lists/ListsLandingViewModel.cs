@@ -160,6 +160,9 @@ public partial class ListsLandingViewModel : StoreSelectorViewModel
         // returns early while interaction is disabled, sees the cleared flag.
         await LoadDataAsync();
     }
+
+    /// <summary>A popup over the landing (create, rename, delete) closed: the lists again.</summary>
+    protected override async void UpdateInternal() => await LoadDataAsync(false);
     #endregion
 
     #region Commands\Actions

@@ -319,6 +319,7 @@ namespace DrariNo.ViewModels.Search
             InsertGenericItemIntoResults(ref displayedProducts);
             Products.Clear();
             Products.AddRange(displayedProducts);
+            HasBuyItAgainResults = false; // the results take the place of "buy it again"
             TotalProductsCount = String.Format(_localizationService.GetString("NumberOfResultsText"), Products.Count.ToString());
             SetProductDisplaysSettings();
         }

@@ -55,6 +55,14 @@ namespace DrariNo.ViewModels.Lists.Drawers
             }
         }
 
+        /// <summary>
+        /// The drawer is not the landing: its appearing shows no list tutorial over the drawer and
+        /// loads no lists.
+        /// </summary>
+        protected override void OnAppearingInternal()
+        {
+        }
+
         #endregion
 
         #region Commands
