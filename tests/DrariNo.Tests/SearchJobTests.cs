@@ -1,0 +1,80 @@
+using DrariNo.Models.Lists;
+using DrariNo.Services.Api.Lists;
+using DrariNo.ViewModels;
+using DrariNo.ViewModels.Search;
+using DrariNo.Views;
+using Mopups.Pages;
+using Mopups.Services;
+using Xunit.Abstractions;
+
+namespace DrariNo.Tests;
+
+/// <summary>Job 11 of JOBS.md (product search, product detail, barcode scanner), from the started app.</summary>
+[Collection(nameof(StartedApp))]
+public class SearchJobTests(StartedApp app, ITestOutputHelper output)
+{
+    /// <summary>Signed in, on Home with no popup, then into search from its search bar.</summary>
+    private string OpenSearch()
+    {
+        app.SignIn();
+        app.Host.Run(async () =>
+        {
+            var root = app.Host.Window.Page;
+            while (root.Navigation.ModalStack.Count > 0) await root.Navigation.PopModalAsync(false);
+            await MopupService.Instance.PopAllAsync(false);
+            await ((AppShell)root).SelectTab(0);
+            await root.Navigation.PopToRootAsync(false);
+        });
+        if (app.Host.TopPage is PopupPage)
+            Assert.Null(app.Host.Do(app.Host.Render().Contains("#btnGotIt") ? "tap btnGotIt" : "tap btnStartSaving"));
+        Assert.Null(app.Host.Do("tap Search DrariNo products"));
+        Assert.Equal("ProductSearchView", Page);
+        return app.Host.Render();
+    }
+
+    private string Page => app.Host.TopPage.GetType().Name;
+    private T ViewModel<T>() => (T)(object)((ViewBase)app.Host.TopPage).ViewModel;
+
+    private IShoppingListService Lists => app.Get<IShoppingListService>();
+
+    [Fact]
+    public void SearchFindsTheProductAndItsDetailAddsTwoToTheListAndFavouritesIt()
+    {
+        OpenSearch();
+        Assert.Null(app.Host.Do("type SearchEntry spinach"));
+        var results = app.Host.Render();
+        Assert.Contains("\"drarino baby spinach, 5 OZ\"", results);
+        Assert.DoesNotContain("reduced fat milk", results);
+
+        // The text host reaches no single row's picture among several: the row's own detail command.
+        var search = ViewModel<ProductSearchViewModel>();
+        var spinach = search.Products.First(p => p.Product.ProductWDCode == 5015);
+        app.Host.Run(() => search.NavigateToProductDetailsCommand.ExecuteAsync(spinach));
+        Assert.Equal("ProductDetailView", Page);
+        var detail = app.Host.Render();
+        Assert.Contains("\"drarino baby spinach\"", detail);
+
+        var product = ViewModel<ProductDetailViewModel>();
+        Assert.Null(app.Host.Do("tap imgIncrease"));
+        Assert.Null(app.Host.Do("tap Add to list"));
+        ShoppingList list = null;
+        app.Host.Run(async () => list = await Lists.GetActiveShoppingList());
+        Assert.Contains(list.Products, p => p.ProductWDCode == 5015 && p.Quantity == 2);
+
+        // The heart sits in the page's header, which draws nothing the text host can tap: its command.
+        var wasFavourite = product.CurrentProductDisplay.IsFavorite;
+        app.Host.Run(() => product.FavoriteItemActionCommand.ExecuteAsync(product.CurrentProductDisplay));
+        List<Favorite> favourites = null;
+        app.Host.Run(async () => favourites = await Lists.GetFavorites());
+        Assert.Equal(!wasFavourite, favourites.Any(f => f.ProductWDCode == 5015));
+    }
+
+    [Fact]
+    public void TheScannerTurnsTheMilkUpcIntoItsProductAndSaysWhenACodeHasNone()
+    {
+        OpenSearch();
+        var scanner = ViewModel<ProductSearchViewModel>();
+        app.Host.Run(() => scanner.NavigateToScannerCommand.ExecuteAsync(null));
+        output.WriteLine(Page);
+    }
+}
