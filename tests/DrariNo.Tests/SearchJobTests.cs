@@ -5,13 +5,12 @@ using DrariNo.ViewModels.Search;
 using DrariNo.Views;
 using Mopups.Pages;
 using Mopups.Services;
-using Xunit.Abstractions;
 
 namespace DrariNo.Tests;
 
 /// <summary>Job 11 of JOBS.md (product search, product detail, barcode scanner), from the started app.</summary>
 [Collection(nameof(StartedApp))]
-public class SearchJobTests(StartedApp app, ITestOutputHelper output)
+public class SearchJobTests(StartedApp app)
 {
     /// <summary>Signed in, on Home with no popup, then into search from its search bar.</summary>
     private string OpenSearch()
@@ -75,6 +74,20 @@ public class SearchJobTests(StartedApp app, ITestOutputHelper output)
         OpenSearch();
         var scanner = ViewModel<ProductSearchViewModel>();
         app.Host.Run(() => scanner.NavigateToScannerCommand.ExecuteAsync(null));
-        output.WriteLine(Page);
+        Assert.Equal("BarcodeScannerView", Page);
+        var scan = ViewModel<BarcodeScannerViewModel>();
+        var camera = app.Host.TopPage.FindByName<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>("cameraBarcodeReaderView");
+
+        app.Host.Run(() => camera.ShowBarcode("072036710017", ZXing.Net.Maui.BarcodeFormat.UpcA));
+        app.Host.Run(() => Task.Delay(1500));
+        var found = app.Host.Render();
+        Assert.True(scan.HasProduct, found);
+        Assert.Contains("reduced fat milk", found, StringComparison.OrdinalIgnoreCase);
+
+        // A code the store does not carry.
+        Assert.Null(app.Host.Do("tap Scan again"));
+        app.Host.Run(() => camera.ShowBarcode("0000000000000", ZXing.Net.Maui.BarcodeFormat.Ean13));
+        app.Host.Run(() => Task.Delay(1500));
+        Assert.True(scan.HasNoProduct, app.Host.Render());
     }
 }
