@@ -1,0 +1,86 @@
+using DrariNo.Models.Lists;
+using DrariNo.Services.Api.Lists;
+using DrariNo.ViewModels.Lists;
+using DrariNo.Views.Lists;
+using Mopups.Services;
+
+namespace DrariNo.Tests;
+
+/// <summary>Job 10 (lists), from the Lists tab.</summary>
+[Collection(nameof(StartedApp))]
+public class ListJobTests(StartedApp app)
+{
+    private void Do(string command) => Assert.Null(app.Host.Do(command));
+
+    /// <summary>The Lists tab, with no popup and no page over it (the list tutorial acknowledged).</summary>
+    private void OpenListsTab()
+    {
+        app.SignIn();
+        app.Host.Run(() => MopupService.Instance.PopAllAsync(false));
+        Do("tab 3");
+        if (app.Host.TopPage is not ListsLandingView) Do("tap Got it");
+        Assert.IsType<ListsLandingView>(app.Host.TopPage);
+    }
+
+    /// <summary>The member's list of that name, as the API stand-in holds it (asked on the app's main thread).</summary>
+    private ShoppingList List(string name)
+    {
+        List<ShoppingList> lists = null;
+        app.Host.Run(async () => lists = await app.Get<IShoppingListService>().GetShoppingLists("1000001"));
+        return lists?.SingleOrDefault(l => l.Name == name);
+    }
+
+    [Fact]
+    public void AListIsCreatedFilledCheckedRenamedAndDeleted()
+    {
+        OpenListsTab();
+        var name = "Picnic " + Guid.NewGuid().ToString("N")[..6];
+
+        // Create: an empty name and a name that exists keep the dialog open.
+        Do("tap Create new list");
+        Do("tap btnCreate");
+        Assert.Equal("CreateShoppingListView", app.Host.TopPage.GetType().Name);
+        Do("type entListName Party");
+        Do("tap btnCreate");
+        Assert.Equal("CreateShoppingListView", app.Host.TopPage.GetType().Name);
+        Do($"type entListName {name}");
+        Do("tap btnCreate");
+        Assert.Contains($"\"{name}\"", app.Host.Render());
+
+        // The new list, made active, takes a single item and then two in one line.
+        Do($"tap {name}");
+        Do("tap Add item");
+        Do("tap Add a single item");
+        Do("type entItemName Napkins");
+        Do("tap btnAdd");
+        Do("tap Done");
+        Do("tap Add item");
+        Do("tap Add multiple items");
+        Do("type entItemNames Cups, Plates");
+        Do("tap btnAdd");
+        Assert.Equal(["Cups", "Napkins", "Plates"], List(name).AdhocProducts.Select(p => p.TagLine1).Order());
+        Assert.Contains("\"3 Items\"", app.Host.Render());
+
+        // Check the first item, remove the checked ones (the group header's button).
+        Do("tap chkProduct");
+        // The view model is read off the main thread: Host.TopPage inside Host.Run waits on the main thread it blocks.
+        var detail = (ListDetailViewModel)((ListDetailView)app.Host.TopPage).ViewModel;
+        app.Host.Run(() => detail.RemoveCheckedItemsCommand.ExecuteAsync(null));
+        Do("tap btnRemove");
+        Assert.Equal(2, List(name).AdhocProducts.Count);
+
+        // Rename (a name that exists stays refused), then delete.
+        Do("tap Manage list");
+        Do("tap Rename list");
+        Do("type entListName Party");
+        Do("tap btnSave");
+        Do($"type entListName {name} 2");
+        Do("tap btnSave");
+        Assert.Contains($"\"{name} 2\"", app.Host.Render());
+        Do("tap Manage list");
+        Do("tap Delete list");
+        Do("tap btnDelete");
+        Assert.Null(List(name + " 2"));
+        Assert.NotNull(List("Party"));
+    }
+}
