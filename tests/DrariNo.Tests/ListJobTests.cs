@@ -61,10 +61,17 @@ public class ListJobTests(StartedApp app)
         Assert.Equal(["Cups", "Napkins", "Plates"], List(name).AdhocProducts.Select(p => p.TagLine1).Order());
         Assert.Contains("\"3 Items\"", app.Host.Render());
 
+        // One more napkins (the quantity adjuster is not on the text screen): the change is sent once its timer ends.
+        var detail = (ListDetailViewModel)((ListDetailView)app.Host.TopPage).ViewModel;
+        var napkins = detail.ProductsGrouped.SelectMany(g => g).Single(p => p.Product.TagLine1 == "Napkins");
+        var quantity = List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity;
+        app.Host.Run(() => detail.IncreaseProductQuantityCommand.Execute(napkins));
+        for (int i = 0; i < 50 && List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity == quantity; i++) Thread.Sleep(200);
+        Assert.Equal(quantity + 1, List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity);
+
         // Check the first item, remove the checked ones (the group header's button).
         Do("tap chkProduct");
         // The view model is read off the main thread: Host.TopPage inside Host.Run waits on the main thread it blocks.
-        var detail = (ListDetailViewModel)((ListDetailView)app.Host.TopPage).ViewModel;
         app.Host.Run(() => detail.RemoveCheckedItemsCommand.ExecuteAsync(null));
         Do("tap btnRemove");
         Assert.Equal(2, List(name).AdhocProducts.Count);
