@@ -66,6 +66,8 @@ public class AccountJobTests(StartedApp app)
         Tap("Delete account");
         Assert.Contains("\"Points: ", app.Host.Render());
         Tap("btnDeleteAccount");
+        // The delete flow runs through the sign-in stand-in's browser: wait for its popup.
+        for (var i = 0; i < 50 && app.Host.TopPage.GetType().Name != "AccountDeletionView"; i++) Thread.Sleep(200);
         Assert.Equal("AccountDeletionView", app.Host.TopPage.GetType().Name);
         Tap("btnDismiss");
         Assert.Equal("OnboardingLandingView", app.Host.BasePage.GetType().Name);

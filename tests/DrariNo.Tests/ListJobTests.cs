@@ -18,6 +18,7 @@ public class ListJobTests(StartedApp app)
         app.SignIn();
         app.Host.Run(() => MopupService.Instance.PopAllAsync(false));
         Do("tab 3");
+        app.Host.Run(() => Shell.Current.Navigation.PopToRootAsync(false));
         if (app.Host.TopPage is not ListsLandingView) Do("tap Got it");
         Assert.IsType<ListsLandingView>(app.Host.TopPage);
     }
