@@ -14,16 +14,21 @@ public class TutorialItem : ContentView
     public static readonly BindableProperty ImageSourceProperty =
         BindableProperty.Create(nameof(ImageSource), typeof(string), typeof(TutorialItem));
 
-    public TutorialItem()
+    public TutorialItem() : this(40, default)
     {
-        var image = new Image { WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Start };
+    }
+
+    /// <summary>The layout with an icon of the given size, for tiles built on this one.</summary>
+    protected TutorialItem(double imageSize, Thickness padding)
+    {
+        var image = new Image { WidthRequest = imageSize, HeightRequest = imageSize, VerticalOptions = LayoutOptions.Start };
         image.SetBinding(Image.SourceProperty, new Binding(nameof(ImageSource), source: this));
         var header = new Label { FontAttributes = FontAttributes.Bold };
         header.SetBinding(Label.TextProperty, new Binding(nameof(HeaderText), source: this));
         var body = new Label();
         body.SetBinding(Label.TextProperty, new Binding(nameof(BodyText), source: this));
 
-        var grid = new Grid { ColumnDefinitions = { new(GridLength.Auto), new(GridLength.Star) }, ColumnSpacing = 12 };
+        var grid = new Grid { ColumnDefinitions = { new(GridLength.Auto), new(GridLength.Star) }, ColumnSpacing = 12, Padding = padding };
         grid.Add(image, 0, 0);
         grid.Add(new VerticalStackLayout { Spacing = 4, Children = { header, body } }, 1, 0);
         Content = grid;
