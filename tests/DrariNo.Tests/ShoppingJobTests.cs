@@ -115,6 +115,7 @@ public class ShoppingJobTests(StartedApp app)
     {
         var rewards = Open(2);
         Assert.Contains("\"Earn 3% back in points on dairy\"", rewards);
+        Assert.Contains("\"Save $0.75 on DrariNo Marinara\" #lblFeaturedDescription", rewards); // the featured offer
         var landing = ViewModel<RewardsLandingViewModel>();
         OfferItem Mbo(string text) => landing.AvailableMboOffers.First(o => $"{o.Offer.CouponName} {o.Offer.CouponDescription}".Contains(text));
         List<string> PercentBack() => Wallet().Where(c => landing.AvailableMboOffers.Any(o => o.Offer.CouponID == c.CouponID)).Select(c => c.CouponID).ToList();
