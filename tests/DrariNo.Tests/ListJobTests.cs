@@ -37,16 +37,18 @@ public class ListJobTests(StartedApp app)
         OpenListsTab();
         var name = "Picnic " + Guid.NewGuid().ToString("N")[..6];
 
-        // Create: an empty name and a name that exists keep the dialog open.
+        // Create: an empty name and a name that exists keep the dialog open; the toasts say why, and that it was created.
         Do("tap Create new list");
         Do("tap btnCreate");
         Assert.Equal("CreateShoppingListView", app.Host.TopPage.GetType().Name);
         Do("type entListName Party");
         Do("tap btnCreate");
         Assert.Equal("CreateShoppingListView", app.Host.TopPage.GetType().Name);
+        Assert.Contains("\"A shopping list with this name already exists.\"", app.Host.Render()); // the toast, on the popup
         Do($"type entListName {name}");
         Do("tap btnCreate");
         Assert.Contains($"\"{name}\"", app.Host.Render());
+        Assert.Contains("\"Shopping list created\"", app.Host.Render()); // raised as the popup closed, shown on the lists
 
         // The new list, made active, takes a single item and then two in one line.
         Do($"tap {name}");

@@ -1,11 +1,12 @@
 using Mopups.Pages;
+using DrariNo.Controls.Toast;
 using DrariNo.ViewModels;
 
 namespace DrariNo.Views;
 
 /// <summary>
 /// Base of the app's popups and drawers, shown through Mopups: like ViewBase, its view model is its
-/// binding context and hears when it appears and disappears.
+/// binding context, hears when it appears and disappears, and shows its toasts (PageToasts).
 /// </summary>
 public class PopupView : PopupPage
 {
@@ -33,12 +34,14 @@ public class PopupView : PopupPage
     protected override void OnAppearing()
     {
         base.OnAppearing();
+        PageToasts.For(this).Bind(BindingContext as ViewModelBase);
         ViewModel?.OnAppearing();
     }
 
     protected override void OnDisappearing()
     {
         base.OnDisappearing();
+        PageToasts.For(this).Unbind();
         ViewModel?.OnDisappearing();
     }
 }

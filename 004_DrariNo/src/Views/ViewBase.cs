@@ -1,11 +1,13 @@
 using CommunityToolkit.Mvvm.DependencyInjection;
+using DrariNo.Controls.Toast;
 using DrariNo.ViewModels;
 
 namespace DrariNo.Views;
 
 /// <summary>
 /// Base of the app's pages: the page's view model is its binding context, and hears when the page
-/// appears, disappears and when the app resumes on it.
+/// appears, disappears and when the app resumes on it. While on screen the page shows the view
+/// model's toasts (PageToasts).
 /// </summary>
 public class ViewBase : ContentPage
 {
@@ -44,12 +46,14 @@ public class ViewBase : ContentPage
     protected override void OnAppearing()
     {
         base.OnAppearing();
+        PageToasts.For(this).Bind(BindingContext as ViewModelBase);
         ViewModel?.OnAppearing();
     }
 
     protected override void OnDisappearing()
     {
         base.OnDisappearing();
+        PageToasts.For(this).Unbind();
         ViewModel?.OnDisappearing();
     }
 }

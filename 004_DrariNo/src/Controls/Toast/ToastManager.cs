@@ -18,11 +18,11 @@ internal class ToastManager
     /// <summary>The toasts showing now.</summary>
     public IList<Microsoft.Maui.Controls.View> Toasts { get; } = new List<Microsoft.Maui.Controls.View>();
 
-    public void ShowToast(ToastTypes type, string title, string body, string actionText, Action action, int secondsToDisplay)
+    public Microsoft.Maui.Controls.View ShowToast(ToastTypes type, string title, string body, string actionText, Action action, int secondsToDisplay)
     {
         if (_container == null)
         {
-            return;
+            return null;
         }
 
         var content = new VerticalStackLayout { Spacing = 2, Padding = new Thickness(12) };
@@ -73,6 +73,7 @@ internal class ToastManager
         {
             _persistent.Add(toast);
         }
+        return toast;
     }
 
     public void ClearPersistentToasts()
@@ -83,7 +84,7 @@ internal class ToastManager
         }
     }
 
-    private void Remove(Microsoft.Maui.Controls.View toast)
+    public void Remove(Microsoft.Maui.Controls.View toast)
     {
         _persistent.Remove(toast);
         Toasts.Remove(toast);

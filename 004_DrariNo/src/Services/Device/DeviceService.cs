@@ -227,7 +227,7 @@ public class DeviceService : IDeviceService
     /// The page on screen: the top popup, else the top modal page, else the shown page of the
     /// window's shell or navigation page.
     /// </summary>
-    private static Page CurrentPage
+    internal static Page CurrentPage
     {
         get
         {
