@@ -14,7 +14,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Animations;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.LifecycleEvents;
+using Mopups.Pages;
 using Mopups.Services;
+using ZXing.Net.Maui;
+using ZXing.Net.Maui.Controls;
 
 namespace Phone;
 
@@ -284,10 +287,12 @@ public sealed class Host : IAsyncDisposable
         switch (command.ToLowerInvariant())
         {
             case "": return null;
+            case "tap" when rest.Equals("outside", StringComparison.OrdinalIgnoreCase): Run(async () => said = await TapOutside()); break;
             case "tap": Run(() => said = Screen.Tap(rest)); break;
             case "type": Run(() => said = Screen.Type(rest)); break;
             case "back": Run(Back); break;
-            case "tab": Run(() => said = Tab(rest)); break;
+            case "tab": Run(async () => said = await Tab(rest)); break;
+            case "scan": Run(() => said = Scan(rest)); break;
             case "link":
                 Run(() => App.Services.GetRequiredService<ILifecycleEventService>().InvokeEvents<Action<string>>("AppLink", handler => handler(rest)));
                 break;
@@ -295,7 +300,7 @@ public sealed class Host : IAsyncDisposable
             case "online": Run(() => Device.SetOnline(true)); break;
             case "sleep": Run(() => { IWindow window = Window; window.Deactivated(); window.Stopped(); }); break;
             case "resume": Run(() => { IWindow window = Window; window.Resumed(); window.Activated(); }); break;
-            default: return $"unknown command: {line} (tap, type, back, tab, link, offline, online, sleep, resume, quit)";
+            default: return $"unknown command: {line} (tap, type, back, tab, scan, link, offline, online, sleep, resume, quit)";
         }
         return said;
     }
@@ -314,15 +319,54 @@ public sealed class Host : IAsyncDisposable
         if (root?.SendBackButtonPressed() != true) Options.Out.WriteLine("(phone) back at the first page: the phone would leave the app");
     }
 
-    /// <summary>Selects a tab of the Shell by its number (0 Home ... 4 More) or its title.</summary>
-    private string Tab(string which)
+    /// <summary>
+    /// Selects a tab of the Shell by its number (0 Home ... 4 More) or its title. The pages the
+    /// Shell shows over the tab left (pushed modally: a list's detail) stay with it, and those left
+    /// on the tab selected come back, so each tab shows its own page.
+    /// </summary>
+    private async Task<string> Tab(string which)
     {
-        if (Window.Page is not Shell { CurrentItem: { } tabs }) return "no tabs on screen";
+        if (Window.Page is not Shell { CurrentItem: { } tabs } shell) return "no tabs on screen";
         var tab = int.TryParse(which, out var index) && index >= 0 && index < tabs.Items.Count
             ? tabs.Items[index]
             : tabs.Items.FirstOrDefault(t => string.Equals(t.Title, which, StringComparison.OrdinalIgnoreCase));
         if (tab == null) return $"no tab {which}";
+        if (tab == tabs.CurrentItem) return null;
+        _tabPages[tabs.CurrentItem] = shell.Navigation.ModalStack.ToList();
+        while (shell.Navigation.ModalStack.Count > 0) await shell.Navigation.PopModalAsync(false);
         tabs.CurrentItem = tab;
+        foreach (var page in _tabPages.GetValueOrDefault(tab) ?? []) await shell.Navigation.PushModalAsync(page, false);
+        _tabPages.Remove(tab);
+        return null;
+    }
+
+    /// <summary>The pages each tab left over it, kept until it is selected again.</summary>
+    private readonly Dictionary<ShellSection, List<Page>> _tabPages = new();
+
+    /// <summary>A tap on the dimmed background around the top popup.</summary>
+    private async Task<string> TapOutside()
+    {
+        if (Screen.TopPage is not PopupPage popup) return "no popup on screen";
+        await popup.SendBackgroundClick();
+        return null;
+    }
+
+    /// <summary>
+    /// Holds a code up to the camera on screen: 12 digits as UPC-A, 13 as EAN-13, anything else as
+    /// a QR code, unless the last word names a format ("scan 0123 Code128").
+    /// </summary>
+    private string Scan(string codeAndFormat)
+    {
+        var camera = Screen.Showing<CameraBarcodeReaderView>().FirstOrDefault();
+        if (camera == null) return "no camera on screen";
+        var space = codeAndFormat.LastIndexOf(' ');
+        var named = space < 0 ? null : Enum.GetNames<BarcodeFormat>().FirstOrDefault(f => f.Equals(codeAndFormat[(space + 1)..], StringComparison.OrdinalIgnoreCase));
+        var code = named == null ? codeAndFormat : codeAndFormat[..space].TrimEnd();
+        if (code.Length == 0) return "scan what? scan <code> [format]";
+        var format = named != null ? Enum.Parse<BarcodeFormat>(named)
+            : !code.All(char.IsAsciiDigit) ? BarcodeFormat.QrCode
+            : code.Length == 12 ? BarcodeFormat.UpcA : code.Length == 13 ? BarcodeFormat.Ean13 : BarcodeFormat.QrCode;
+        camera.ShowBarcode(code, format);
         return null;
     }
 

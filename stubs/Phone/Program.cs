@@ -5,7 +5,7 @@ using Phone;
 var options = HostOptions.Parse(args);
 await using var host = await Host.StartAsync(options);
 Console.WriteLine($"(phone) app started; store API at {host.ApiUrl}; preferences in {options.PreferencesFile}");
-Console.WriteLine("(phone) commands: tap <text or id> | type <id or placeholder> <text> | back | tab <n or title> | link <url> | offline | online | sleep | resume | quit");
+Console.WriteLine("(phone) commands: tap <text or id> [@n] | tap outside | type <id or placeholder> <text> | back | tab <n or title> | scan <code> [format] | link <url> | offline | online | sleep | resume | quit");
 Show();
 
 string line;

@@ -1,7 +1,8 @@
 // Stands in for the phone: its screen and the user's finger. With no platform handlers nothing is
 // drawn, so the screen walks the page's element tree and writes what a person would see as text
 // (list items are made from their item templates, as a list on the phone makes them); the finger
-// finds an element by its text or AutomationId / x:Name and taps it, or types into an entry.
+// finds an element by its text or AutomationId / x:Name (the n-th of those that share it) and taps
+// it, or types into an entry.
 using System.Collections;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -43,18 +44,40 @@ public sealed class Screen
 
     /// <summary>
     /// As the phone shows a page: the one that took the screen appears, the one it replaced
-    /// disappears (a popup appears and goes through Mopups). Returns whether anything changed.
+    /// disappears (a popup appears and goes through Mopups); once it stays, its web views load.
+    /// Returns whether anything changed.
     /// </summary>
     public bool ShowCurrent()
     {
         var shown = BasePage;
-        if (shown == _base) return false;
+        if (shown == _base) return Load(TopPage);
         _base?.SendDisappearing();
         _base = shown;
         shown?.SendAppearing();
         if (shown != null && History.LastOrDefault() != shown.GetType().Name) History.Add(shown.GetType().Name);
         return true;
     }
+
+    /// <summary>
+    /// As the phone's web views load their address: the app hears of the navigation (and may cancel
+    /// it), then of the page loaded (no page is fetched here). Returns whether one loaded.
+    /// </summary>
+    private bool Load(Page page)
+    {
+        var loaded = false;
+        foreach (var web in ((IVisualTreeElement)page)?.GetVisualTreeDescendants().OfType<WebView>() ?? [])
+        {
+            if (web.Source is not UrlWebViewSource { Url: { } url } || _loaded.TryGetValue(web, out var was) && was == url) continue;
+            _loaded.AddOrUpdate(web, url);
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, web.Source, url);
+            ((IWebViewController)web).SendNavigating(navigating);
+            if (!navigating.Cancel) ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, url, WebNavigationResult.Success));
+            loaded = true;
+        }
+        return loaded;
+    }
+
+    private readonly ConditionalWeakTable<WebView, string> _loaded = new();
 
     /// <summary>The pages that took the screen, in order.</summary>
     public List<string> History { get; } = new();
@@ -92,8 +115,18 @@ public sealed class Screen
             case Button button:
                 show(depth, $"[{button.Text}]{id}", button);
                 return;
-            case ImageButton:
-                show(depth, $"[image button]{id}", element);
+            case ImageButton imageButton:
+                show(depth, id.Length > 0 ? $"[image button]{id}" : $"[tap {FileName(imageButton.Source)}]", element);
+                return;
+            case WebView web:
+                show(depth, $"[web {(web.Source as UrlWebViewSource)?.Url}]{id}", web);
+                return;
+            case Maui.GoogleMaps.Map map:
+                // The pins the map shows, each clicked by its label.
+                foreach (var pin in map.VisiblePins) show(depth, $"[pin \"{pin.Label}\"]", map);
+                return;
+            case ZXing.Net.Maui.Controls.CameraBarcodeReaderView:
+                show(depth, $"[camera]{id}", element);
                 return;
             case InputView input:
                 var placeholder = (input as Entry)?.Placeholder ?? (input as Editor)?.Placeholder ?? (input as SearchBar)?.Placeholder;
@@ -119,8 +152,9 @@ public sealed class Screen
                 return;
         }
 
-        if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && id.Length > 0)
-            show(depth, $"[tap]{id}", view);
+        // A tappable picture with no name goes by its image's file name.
+        if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && (id.Length > 0 || view is Image))
+            show(depth, id.Length > 0 ? $"[tap]{id}" : $"[tap {FileName(((Image)view).Source)}]", view);
         foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
             Walk(child, element is Page || id.Length > 0 ? depth + 1 : depth, show);
     }
@@ -140,13 +174,13 @@ public sealed class Screen
         }
         foreach (var item in items.Take(MaxItems))
         {
-            if (item is GroupHeader header)
-            {
-                show(depth + 1, $"-- {header.Group} --", list);
-                continue;
-            }
-            var view = ItemView(list, item);
+            // A group's header is drawn like a row, from the list's group header template.
+            var header = item as GroupHeader;
+            var view = header != null
+                ? ItemView(list, header.Group, (list as GroupableItemsView)?.GroupHeaderTemplate ?? (list as ListView)?.GroupHeaderTemplate)
+                : ItemView(list, item);
             if (view != null) ShowItem(view, depth + 1, show);
+            else if (header != null) show(depth + 1, $"-- {header.Group} --", list);
             else show(depth + 1, "• " + Quote(item?.ToString()), list);
         }
         if (items.Count > MaxItems) show(depth + 1, $"... {items.Count - MaxItems} more", list);
@@ -164,12 +198,13 @@ public sealed class Screen
 
     private sealed record GroupHeader(object Group);
 
-    /// <summary>The item's view from the list's item template, made once per item.</summary>
-    private View ItemView(VisualElement list, object item)
+    /// <summary>The item's view from the list's item template (or the template given: a group's
+    /// header), made once per item.</summary>
+    private View ItemView(VisualElement list, object item, DataTemplate template = null)
     {
         if (item == null) return null;
         if (_itemViews.TryGetValue(item, out var made) && made.Parent == list) return made;
-        var template = (list as ItemsView)?.ItemTemplate ?? (list as ListView)?.ItemTemplate;
+        template ??= (list as ItemsView)?.ItemTemplate ?? (list as ListView)?.ItemTemplate;
         if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, list);
         if (template == null) return null;
         try
@@ -189,17 +224,31 @@ public sealed class Screen
         }
     }
 
+    /// <summary>The elements of that kind on screen, in the order it prints them.</summary>
+    public List<T> Showing<T>() where T : Element
+    {
+        var found = new List<T>();
+        if (TopPage is { } page) Walk(page, 0, (_, _, e) => { if (e is T t && !found.Contains(t)) found.Add(t); });
+        return found;
+    }
+
     // The finger.
 
-    /// <summary>Taps the element with that AutomationId / x:Name, else that text (whole, then part).</summary>
+    /// <summary>Taps the element with that AutomationId / x:Name, else that text (whole, then part);
+    /// "target @n" taps the n-th of them, in the order the screen prints them.</summary>
     public string Tap(string target)
     {
-        var found = Find(target, e => true);
+        var (name, nth, at) = (target, 1, target.LastIndexOf(" @", StringComparison.Ordinal));
+        if (at > 0 && int.TryParse(target[(at + 2)..], out var n) && n > 0) (name, nth) = (target[..at].TrimEnd(), n);
+        var (line, found) = Find(name, e => true, nth: nth);
         if (found == null) return $"nothing to tap: {target}";
         for (var element = found; element != null; element = element.Parent)
         {
             switch (element)
             {
+                case Maui.GoogleMaps.Map map when map.VisiblePins.FirstOrDefault(p => line == $"[pin \"{p.Label}\"]") is { } pin:
+                    map.SendPinClicked(pin);
+                    return null;
                 case Button button:
                     button.SendClicked();
                     return null;
@@ -246,7 +295,7 @@ public sealed class Screen
     {
         var space = targetAndText.IndexOf(' ');
         var (target, text) = space < 0 ? (targetAndText, "") : (targetAndText[..space], targetAndText[(space + 1)..]);
-        var input = Find(target, e => e is InputView, exactOnly: true) as InputView;
+        var input = Find(target, e => e is InputView, exactOnly: true).Element as InputView;
         if (input == null)
         {
             // A placeholder may hold spaces: the longest one the line starts with.
@@ -269,22 +318,40 @@ public sealed class Screen
 
     private static string Placeholder(InputView input) => (input as Entry)?.Placeholder ?? (input as Editor)?.Placeholder ?? (input as SearchBar)?.Placeholder;
 
-    private Element Find(string target, Func<Element, bool> fits, bool exactOnly = false)
+    /// <summary>The nth element shown with that AutomationId / x:Name, else that text (whole, then
+    /// part of a printed line), with its line.</summary>
+    private (string Line, Element Element) Find(string target, Func<Element, bool> fits, bool exactOnly = false, int nth = 1)
     {
-        var shown = new List<(string Text, Element Element)>();
+        var shown = new List<(string Text, Element Element, bool Printed)>();
         var page = TopPage;
-        if (page == null) return null;
-        Walk(page, 0, (_, line, e) => { if (fits(e)) shown.Add((line, e)); });
+        if (page == null) return default;
+        Walk(page, 0, (depth, line, e) => { if (fits(e)) shown.Add((line, e, depth >= 0)); });
         bool Named(Element e) => string.Equals(e.AutomationId, target, StringComparison.OrdinalIgnoreCase)
                                  || string.Equals(e.StyleId, target, StringComparison.OrdinalIgnoreCase);
-        string Plain(Element e) => e switch { Label l => Text(l), Button b => b.Text, InputView i => Placeholder(i), _ => null };
-        return shown.Select(s => s.Element).FirstOrDefault(Named)
-               ?? (exactOnly ? null : shown.Select(s => s.Element).FirstOrDefault(e => string.Equals(Plain(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase)))
-               ?? (exactOnly ? null : shown.FirstOrDefault(s => s.Text.Contains(target, StringComparison.OrdinalIgnoreCase)).Element);
+        string Plain(Element e) => e switch
+        {
+            Label l => Text(l), Button b => b.Text, InputView i => Placeholder(i),
+            Image i when Id(i) == "" => FileName(i.Source), ImageButton i when Id(i) == "" => FileName(i.Source), _ => null
+        };
+        var matches = shown.Where(s => Named(s.Element)).DistinctBy(s => s.Element).ToList();
+        if (matches.Count == 0 && !exactOnly)
+            matches = shown.Where(s => string.Equals(Plain(s.Element)?.Trim(), target, StringComparison.OrdinalIgnoreCase)).DistinctBy(s => s.Element).ToList();
+        if (matches.Count == 0 && !exactOnly)
+            matches = shown.Where(s => s.Printed && s.Text.Contains(target, StringComparison.OrdinalIgnoreCase)).ToList();
+        var match = matches.ElementAtOrDefault(nth - 1);
+        return (match.Text, match.Element);
     }
 
     private static string Text(Label label) =>
         label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+
+    /// <summary>An image's file name, without its extension.</summary>
+    private static string FileName(ImageSource source) => source switch
+    {
+        FileImageSource file => Path.GetFileNameWithoutExtension(file.File),
+        UriImageSource uri => Path.GetFileNameWithoutExtension(uri.Uri?.AbsolutePath),
+        _ => "image"
+    };
 
     private static string Quote(string text) => "\"" + text?.ReplaceLineEndings(" ").Trim() + "\"";
 
