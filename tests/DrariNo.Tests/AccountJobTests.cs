@@ -105,12 +105,14 @@ public class AccountJobTests(StartedApp app)
         Tap("Organic");
         Tap("btnSaveMyInterest");
         Tap("chkEmailPreference"); // the first: weekly ads
+        Tap("chkEmailPreference @2"); // weekend sale
         Tap("Save changes");
 
         Assert.True(Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus);
         var after = Call(customers.GetCustomerPreference).CustomerPreference;
         Assert.Equal(!before.InterestOrganic, after.InterestOrganic);
         Assert.Equal(!before.EmailWeeklyAds, after.EmailWeeklyAds);
+        Assert.Equal(!before.EmailWeekendSale, after.EmailWeekendSale);
     }
 
     [Fact]

@@ -72,8 +72,7 @@ public class ListJobTests(StartedApp app)
 
         // Check the first item, remove the checked ones (the group header's button).
         Do("tap chkProduct");
-        // The view model is read off the main thread: Host.TopPage inside Host.Run waits on the main thread it blocks.
-        app.Host.Run(() => detail.RemoveCheckedItemsCommand.ExecuteAsync(null));
+        Do("tap Remove");
         Do("tap btnRemove");
         Assert.Equal(2, List(name).AdhocProducts.Count);
 

@@ -15,6 +15,15 @@ public class SearchJobTests(StartedApp app)
     /// <summary>Signed in, on Home with no popup, then into search from its search bar.</summary>
     private string OpenSearch()
     {
+        OpenHome();
+        Assert.Null(app.Host.Do("tap Search DrariNo products"));
+        Assert.Equal("ProductSearchView", Page);
+        return app.Host.Render();
+    }
+
+    /// <summary>Signed in, on Home with no popup and no page over it.</summary>
+    private void OpenHome()
+    {
         app.SignIn();
         app.Host.Run(async () =>
         {
@@ -26,9 +35,6 @@ public class SearchJobTests(StartedApp app)
         });
         if (app.Host.TopPage is PopupPage)
             Assert.Null(app.Host.Do(app.Host.Render().Contains("#btnGotIt") ? "tap btnGotIt" : "tap btnStartSaving"));
-        Assert.Null(app.Host.Do("tap Search DrariNo products"));
-        Assert.Equal("ProductSearchView", Page);
-        return app.Host.Render();
     }
 
     private string Page => app.Host.TopPage.GetType().Name;
@@ -45,10 +51,8 @@ public class SearchJobTests(StartedApp app)
         Assert.Contains("\"drarino baby spinach, 5 OZ\"", results);
         Assert.DoesNotContain("reduced fat milk", results);
 
-        // The text host reaches no single row's picture among several: the row's own detail command.
-        var search = ViewModel<ProductSearchViewModel>();
-        var spinach = search.Products.First(p => p.Product.ProductWDCode == 5015);
-        app.Host.Run(() => search.NavigateToProductDetailsCommand.ExecuteAsync(spinach));
+        // The second row's picture: the baby spinach (the first row is the word searched for).
+        Assert.Null(app.Host.Do("tap imgPickedForYouItemImage @2"));
         Assert.Equal("ProductDetailView", Page);
         var detail = app.Host.Render();
         Assert.Contains("\"drarino baby spinach\"", detail);
@@ -60,9 +64,9 @@ public class SearchJobTests(StartedApp app)
         app.Host.Run(async () => list = await Lists.GetActiveShoppingList());
         Assert.Contains(list.Products, p => p.ProductWDCode == 5015 && p.Quantity == 2);
 
-        // The heart sits in the page's header, which draws nothing the text host can tap: its command.
+        // The heart in the page's header, which has no name: its picture's.
         var wasFavourite = product.CurrentProductDisplay.IsFavorite;
-        app.Host.Run(() => product.FavoriteItemActionCommand.ExecuteAsync(product.CurrentProductDisplay));
+        Assert.Null(app.Host.Do(wasFavourite ? "tap icon_heart_fill" : "tap icon_heart_outline"));
         List<Favorite> favourites = null;
         app.Host.Run(async () => favourites = await Lists.GetFavorites());
         Assert.Equal(!wasFavourite, favourites.Any(f => f.ProductWDCode == 5015));
@@ -71,23 +75,19 @@ public class SearchJobTests(StartedApp app)
     [Fact]
     public void TheScannerTurnsTheMilkUpcIntoItsProductAndSaysWhenACodeHasNone()
     {
-        OpenSearch();
-        var scanner = ViewModel<ProductSearchViewModel>();
-        app.Host.Run(() => scanner.NavigateToScannerCommand.ExecuteAsync(null));
+        OpenHome();
+        Assert.Null(app.Host.Do("tap imgBarcode"));
         Assert.Equal("BarcodeScannerView", Page);
         var scan = ViewModel<BarcodeScannerViewModel>();
-        var camera = app.Host.TopPage.FindByName<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>("cameraBarcodeReaderView");
 
-        app.Host.Run(() => camera.ShowBarcode("072036710017", ZXing.Net.Maui.BarcodeFormat.UpcA));
-        app.Host.Run(() => Task.Delay(1500));
+        Assert.Null(app.Host.Do("scan 072036710017"));
         var found = app.Host.Render();
         Assert.True(scan.HasProduct, found);
         Assert.Contains("reduced fat milk", found, StringComparison.OrdinalIgnoreCase);
 
         // A code the store does not carry.
         Assert.Null(app.Host.Do("tap Scan again"));
-        app.Host.Run(() => camera.ShowBarcode("0000000000000", ZXing.Net.Maui.BarcodeFormat.Ean13));
-        app.Host.Run(() => Task.Delay(1500));
+        Assert.Null(app.Host.Do("scan 0000000000000"));
         Assert.True(scan.HasNoProduct, app.Host.Render());
     }
 }

@@ -55,12 +55,12 @@ public class StoreRecipePickupJobTests(StartedApp app)
 
         // The map shows a pin per store found; a tap on Decatur's opens its popup, whose heart makes it my store.
         Assert.Null(app.Host.Do("tap imgMapListView"));
-        var map = ((IVisualTreeElement)app.Host.BasePage).GetVisualTreeDescendants().OfType<Maui.GoogleMaps.Map>().Single();
-        var pin = Assert.Single(map.Pins, p => p.Label == "DrariNo Decatur");
-        app.Host.Run(() => map.SendPinClicked(pin));
+        Assert.Contains("[pin \"DrariNo Decatur\"]", app.Host.Render());
+        Assert.Null(app.Host.Do("tap DrariNo Decatur"));
         Assert.IsType<Views.Store.StoreMapPinView>(app.Host.TopPage);
         Assert.Null(app.Host.Do("tap imgEmptyHeart"));
-        app.Host.Run(() => Mopups.Services.MopupService.Instance.PopAllAsync(false)); // the e-receipt offer
+        Assert.IsType<Views.Dialogs.Onboarding.EnableReceiptsDialogView>(app.Host.TopPage); // the e-receipt offer
+        Assert.Null(app.Host.Do("tap outside"));
 
         Assert.IsType<Views.Home.HomeLandingView>(app.Host.BasePage);
         Assert.Null(app.Host.Do("tap lblMystore"));
