@@ -115,6 +115,7 @@ public class StartTests(StartedApp app)
         {
             try
             {
+                app.Host.Settle(); // the last page's closing done first
                 // Pickup opens with the parameter the app always passes (FlybuyOrderViewModel).
                 app.Host.Run(() => key == "Pickup" ? navigation.NavigateTo(key, new ViewModels.Flybuy.Models.FlybuyNavigationProvider(default, null)) : navigation.NavigateTo(key));
                 // The page may have shown a popup of its own (a tutorial) over it.
@@ -143,7 +144,7 @@ public class StartTests(StartedApp app)
         }
 
         // Page faults this test found and not yet mended: when one is mended, take it off this list.
-        string[] known = ["ListStartersDetail"];
+        string[] known = [];
         var failed = failures.Select(f => f[..f.IndexOf(':')]).Distinct().ToList();
         Assert.True(failed.All(known.Contains), "opens with a fault:\n" + string.Join("\n", failures.Where(f => !known.Contains(f[..f.IndexOf(':')]))));
         Assert.True(known.All(failed.Contains), "mended, off the list: " + string.Join(", ", known.Except(failed)));
