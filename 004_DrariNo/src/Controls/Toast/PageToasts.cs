@@ -96,15 +96,7 @@ internal sealed class PageToasts
             _toastManager = new ToastManager(container);
         }
 
-        // Maps the view-model toast kind onto the control's kind; any value other than Failure or
-        // Info falls back to Success.
-        ToastTypes toastType = e.Type switch
-        {
-            DrariNo.ViewModels.ToastTypes.Failure => ToastTypes.Failure,
-            DrariNo.ViewModels.ToastTypes.Info => ToastTypes.Info,
-            _ => ToastTypes.Success,
-        };
-        var view = _toastManager.ShowToast(toastType, e.Title, e.Body, e.ActionText, e.Action, secondsToDisplay);
+        var view = _toastManager.ShowToast(e, secondsToDisplay);
         if (secondsToDisplay > 0)
         {
             _timed[view] = (e, DateTime.UtcNow.AddSeconds(secondsToDisplay));

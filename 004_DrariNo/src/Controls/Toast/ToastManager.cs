@@ -1,3 +1,5 @@
+using DrariNo.ViewModels;
+
 namespace DrariNo.Controls.Toast;
 
 /// <summary>
@@ -74,6 +76,21 @@ internal class ToastManager
             _persistent.Add(toast);
         }
         return toast;
+    }
+
+    /// <summary>
+    /// Shows a view model's toast: its kind mapped onto the control's, where any value other than
+    /// Failure or Info falls back to Success.
+    /// </summary>
+    public Microsoft.Maui.Controls.View ShowToast(ShowToastEventArgs e, int secondsToDisplay)
+    {
+        ToastTypes toastType = e.Type switch
+        {
+            DrariNo.ViewModels.ToastTypes.Failure => ToastTypes.Failure,
+            DrariNo.ViewModels.ToastTypes.Info => ToastTypes.Info,
+            _ => ToastTypes.Success,
+        };
+        return ShowToast(toastType, e.Title, e.Body, e.ActionText, e.Action, secondsToDisplay);
     }
 
     public void ClearPersistentToasts()

@@ -4,7 +4,6 @@ using DrariNo.ViewModels.Drawers;
 using DrariNo.ViewModels.Messages;
 using CommunityToolkit.Mvvm.DependencyInjection;
 using CommunityToolkit.Mvvm.Messaging;
-using ToastTypes = DrariNo.Controls.Toast.ToastTypes;
 
 namespace DrariNo.Views.Drawers;
 
@@ -108,17 +107,7 @@ public partial class WalletDrawer : ContentView
     }
 
     private void OnToastRequested(object? sender, ShowToastEventArgs e)
-    {
-        // Maps the view-model toast kind onto the control's kind; any value other than Failure or
-        // Info falls back to Success.
-        ToastTypes toastType = e.Type switch
-        {
-            DrariNo.ViewModels.ToastTypes.Failure => ToastTypes.Failure,
-            DrariNo.ViewModels.ToastTypes.Info => ToastTypes.Info,
-            _ => ToastTypes.Success,
-        };
-        _toastManager?.ShowToast(toastType, e.Title, e.Body, e.ActionText, e.Action, e.SecondsToDisplay);
-    }
+        => _toastManager?.ShowToast(e, e.SecondsToDisplay);
 
     /// <summary>
     /// The drawer's tabs: 0 is the summary, any other index the percent-back offers.
