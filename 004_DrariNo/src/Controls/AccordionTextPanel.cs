@@ -193,9 +193,11 @@ public partial class AccordionTextPanel : Grid
 
                 if (hrefAttribute is not null)
                 {
-                    // Throws UriFormatException for a relative or malformed href, because no base
-                    // URI is given.
-                    Uri uri = new(hrefAttribute.Value);
+                    // A relative or malformed href opens nothing, because no base URI is given.
+                    if (!Uri.TryCreate(hrefAttribute.Value, UriKind.Absolute, out var uri))
+                    {
+                        return;
+                    }
                     // Falls back to the host name when there is no title attribute.
                     var title = titleAttribute?.Value ?? uri.Host;
                     // Strips tags non-greedily, so "<b>Help</b> page" becomes "Help page".
