@@ -72,6 +72,11 @@ public class EnhancedWebView : WebView
             var bcc = new List<string>();
 
             var emailProps = e.Url[_mailto.Length..];
+            var queryIndex = emailProps.IndexOf('?');
+            if (queryIndex >= 0)
+            {
+                emailProps = emailProps.Remove(queryIndex, 1).Insert(queryIndex, queryIndex > 0 ? _paramSplit : string.Empty);
+            }
             var emailPropList = emailProps.Split(_paramSplit);
 
             if (emailPropList != null)
@@ -124,9 +129,15 @@ public class EnhancedWebView : WebView
                 Bcc = bcc
             };
 
-            // Runs in an async void handler, so an exception from composing is not seen by the
-            // navigation caller.
-            await Email.Default.ComposeAsync(message);
+            // Runs in an async void handler, so a device with no mail client composes nothing
+            // rather than letting the exception reach the UI context.
+            try
+            {
+                await Email.Default.ComposeAsync(message);
+            }
+            catch (FeatureNotSupportedException)
+            {
+            }
         }
     }
 
