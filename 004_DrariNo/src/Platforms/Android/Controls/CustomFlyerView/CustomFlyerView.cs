@@ -35,9 +35,10 @@ namespace DrariNo.Platforms.Android.Controls.CustomFlyerView
             ((Com.Flipp.Sfml.Helpers.ImageLoader)Com.Flipp.Injectablehelper.HelperManager.GetService(Java.Lang.Class.FromType(typeof(Com.Flipp.Sfml.Helpers.ImageLoader)))).SetImageLoader(PicassoLoader.GetPicassoLoader());
             var outerView = new global::Android.View.WayfinderView(context);
 
-            // A null result from a missing source or a failed download flows into the builder
-            // below.
+            // A null result from a missing source or a failed download leaves the view empty.
             var sf = await GetStoreFront(flyer);
+            if (sf == null)
+                return;
 
             var scrollView = new Com.Flipp.Sfml.Helpers.StorefrontViewBuilder(Context, sf)
                     ?.SetAnalyticsManager(_analyticsManager)
@@ -46,6 +47,8 @@ namespace DrariNo.Platforms.Android.Controls.CustomFlyerView
                     ?.SetItemAtomViewHolderStorage(_heroItems)
                     ?.Build() as Com.Flipp.Sfml.Views.ZoomScrollView;
 
+            if (scrollView == null)
+                return;
             _analyticsManager.SetStorefrontView(scrollView);
             _analyticsManager.SetStorefrontVisibility(true);
             outerView.AddView(scrollView);
@@ -59,15 +62,14 @@ namespace DrariNo.Platforms.Android.Controls.CustomFlyerView
             {
                 try
                 {
-                    // The download runs on the thread pool and Wait blocks the caller until
-                    // parsing ends.
-                    Task.Run(async () =>
+                    // The download runs on the thread pool and is awaited until parsing ends.
+                    await Task.Run(async () =>
                     {
                         var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler());
 
                         System.IO.Stream resultStream = await client.GetStreamAsync(flyer.SFMLSource);
                         storeFront = (Com.Flipp.Injectablehelper.HelperManager.GetService(Java.Lang.Class.FromType(typeof(Com.Flipp.Sfml.Helpers.SFMLHelper))) as Com.Flipp.Sfml.Helpers.SFMLHelper)?.ParseStorefront(resultStream);
-                    }).Wait();
+                    });
                 }
                 catch (Exception)
                 {
@@ -180,8 +182,9 @@ namespace DrariNo.Platforms.Android.Controls.CustomFlyerView
         {
             if (_targetMap.TryGetValue(target, out Square.Picasso.ITarget? value))
             {
-                // Cancelling leaves the entry in the map until a callback removes it.
+                // Cancelling removes the entry, since a cancelled request gets no callback.
                 Square.Picasso.Picasso.Get().CancelRequest(value);
+                _targetMap.Remove(target);
             }
         }
 
@@ -212,11 +215,12 @@ namespace DrariNo.Platforms.Android.Controls.CustomFlyerView
             {
             }
             /// <summary>
-            /// This overload does not notify the target or remove the entry.
+            /// This overload also notifies the target and removes the entry.
             /// </summary>
             public void OnBitmapFailed(Java.Lang.Exception errorDrawable, global::Android.Graphics.Drawables.Drawable p1)
             {
-
+                _target.OnBitmapFailed();
+                _targetMap.Remove(_target);
             }
 
             Dictionary<Com.Flipp.Sfml.Helpers.ImageLoader.IImageTarget, Square.Picasso.ITarget> _targetMap;
