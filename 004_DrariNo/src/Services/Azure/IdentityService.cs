@@ -226,7 +226,13 @@ public class IdentityService : IIdentityService
                     case UiRequiredExceptionClassification.PromptNeverFailed:
                     case UiRequiredExceptionClassification.AcquireTokenSilentFailed:
                     default:
-                        result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
+                        try
+                        {
+                            result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
+                        }
+                        catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
+                        {
+                        }
                         break;
                 }
             }
@@ -246,13 +252,19 @@ public class IdentityService : IIdentityService
 
                 // When the service asks for extra claims and an account exists, the prompt is tied
                 // to that account and carries the claims. Otherwise a plain prompt is shown.
-                if (!string.IsNullOrWhiteSpace(ex.Claims) && accounts.Any())
+                try
                 {
-                    result = await GetAuthenticationResult(accounts.First(), refreshTokenRequestOptions.Scopes, ex.Claims);
+                    if (!string.IsNullOrWhiteSpace(ex.Claims) && accounts.Any())
+                    {
+                        result = await GetAuthenticationResult(accounts.First(), refreshTokenRequestOptions.Scopes, ex.Claims);
+                    }
+                    else
+                    {
+                        result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
+                    }
                 }
-                else
+                catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
                 {
-                    result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
                 }
             }
             catch (MsalServiceException ex)
@@ -282,7 +294,13 @@ public class IdentityService : IIdentityService
                 // a loop. Other client errors get one more interactive attempt.
                 if (MsalError.AuthenticationCanceledError != ex.ErrorCode)
                 {
-                    result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
+                    try
+                    {
+                        result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
+                    }
+                    catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
+                    {
+                    }
                 }
             }
             catch (Exception ex)
