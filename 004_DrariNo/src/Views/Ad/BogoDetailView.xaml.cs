@@ -321,7 +321,7 @@ public partial class BogoDetailView : ViewBase
 
         var activityMask = new ActivityMask();
         activityMask.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsLoading"));
-        Grid.SetRowSpan(activityMask, 3);
+        Grid.SetRowSpan(activityMask, 4);
         rootGrid.Children.Add(activityMask);
 
         Microsoft.Maui.Controls.Internals.INameScope nameScope = new Microsoft.Maui.Controls.Internals.NameScope();
