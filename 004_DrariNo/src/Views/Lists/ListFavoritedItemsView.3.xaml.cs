@@ -117,7 +117,7 @@ public partial class ListFavoritedItemsView
                             {
                                 SetImageEvent = Main.GetOfferScreenEvent(),
                                 ViewUserFav = new List<UserPrivilege>() { uc },
-                                ButtonState = uc.Privilege.Type == "Ad"
+                                ButtonState = uc.Privilege?.Type == "Ad"
                                     ? ScreenButtonState.PrintDetail
                                     : ScreenButtonState.BackMyOffer,
                                 AreaId = viewModel.AreaID,
