@@ -113,10 +113,10 @@ public partial class ProductDetailView : ViewBase
         SetBinding<ProductDetailViewModel, double>(viewModel,
             ViewModel => ViewModel.CurrentProductDisplay!.PromoPrice, promoPrice =>
             {
-                // The "c0" format uses the current culture's currency with no decimals, so 3.49 is
-                // shown rounded, e.g. "$3".
-                PromoPriceLabel.Text = promoPrice.ToString("c0");
-                PromoPriceLabelPrice.Text = promoPrice.ToString("c0");
+                // The "c" format uses the current culture's currency with its usual decimals, so
+                // 3.49 is shown as e.g. "$3.49".
+                PromoPriceLabel.Text = promoPrice.ToString("c");
+                PromoPriceLabelPrice.Text = promoPrice.ToString("c");
             });
 
         SetBinding<ProductDetailViewModel, ProductDisplay?>(viewModel,
@@ -134,7 +134,7 @@ public partial class ProductDetailView : ViewBase
         SetBinding<ProductDetailViewModel, double>(viewModel,
             ViewModel => ViewModel.CurrentProductDisplay!.RegularPrice, regularPrice =>
             {
-                RegularPriceLabel.Text = regularPrice.ToString("c0");
+                RegularPriceLabel.Text = regularPrice.ToString("c");
             });
 
         SetBinding<ProductDetailViewModel, ProductDisplay?>(viewModel,
@@ -394,9 +394,9 @@ public partial class ProductDetailView : ViewBase
                 if (BarCodeImageDisplay?.Product?.ProductBarcode != null)
                 {
                     // Shows only the last six characters of the barcode, e.g. "9300633123456"
-                    // becomes "123456". The range throws if the barcode is shorter than six
-                    // characters; the null check guards only against a missing barcode.
-                    ProductBarcodeImageText.Text = BarCodeImageDisplay?.Product?.ProductBarcode[^6..];
+                    // becomes "123456". A barcode shorter than six characters is shown whole.
+                    var productBarcode = BarCodeImageDisplay.Product.ProductBarcode;
+                    ProductBarcodeImageText.Text = productBarcode.Length > 6 ? productBarcode[^6..] : productBarcode;
                     ProductBarcodeImageText.IsVisible = true;
                 }
             });
