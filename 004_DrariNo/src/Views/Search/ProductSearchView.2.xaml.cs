@@ -18,7 +18,7 @@ namespace DrariNo.Views.Search
             // Checked recipe products come before checked search results, so FirstOrDefault
             // prefers a recipe product. A null ItemsSource adds nothing.
             var selectedItem = vm.CurrentRecipe.Products.Where(b => b.IsChecked).Select(b => (b, true))
-                .Concat(vm.ItemsSource?.Where(b => b.IsChecked).Select(b => (b, true)) ?? Array.Empty<(ProductDisplay, bool)>())
+                .Concat(vm.ItemsSource?.Where(b => b.IsChecked).Select(b => (b, false)) ?? Array.Empty<(ProductDisplay, bool)>())
                 .FirstOrDefault();
             // When nothing is checked, the default tuple has a null Item1.
             if (selectedItem.Item1 != null)
