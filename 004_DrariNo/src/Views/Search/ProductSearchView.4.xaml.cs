@@ -55,7 +55,7 @@ namespace DrariNo.Views.Search{
                 { "page", Title },
                 { "product_id", display.Id },
                 { "name", display.Name },
-                { "position", ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(e.Item).ToString() },
+                { "position", ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(display).ToString() },
                 { "list_length", ((IList<ProductDisplay>) TheList.ItemsSource).Count.ToString() },
                 { "purchasable", display.IsPurchasable.ToString()}
             });
@@ -63,7 +63,7 @@ namespace DrariNo.Views.Search{
             // Create a tracking dictionary that can be added to
             Dictionary<string, string> productTracking = new Dictionary<string, string> {
                 { "location", buttonPress.ToString() },
-                { "position", ((IList<ProductDisplay>)TheList.ItemsSource).IndexOf(e.Item).ToString() },
+                { "position", ((IList<ProductDisplay>)TheList.ItemsSource).IndexOf(display).ToString() },
                 { "list_length", ((IList<ProductDisplay>)TheList.ItemsSource).Count.ToString() },
                 { "query_type", "voice" }
             };
@@ -87,7 +87,7 @@ namespace DrariNo.Views.Search{
                         // so the new page opens with the tapped product.
                         await ViewModel.Product.UpdateProductsAsync((ProductDisplay) e.Item, new ProductDetails.ProductLocationInfo {
                             FeatureType = "promoted_product",
-                            FeatureIndex = ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(e.Item),
+                            FeatureIndex = ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(display),
                             FeatureId = display.PromotionId,
                             SearchTerm = ViewModel.Search.SearchText,
                             OfferId = null,
@@ -120,7 +120,7 @@ namespace DrariNo.Views.Search{
                         augmentedProduct = productDisplay;
                         await ViewModel.Product.UpdateProductsAsync((ProductDisplay) e.Item, new ProductDetails.ProductLocationInfo {
                             FeatureType = "search_result",
-                            FeatureIndex = ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(e.Item),
+                            FeatureIndex = ((IList<ProductDisplay>) TheList.ItemsSource).IndexOf(display),
                             FeatureId = null,
                             SearchTerm = ViewModel.Search.SearchText,
                             OfferId = null,
