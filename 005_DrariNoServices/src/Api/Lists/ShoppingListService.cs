@@ -339,10 +339,10 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
 
     public async Task<PagedProductSearchResult> ProductSearchAsync(string query, int page, int pageSize)
     {
-        // Unlike the list variant, the query is inserted here without URL encoding. The leading
+        // Like the list variant, the query is URL-encoded before it is inserted. The leading
         // "&" after "?" gives an empty first parameter.
         string url = $"productsearch/GetProductSearch?" +
-                     $"&search={query}&storeid={_sharedService!.CustomerStoreId}&page={page}&pagesize={pageSize}";
+                     $"&search={System.Web.HttpUtility.UrlEncode(query)}&storeid={_sharedService!.CustomerStoreId}&page={page}&pagesize={pageSize}";
         var result = await Get<PagedProductSearchResult>(url, "DT_ProductSearchAsync_WebRequestAction");
         return result;
     }
