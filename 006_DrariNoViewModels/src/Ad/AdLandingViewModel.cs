@@ -76,24 +76,30 @@ public partial class AdLandingViewModel : AdViewModelBase
         _customerService = customerService;
 
         Title = _localizationService.GetString("WeeklyAd");
-        // The returned task is not awaited, so data loading starts during construction and any
-        // exception it throws is not observed here.
-        LoadDataAsync();
+        // The returned task is not awaited, so data loading starts during construction; a faulted
+        // task has its exception tracked by the continuation.
+        LoadDataAsync().ContinueWith(t => t.Exception.TrackError(), TaskContinuationOptions.OnlyOnFaulted);
     }
 
     /// <summary>
     /// Steps run in sequence: pick-for-you deals need the active shopping list loaded first, and
     /// the bogo preview is taken after the flip call has filled the bogo source. Loading stays on
-    /// until every step finishes; an exception in any step skips StopIsLoading.
+    /// until every step finishes; StopIsLoading runs even if a step throws.
     /// </summary>
     internal async Task LoadDataAsync()
     {
         StartIsLoading();
-        await GetWeeklyAdsAsync();
-        await LoadPickForYouDealsAsync();
-        await GetFlipAsync();
-        ProcessSelectedBogos();
-        StopIsLoading();
+        try
+        {
+            await GetWeeklyAdsAsync();
+            await LoadPickForYouDealsAsync();
+            await GetFlipAsync();
+            ProcessSelectedBogos();
+        }
+        finally
+        {
+            StopIsLoading();
+        }
     }
 
     /// <summary>
@@ -193,11 +199,17 @@ public partial class AdLandingViewModel : AdViewModelBase
     private async Task RefreshAsync()
     {
         // The pull-to-refresh indicator is dropped at once and IsAnimating marks the reload
-        // instead, cleared after LoadDataAsync finishes.
+        // instead, cleared after LoadDataAsync finishes or throws.
         IsRefreshing = false;
         IsAnimating = true;
-        await LoadDataAsync();
-        IsAnimating = false;
+        try
+        {
+            await LoadDataAsync();
+        }
+        finally
+        {
+            IsAnimating = false;
+        }
     }
 
     [RelayCommand]
