@@ -19,6 +19,7 @@ namespace DrariNo.ViewModels.Ad
         private readonly IShoppingListService _shoppingListService;
         private readonly ILocalizationService _localizationService;
         private readonly IFlippService _flippService;
+        private readonly List<long> _requestedFlyerIds = new List<long>();
         /// <summary>
         /// Outer key is the flyer id and inner key is the coupon id.
         /// </summary>
@@ -84,6 +85,7 @@ namespace DrariNo.ViewModels.Ad
         internal List<Task<List<WeeklyAdCouponItem>>> GetFlyers(ref DateTimeOffset Latest)
         {
             List<Task<List<WeeklyAdCouponItem>>> flyers = new List<Task<List<WeeklyAdCouponItem>>>();
+            _requestedFlyerIds.Clear();
             foreach (WeeklyAdFlyerItem item in AllWeeklyAdFlyersData)
             {
                 if (item != null && item.ValidTo >= DateTimeOffset.Now)
@@ -94,6 +96,7 @@ namespace DrariNo.ViewModels.Ad
                         {
                             Latest = item.ValidFrom;
                             flyers.Add(_flippService.GetWeeklyAdCoupons(item.Id));
+                            _requestedFlyerIds.Add(item.Id);
                         }
                     }
                 }
@@ -105,8 +108,8 @@ namespace DrariNo.ViewModels.Ad
             this.SendRewardsDotwAnalytics();
             int i = 0;
             // Select runs lazily and reads i for each element after the loop body has advanced it,
-            // so result k is paired with AllWeeklyAdFlyersData[k].
-            foreach ((List<WeeklyAdCouponItem> flyerItems, long flyerID) in allFlyerItems.Select(flyer => (flyer, AllWeeklyAdFlyersData[i].Id)))
+            // so result k is paired with the k-th flyer id requested in GetFlyers.
+            foreach ((List<WeeklyAdCouponItem> flyerItems, long flyerID) in allFlyerItems.Select(flyer => (flyer, _requestedFlyerIds[i])))
             {
                 i++;
                 Dictionary<long, WeeklyAdCouponItem> weeklyAdItems = GetWeeklyAdItems(flyerItems);
