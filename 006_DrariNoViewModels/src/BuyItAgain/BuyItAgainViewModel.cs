@@ -53,24 +53,35 @@ public partial class BuyItAgainViewModel : ProductViewModelBase
     private async void LoadData()
     {
 		StartIsLoading();
-        // The shopping list must load first because the mapping needs the selected list to mark
-        // added products.
-        await LoadShoppingList();
-        List<ProductResult> buyItAgainResult = await _recommendationsService.GetMyUsuals();
-        List<PriceType> priceTypes = await _shoppingListService.GetPriceTypes(); 
-        List<Favorite> favorites = await _shoppingListService.GetFavorites();
-        
-        // Without a selected list nothing is added, but the count below still shows, as zero.
-        if (SelectedShoppingListDisplay?.ShoppingList != null)
+        try
         {
-            List<ProductDisplay>  buyItAgainProducts =
-                ProductResultToProductsHelper.MapToProducts(buyItAgainResult, priceTypes, favorites, SelectedShoppingListDisplay.ShoppingList, false, _localizationService);
-            // Appends without clearing, so calling this again would duplicate the products.
-            Products.AddRange(buyItAgainProducts);
-        }
+            // The shopping list must load first because the mapping needs the selected list to mark
+            // added products.
+            await LoadShoppingList();
+            List<ProductResult> buyItAgainResult = await _recommendationsService.GetMyUsuals();
+            List<PriceType> priceTypes = await _shoppingListService.GetPriceTypes(); 
+            List<Favorite> favorites = await _shoppingListService.GetFavorites();
+        
+            // Without a selected list nothing is added, but the count below still shows, as zero.
+            if (SelectedShoppingListDisplay?.ShoppingList != null)
+            {
+                List<ProductDisplay>  buyItAgainProducts =
+                    ProductResultToProductsHelper.MapToProducts(buyItAgainResult, priceTypes, favorites, SelectedShoppingListDisplay.ShoppingList, false, _localizationService);
+                // Appends without clearing, so calling this again would duplicate the products.
+                Products.AddRange(buyItAgainProducts);
+            }
 
-		TotalProductsCount = string.Format(_localizationService.GetString("NumberOfResultsText"), Products.Count.ToString());
-		StopIsLoading();
+            TotalProductsCount = string.Format(_localizationService.GetString("NumberOfResultsText"), Products.Count.ToString());
+        }
+        catch (Exception ex)
+        {
+            // The page keeps showing whatever was loaded before the failure.
+            ex.TrackError();
+        }
+        finally
+        {
+            StopIsLoading();
+        }
 	}
 
     #endregion
