@@ -104,7 +104,7 @@ namespace DrariNo.ViewModels.Coupons
                     else
                     {
 
-                        if (_couponService.LoadCouponAsync((_parameters).CouponId) != null)
+                        if ((await _couponService.LoadCouponAsync((_parameters).CouponId)) != null)
                         {
                             ShowToast(ToastTypes.Failure, _localizationService.GetString("BarcodeSearchCouponClippedBody", "Coupon has already been clipped"), 5);
                         }
