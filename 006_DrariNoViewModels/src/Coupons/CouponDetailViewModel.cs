@@ -151,8 +151,9 @@ public partial class CouponDetailViewModel : ProductViewModelBase
             // The result is written to both the coupon and IsActive; a failed load sets both to
             // false.
             CurrentCoupon.IsLoaded = IsActive = await LoadCoupon(CurrentCoupon);
-            // The success toast is shown whether or not the load succeeded.
-            ShowToast(ToastTypes.Success, _localizationService.GetString("CouponAddedToWallet"), 5);
+            // The success toast is shown only when the load succeeded.
+            if (IsActive)
+                ShowToast(ToastTypes.Success, _localizationService.GetString("CouponAddedToWallet"), 5);
         }
     }
     #endregion
