@@ -143,10 +143,10 @@ namespace DrariNo.ViewModels.Dialogs
             try
             {
                 // RemoveEmptyEntries drops empty pieces before trimming, so "milk, ,eggs" still
-                // yields a whitespace-only entry " " trimmed to "", which becomes a product with
-                // an empty name.
+                // yields a whitespace-only entry " " trimmed to "", which is then dropped as well.
                 return commaSeparatedText.Split(separator, StringSplitOptions.RemoveEmptyEntries)
                     .Select(item => item.Trim())
+                    .Where(item => item.Length > 0)
                     .ToList();
             }
             catch (Exception ex)
