@@ -146,9 +146,9 @@ public partial class WalletDrawerViewModel : ViewModelBase
                 if (ActiveMoneyBackOffers.Count > 0)
                 {
                     // DeactivateOffer changes IsLoaded and DisplayState but does not change
-                    // ActiveMoneyBackOffers, so enumerating the collection while awaiting stays
-                    // valid.
-                    foreach (var item in ActiveMoneyBackOffers)
+                    // ActiveMoneyBackOffers; enumerating a snapshot keeps the loop valid if a
+                    // reload rebuilds the collection while awaiting.
+                    foreach (var item in ActiveMoneyBackOffers.ToList())
                         await DeactivateOffer(item);
                 }
 
@@ -270,6 +270,9 @@ public partial class WalletDrawerViewModel : ViewModelBase
                 MoneyBackOfferTitle = _localizationService.GetString("WalletPercentBackNone");
                 MoneyBackOfferText = _localizationService.GetString("WalletPercentBackBodyNone");
                 MoneyBackOfferCtaText = string.Empty;
+                MoneyBackOffers.Clear();
+                ActiveMoneyBackOffers.Clear();
+                MoneyBackOfferActiveCount = 0;
             }
             else
             {
@@ -277,9 +280,8 @@ public partial class WalletDrawerViewModel : ViewModelBase
                 ActiveMoneyBackOffers.Clear();
                     
                 // Clearing both collections and rebuilding them from the server state keeps
-                // IsLoaded and the active list in step after activation or deactivation. This
-                // happens only when offers exist; with zero offers the previous items remain in
-                // both collections.
+                // IsLoaded and the active list in step after activation or deactivation. With
+                // zero offers both collections are emptied instead.
                 var moneyBackOffers = offersResult?.Select(coupon => new OfferItem(coupon)).ToList() ?? [];
                 moneyBackOffers.ForEach(item => item.IsLoaded = string.Equals(item.Offer.State, "LOADED", StringComparison.OrdinalIgnoreCase));
                 // Deferred query, evaluated once for the count and again for AddRange; both see
