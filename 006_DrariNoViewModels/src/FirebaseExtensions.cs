@@ -896,22 +896,22 @@ namespace DrariNo.ViewModels
                 // with this name counts as changed.
                 if (emailPreferences.Any(x => x.EmailPreferenceAPIDataName == "emailWeeklyAds" && x.IsEmailPreferenceSelected != preferences?.CustomerPreference?.EmailWeeklyAds))
                 {
-                    SendAnalytics(FirebaseEvents.Preferences_email_weeklyad, dictionary);
+                    SendAnalytics(FirebaseEvents.Preferences_email_weeklyad, new Dictionary<string, string>(dictionary));
                 }
 
                 if (emailPreferences.Any(x => x.EmailPreferenceAPIDataName == "emailWeekendSale" && x.IsEmailPreferenceSelected != preferences?.CustomerPreference?.EmailWeekendSale))
                 {
-                    SendAnalytics(FirebaseEvents.Preferences_email_weekendsale, dictionary);
+                    SendAnalytics(FirebaseEvents.Preferences_email_weekendsale, new Dictionary<string, string>(dictionary));
                 }
 
                 if (emailPreferences.Any(x => x.EmailPreferenceAPIDataName == "emailSurveys" && x.IsEmailPreferenceSelected != preferences?.CustomerPreference?.EmailSurveys))
                 {
-                    SendAnalytics(FirebaseEvents.Preferences_email_surveys, dictionary);
+                    SendAnalytics(FirebaseEvents.Preferences_email_surveys, new Dictionary<string, string>(dictionary));
                 }
 
                 if (emailPreferences.Any(x => x.EmailPreferenceAPIDataName == "emailBirthdays" && x.IsEmailPreferenceSelected != preferences?.CustomerPreference?.EmailBirthdays))
                 {
-                    SendAnalytics(FirebaseEvents.Preferences_email_birthday, dictionary);
+                    SendAnalytics(FirebaseEvents.Preferences_email_birthday, new Dictionary<string, string>(dictionary));
                 }
             }
         }
