@@ -46,8 +46,8 @@ public partial class PickupViewModel : FlybuyOrderViewModel
         {
             _provider = provider;
             _order = provider.Order;
-            // Subscribed on every initialization but removed on disappearing, so a page shown
-            // again without reinitializing stops receiving state updates.
+            // Subscribed on initialization, removed on disappearing and attached again on
+            // appearing.
             _flybuyService.OnCustomerStateUpdate += OnCustomerStateChanged;
             GetStoreInfo();
         }
@@ -56,6 +56,8 @@ public partial class PickupViewModel : FlybuyOrderViewModel
     protected override void OnAppearingInternal()
     {
         base.OnAppearingInternal();
+        _flybuyService.OnCustomerStateUpdate -= OnCustomerStateChanged;
+        _flybuyService.OnCustomerStateUpdate += OnCustomerStateChanged;
 
         // _provider is set only by InitializeInternal with a FlybuyNavigationProvider; appearing
         // without one throws here.
