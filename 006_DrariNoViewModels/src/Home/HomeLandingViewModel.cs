@@ -246,9 +246,16 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
         }
 
         InitializeMobilePushService();
-        // UpdateInternal is async void, so exceptions from LoadData here are not seen by the
-        // caller.
-        await LoadData();
+        // UpdateInternal is async void, so exceptions from LoadData here are tracked rather than
+        // passed to the caller.
+        try
+        {
+            await LoadData();
+        }
+        catch (Exception ex)
+        {
+            ex.TrackError();
+        }
     }
 
     /// <summary>
@@ -880,8 +887,7 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
     internal async Task LoadPointsBalance()
     {
         // The busy flag stops overlapping loads, since both OnAppearingInternal and LoadData call
-        // this. It is only cleared on success, so an exception in one of the three calls leaves it
-        // set and skips every later load.
+        // this. It is cleared when the calls finish, whether or not one of them throws.
         if (_bannerService.IsFenreLia || _isLoadingPoints)
         {
             return;
@@ -889,10 +895,16 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
 
         _isLoadingPoints = true;
         // These three wallet calls run one after another, never in parallel.
-        await GetWalletTransactionsDetailsAsync();
-        await GetWalletYtdTransactionsDetailsAsync();
-        await GetWalletPointExpiredTransactionsDetailsAsync();
-        _isLoadingPoints = false;
+        try
+        {
+            await GetWalletTransactionsDetailsAsync();
+            await GetWalletYtdTransactionsDetailsAsync();
+            await GetWalletPointExpiredTransactionsDetailsAsync();
+        }
+        finally
+        {
+            _isLoadingPoints = false;
+        }
     }
 
     internal async Task LoadRecommendedRecipesAsync()
