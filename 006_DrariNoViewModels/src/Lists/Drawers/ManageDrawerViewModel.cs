@@ -84,7 +84,7 @@ public partial class ManageDrawerViewModel : ViewModelBase
 
     protected async Task ShareListAsync(ShoppingListDisplay? list)
     {
-        if (list?.ProductList == null || Products.Count == 0)
+        if (list?.ProductList == null || Products == null || Products.Count == 0)
         {
             return;
         }
