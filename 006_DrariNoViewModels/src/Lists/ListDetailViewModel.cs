@@ -37,6 +37,7 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
     private FilterAndSortParameters _filterSortParameters;
     private readonly List<Action> _quantityTappedActions = new List<Action>();
     private ManageDrawerParameters _manageDrawerParameters;
+    private bool _isCheckAllApplied;
     private readonly List<string> _visibleCouponDetail = new List<string>();
     private readonly List<PriceType> _priceTypes = new List<PriceType>();
     private readonly List<ProductDisplay> _allItems = new List<ProductDisplay>();
@@ -216,15 +217,12 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
             FirebaseExtensions.SendListHideImagesAnalytics(this, HideImages.ToString());
         }
 
-        // If IsCheckAll and IsUncheckAll are both set, both run and unchecking wins.
-        if (_manageDrawerParameters is { IsCheckAll: true })
+        // The drawer's check all or uncheck all is applied once, when it changes the choice last
+        // applied; the flags stay set, since the drawer reads them to offer the other choice.
+        if (_manageDrawerParameters != null && _manageDrawerParameters.IsCheckAll != _isCheckAllApplied)
         {
-            UpdateProductSelection(true);
-        }
-
-        if (_manageDrawerParameters is { IsUncheckAll: true })
-        {
-            UpdateProductSelection(false);
+            _isCheckAllApplied = _manageDrawerParameters.IsCheckAll;
+            UpdateProductSelection(_isCheckAllApplied);
         }
 
         await RefreshCurrentShoppingListAsync();
@@ -245,7 +243,7 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
     {
         if (productDisplay == null) return;
         productDisplay.IsQuantityAdjusterVisible = true;
-        _quantityTappedActions.Add(() => productDisplay.IsQuantityAdjusterVisible =false);
+        lock (_quantityTappedActions) _quantityTappedActions.Add(() => productDisplay.IsQuantityAdjusterVisible =false);
         ResetTimer();
     }
 
@@ -280,7 +278,7 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
         productDisplay.ShoppingListId = _shoppingListId;
         // Each change replaces the pending update for that product, and the timer reset delays
         // sending.
-        if (_actions != null) _actions[productDisplay.ProductWDCode.ToString()] = new Action(() => _ = UpdateProductAction(productDisplay));
+        if (_actions != null) lock (_actions) _actions[productDisplay.ProductWDCode.ToString()] = new Action(() => _ = UpdateProductAction(productDisplay));
         // The old quantity is recomputed after the increment, so quantity 3 reports old quantity
         // 2.
         var oldQty = productDisplay.Quantity - 1;
@@ -298,7 +296,7 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
             productDisplay.Quantity -= 1;
             productDisplay.Product.Quantity -= 1;
             productDisplay.ShoppingListId = _shoppingListId;
-            if (_actions != null) _actions[productDisplay.ProductWDCode.ToString()] = new Action(() => _ = UpdateProductAction(productDisplay));
+            if (_actions != null) lock (_actions) _actions[productDisplay.ProductWDCode.ToString()] = new Action(() => _ = UpdateProductAction(productDisplay));
             var oldQty = productDisplay.Quantity + 1;
             FirebaseExtensions.SendListItemQuantityChangeAnalytics(this,productDisplay.Product, oldQty.ToString());
             _timerService.Reset();
@@ -424,6 +422,7 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
             _manageDrawerParameters.IsCheckAll = false;
             _manageDrawerParameters.IsUncheckAll = true;
         }
+        _isCheckAllApplied = false;
         UpdateProductSelection(false);
     }
 
@@ -532,10 +531,16 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
     
     private async void OnQuantityTimerElapsed(Object sender, System.Timers.ElapsedEventArgs elapsedEventArgs)
     {
-        // Hide actions are never removed from the list, so every elapsed tick re-hides each
-        // adjuster tapped since the screen opened.
-        if (!(_quantityTappedActions.Count < 1))
-            foreach (var action in _quantityTappedActions)
+        // Hide actions are taken out of the list before running, so each elapsed tick hides only
+        // the adjusters tapped since the previous tick.
+        Action[] pendingActions;
+        lock (_quantityTappedActions)
+        {
+            pendingActions = _quantityTappedActions.ToArray();
+            _quantityTappedActions.Clear();
+        }
+        if (!(pendingActions.Length < 1))
+            foreach (var action in pendingActions)
             {
                 await _deviceService.RunOnMainThread(action);
             }
@@ -800,13 +805,18 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
         // Pending server updates are keyed by product code. Repeated taps on one product within
         // the timer window collapse into a single update with its latest quantity.
         if (_actions is not { Keys.Count: > 0 }) return;
-        foreach (var action in _actions.Values)
+        // The queue is copied and cleared before sending, so entries added while this loop runs
+        // wait for the next tick.
+        List<Action> pendingActions;
+        lock (_actions)
+        {
+            pendingActions = _actions.Values.ToList();
+            _actions.Clear();
+        }
+        foreach (var action in pendingActions)
         {
             await _deviceService.RunOnMainThread(action);
         }
-        // The queue is cleared only after every action has been sent to the main thread. Entries
-        // added while this loop runs can make the enumeration throw.
-        _actions.Clear();
     }
 
     protected async Task ShareListAsync(ShoppingListDisplay list)
@@ -814,11 +824,11 @@ public partial class ListDetailViewModel : StoreSelectorViewModel
         if (list == null || ProductsGrouped.Count == 0) return;
 
         // Create a dictionary
-        var groupedProducts = ProductsGrouped.ToDictionary(
+        var groupedProducts = ProductsGrouped.GroupBy(group => group.Key).ToDictionary(
             group => group.Key, // Group key becomes the dictionary key
             group =>
                 (group
-                    .Select(product => product))
+                    .SelectMany(product => product))
                 .ToList()
         );
         // This flattens back to key and product pairs and regroups them by key for the text
