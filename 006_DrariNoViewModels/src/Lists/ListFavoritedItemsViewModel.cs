@@ -144,6 +144,7 @@ namespace DrariNo.ViewModels.Lists
                         case UpdateFavoritedItemsMessageTypes.AddFavoritesList:
                             _addOrRemoveFavoritedItemList = new List<ProductDisplay>();
                             _isFavoriteItemAdded = true;
+                            _isFavoriteItemRemoved = false;
                             IsFavoritedItemsAdded = true;
                             IsRemoveItem = false;
                             IsAddToListOrRemove = false;
@@ -333,13 +334,15 @@ namespace DrariNo.ViewModels.Lists
                 {
                     ShowToast(ToastTypes.Failure, _localizationService.GetString("ItemRemovedFromFavoritesFailedToastMessage", ""), 5);
                 }
-                // This is not reached when the service throws, so IsLoading stays set after an
-                // exception.
+                // This is not reached when the service throws; the catch block clears IsLoading
+                // after an exception.
                 IsLoading = false;
             }
             catch (Exception ex)
             {
                 ex.TrackError();
+                IsLoading = false;
+                ShowToast(ToastTypes.Failure, _localizationService.GetString("ItemRemovedFromFavoritesFailedToastMessage", ""), 5);
             }
         }
 
