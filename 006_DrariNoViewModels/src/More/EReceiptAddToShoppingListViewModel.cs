@@ -279,7 +279,7 @@ public partial class EReceiptAddToShoppingListViewModel : ListViewModelBase
             await GetUpdatedShoppingList();
 
             List<int>? existingProductIDs = SelectedShoppingList?.Products?.Select(x => x.ProductWDCode).ToList();
-            SelectedProduct(toAdd, toUpdate, filteredProducts, existingProductIDs!);
+            SelectedProduct(toAdd, toUpdate, filteredProducts, existingProductIDs ?? []);
         }
         if (toAdd.Count > 0)
         {
@@ -363,9 +363,9 @@ public partial class EReceiptAddToShoppingListViewModel : ListViewModelBase
     private async Task GetUpdatedShoppingList()
     {
         var shoppingLists = await _shoppingListService.GetShoppingLists(_settingsService.JALVIRIOMemberId);
-        // This requires SelectedShoppingListId to hold a GUID string, because Guid.Parse throws on
-        // anything else. If no list matches, the previous SelectedShoppingList is kept.
-        var currentList = shoppingLists?.FirstOrDefault(x => x.Id == Guid.Parse(SelectedShoppingListId));
+        // A SelectedShoppingListId that is not a GUID string matches no list. If no list matches,
+        // the previous SelectedShoppingList is kept.
+        var currentList = Guid.TryParse(SelectedShoppingListId, out var selectedId) ? shoppingLists?.FirstOrDefault(x => x.Id == selectedId) : null;
         
         if (currentList is not null)
         {
