@@ -88,6 +88,11 @@ public class AccountJobTests(StartedApp app)
         More();
         var before = Call(customers.GetCustomerPreference).CustomerPreference;
         Tap("My preferences");
+        if (app.Host.Render().Contains("[switch off] #swtReceiptsByEmail"))
+        {
+            Tap("swtReceiptsByEmail"); // e-mail receipts on, saved
+            Tap("btnSaveReceiptPreferences");
+        }
 
         // With no connection the change is not saved.
         var paperless = Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus;
@@ -99,8 +104,9 @@ public class AccountJobTests(StartedApp app)
         }
         finally { app.Host.Do("online"); }
         Assert.Equal(paperless, Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus);
+        Assert.Contains("[switch on] #swtReceiptsByEmail", app.Host.Render()); // the switches are back as they were
 
-        Tap("swtGoPaperless"); // on again: the failed save set it back off
+        Tap("swtGoPaperless"); // the failed save set it back as it was: switched once more
         Tap("btnSaveReceiptPreferences");
         Tap("Organic");
         Tap("btnSaveMyInterest");
@@ -108,7 +114,7 @@ public class AccountJobTests(StartedApp app)
         Tap("chkEmailPreference @2"); // weekend sale
         Tap("Save changes");
 
-        Assert.True(Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus);
+        Assert.Equal(!paperless, Call(customers.GetEReceiptPreference).CustomerPreference.PaperLessOptInStatus);
         var after = Call(customers.GetCustomerPreference).CustomerPreference;
         Assert.Equal(!before.InterestOrganic, after.InterestOrganic);
         Assert.Equal(!before.EmailWeeklyAds, after.EmailWeeklyAds);

@@ -24,8 +24,6 @@ public partial class MyPreferencesViewModel : ViewModelBase
     private readonly ICustomerService _customerService;
     private readonly IConfigurationService _configurationService;
     internal string _brand = string.Empty;
-    private readonly bool goPaperlessToggleStored = false;
-    private readonly bool receiptsByEmailToggleStored = false;
 
     public ObservableCollection<MyInterests> MyInterests { get; } = [];
     public ObservableCollection<EmailPreferences> EmailPreferenceItems { get; } = [];
@@ -122,6 +120,8 @@ public partial class MyPreferencesViewModel : ViewModelBase
     {
         // The new values are written to ApplicationSettings before the request. On success,
         // EReceiptPaperless reloads the toggles from these same settings.
+        bool previousEmailOptIn = ApplicationSettings.EReceiptEmailOptInStatus;
+        bool previousPaperLessOptIn = ApplicationSettings.EReceiptPaperLessOptInStatus;
         ApplicationSettings.EReceiptEmailOptInStatus = ReceiptsByEmailToggle;
         ApplicationSettings.EReceiptPaperLessOptInStatus = GoPaperlessToggle;
 
@@ -134,10 +134,12 @@ public partial class MyPreferencesViewModel : ViewModelBase
         }
         else
         {
-            // On failure the toggles are set back to the stored fields, and a toast shows for 5.
+            // On failure the settings and toggles are set back to their previous values, and a toast shows for 5.
             ShowToast(ToastTypes.Failure, "Sorry, something went wrong and we were unable to process this request. Please try again.", 5);
-            GoPaperlessToggle = goPaperlessToggleStored;
-            ReceiptsByEmailToggle = receiptsByEmailToggleStored;
+            ApplicationSettings.EReceiptEmailOptInStatus = previousEmailOptIn;
+            ApplicationSettings.EReceiptPaperLessOptInStatus = previousPaperLessOptIn;
+            GoPaperlessToggle = previousPaperLessOptIn;
+            ReceiptsByEmailToggle = previousEmailOptIn;
         }
 
         // Analytics are sent after the outcome is known, so they report the toggle values that are
@@ -320,14 +322,15 @@ public partial class MyPreferencesViewModel : ViewModelBase
         }
     }
     /// <summary>
-    /// Sunday is at index 2 in the "MON - FRI:" layout and at index 3 in the "MON - THU:" layout.
+    /// Sunday is at index 2 in the "MON - FRI:" layout and at index 3 in the "MON - THU:" layout,
+    /// where a string with no Sunday entry gives none.
     /// </summary>
     internal string SetSundayStoreWorkingHours(string[] workarray, string today)
     {
         string value;
         if (workarray[0].Contains("MON - THU:"))
         {
-            value = workarray[3].Replace("SUN:", string.Empty);
+            value = workarray.Length >= 4 ? workarray[3].Replace("SUN:", string.Empty) : string.Empty;
             if (today == "Sunday") WorkingHours += value;
         }
         else
@@ -340,7 +343,8 @@ public partial class MyPreferencesViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// Saturday is at index 1 in the "MON - FRI:" layout and at index 2 in the "MON - THU:" layout.
+    /// Saturday is at index 1 in the "MON - FRI:" layout and at index 2 in the "MON - THU:" layout,
+    /// where a string with no Saturday entry gives none.
     /// For the example string above on a Saturday, this appends " 8AM-9PM", including the leading
     /// space.
     /// </summary>
@@ -349,7 +353,7 @@ public partial class MyPreferencesViewModel : ViewModelBase
         string value;
         if (workarray[0].Contains("MON - THU:"))
         {
-            value = workarray[2].Replace("SAT:", string.Empty);
+            value = workarray.Length >= 3 ? workarray[2].Replace("SAT:", string.Empty) : string.Empty;
             if (today == "Saturday") WorkingHours += value;
         }
         else
@@ -374,6 +378,7 @@ public partial class MyPreferencesViewModel : ViewModelBase
             // In the "MON - THU:" layout this segment does not cover Friday, so Friday is excluded
             // here.
             if (today != "Saturday" && today != "Sunday" && today != "Friday") WorkingHours += value;
+            if (today == "Friday" && workarray.Length >= 2 && workarray[1] != null) WorkingHours += workarray[1].Replace("FRI:", string.Empty);
         }
         else
         {
