@@ -73,10 +73,11 @@ public partial class MyReceiptsViewModel : ListViewModelBase
     [RelayCommand]
     public async Task LoadMoreReceiptsAsync()
     {
-        // More pages load only while a continuation token remains and no refresh holds the busy
+        // More pages load only while a continuation token remains and no other load holds the busy
         // flag.
         if (!_areAllReceiptsLoaded && !_isReceiptBusy)
         {
+            _isReceiptBusy = true;
             _isLoadingMoreReceipts = true;
             await GetMyReceiptsAsync();
             _isLoadingMoreReceipts = false;
@@ -178,6 +179,7 @@ public partial class MyReceiptsViewModel : ListViewModelBase
         IsReceiptsAvailable = true;
 
         ReceiptsCollection.Clear();
+        _receiptsList.Clear();
 
         return true;
     }
