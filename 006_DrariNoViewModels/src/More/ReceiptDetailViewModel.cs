@@ -173,36 +173,32 @@ public partial class ReceiptDetailViewModel : ListViewModelBase
             foreach (var result in productResults)
             {
                 product = new Product();
-                // When no matching list was found every result is skipped, so the returned list is
-                // empty and the next screen gets no products.
-                if (selectedShoppingList is not null && selectedShoppingList.Products != null)
+                // When no matching list was found every result is built from the search result.
+                // An existing list entry is reused as-is and flagged as already on the list;
+                // only products not on the list are built from the search result.
+                product = selectedShoppingList?.Products?.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode)!;
+                if (product == null)
                 {
-                    // An existing list entry is reused as-is and flagged as already on the list;
-                    // only products not on the list are built from the search result.
-                    product = selectedShoppingList.Products.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
-                    if (product == null)
+                    product = MapProductResultToProduct(result);
+                    if (product != null)
                     {
-                        product = MapProductResultToProduct(result);
-                        if (product != null)
-                        {
-                            productDisplay = new ProductDisplay(product, _localizationService);
-                        }
+                        productDisplay = new ProductDisplay(product, _localizationService);
                     }
-                    else
+                }
+                else
+                {
+                    productDisplay = new ProductDisplay(product, _localizationService)
                     {
-                        productDisplay = new ProductDisplay(product, _localizationService)
-                        {
-                            IsAddedInCurrentShoppingList = true
-                        };
-                    }
-                    // productDisplay is declared outside the loop and never reset, so if mapping
-                    // returned null the previous item's display would be priced and added a second
-                    // time.
-                    if (productDisplay != null)
-                    {
-                        UpdateProductPricingProperties(productDisplay.Product.PriceType, productDisplay, priceTypes, showCouponFlagForAlcohol);
-                        addNewReceiptProduct.Add(productDisplay);
-                    }
+                        IsAddedInCurrentShoppingList = true
+                    };
+                }
+                // productDisplay is declared outside the loop and never reset, so if mapping
+                // returned null the previous item's display would be priced and added a second
+                // time.
+                if (productDisplay != null)
+                {
+                    UpdateProductPricingProperties(productDisplay.Product.PriceType, productDisplay, priceTypes, showCouponFlagForAlcohol);
+                    addNewReceiptProduct.Add(productDisplay);
                 }
             }
         }
@@ -251,9 +247,8 @@ public partial class ReceiptDetailViewModel : ListViewModelBase
     internal static void SetProductDisplayValue(ProductDisplay productDisplay, bool showCouponFlagForAlcohol, PriceType? priceType)
     {
         productDisplay.IsDealAvailable = priceType!.Banner;
-        // Coupons are hidden for every product when the shopper has not opted in, and for the
-        // Alcohol category even when they have.
-        if (!showCouponFlagForAlcohol || productDisplay.Category == "Alcohol")
+        // Coupons are hidden for the Alcohol category when the shopper has not opted in.
+        if (!showCouponFlagForAlcohol && productDisplay.Category.Equals("alcohol", StringComparison.CurrentCultureIgnoreCase))
         {
             productDisplay.IsCouponAvailable = false;
         }
