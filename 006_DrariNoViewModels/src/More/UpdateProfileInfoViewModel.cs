@@ -139,7 +139,7 @@ public partial class UpdateProfileInfoViewModel : ViewModelBase
             {
                 ApplicationSettings.UserMobilePhoneNumber = customer.MobilePhone;
                 // Ten digits format as groups, e.g. 5551234567 becomes 555-123-4567.
-                this.MobilePhone = string.Format("{0:###-###-####}", long.Parse(ApplicationSettings.UserMobilePhoneNumber));
+                this.MobilePhone = FormatPhoneNumber(ApplicationSettings.UserMobilePhoneNumber ?? string.Empty);
                 InitProfileInfo();
             }
         }
