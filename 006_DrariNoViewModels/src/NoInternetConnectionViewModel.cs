@@ -117,6 +117,7 @@ namespace DrariNo.ViewModels
 
         private async void OnConnected(object sender, EventArgs e)
         {
+            _connectivityService.IsOfflinePopupShown = false;
             await HidePopup();
         }
 
@@ -150,7 +151,7 @@ namespace DrariNo.ViewModels
             // Restarting at 5 gives the same countdown and text as the first one.
             _countdown = 5;
             RetryText = String.Format(_localizationService.GetString("RetryInXSecondsText", ""), _countdown);
-            _timer.Start();
+            _timer?.Start();
         }
     }
 }
