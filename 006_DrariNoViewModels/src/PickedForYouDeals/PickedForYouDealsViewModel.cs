@@ -39,33 +39,43 @@ public class PickedForYouDealsViewModel: ProductViewModelBase
     }
 
     /// <summary>
-    /// async void: it runs from the constructor without being awaited, and an exception here is not
-    /// caught.
+    /// async void: it runs from the constructor without being awaited, so exceptions are caught
+    /// here.
     /// </summary>
     private async void LoadData()
     {
-        // Must be paired with StopIsLoading(1) at the end; an exception in between leaves loading
-        // on.
+        // Must be paired with StopIsLoading(1) at the end; the finally block guarantees this.
         StartIsLoading(1);
 
-        // The shopping list must be loaded first because mapping needs the selected list.
-        await LoadShoppingList();
-
-        var pickedForYouResult = await _recommendationsService.GetMyDeals();
-        var priceTypes = await _shoppingListService.GetPriceTypes();
-        var favorites = await _shoppingListService.GetFavorites();
-
-        // With no selected shopping list, no products are added and the count shows "0 results".
-        if (SelectedShoppingListDisplay?.ShoppingList != null)
+        try
         {
-            var pickedForYouProducts = ProductResultToProductsHelper.MapToProducts(pickedForYouResult, priceTypes,
-                favorites, SelectedShoppingListDisplay.ShoppingList, false, _localizationService);
-            
-            Products.AddRange(pickedForYouProducts);
-        }
+            // The shopping list must be loaded first because mapping needs the selected list.
+            await LoadShoppingList();
 
-        TotalProductsCount = $"{Products.Count} results";
-        
-        StopIsLoading(1);
+            var pickedForYouResult = await _recommendationsService.GetMyDeals();
+            var priceTypes = await _shoppingListService.GetPriceTypes();
+            var favorites = await _shoppingListService.GetFavorites();
+
+            // With no selected shopping list, no products are added and the count shows "0 results".
+            if (SelectedShoppingListDisplay?.ShoppingList != null)
+            {
+                var pickedForYouProducts = ProductResultToProductsHelper.MapToProducts(pickedForYouResult, priceTypes,
+                    favorites, SelectedShoppingListDisplay.ShoppingList, false, _localizationService);
+                
+                Products.AddRange(pickedForYouProducts);
+            }
+
+            TotalProductsCount = $"{Products.Count} results";
+        }
+        catch (Exception ex)
+        {
+            // Loading failed; keep whatever products were loaded.
+            ex.TrackError();
+            TotalProductsCount = $"{Products.Count} results";
+        }
+        finally
+        {
+            StopIsLoading(1);
+        }
     }
 }
