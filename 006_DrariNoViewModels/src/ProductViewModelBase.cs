@@ -35,7 +35,7 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
     protected readonly IDeviceService _deviceService;
     /// <summary>
     /// Pending server calls keyed by product WD code, so repeated taps on one product keep only the
-    /// latest update or delete. Cleared after each flush.
+    /// latest update or delete. Cleared when each flush starts.
     /// </summary>
     private readonly Dictionary<string, Action> _actions = new();
     /// <summary>
@@ -80,20 +80,25 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
         _timerService = timerService;
         _deviceService = deviceService;
 
-        // Flushes queued quantity and delete calls on the main thread, one after another, then
-        // clears the queue. Items added during the awaits go into the same dictionary being
-        // enumerated.
+        // Flushes queued quantity and delete calls on the main thread, one after another. The
+        // queue is copied and cleared first, so items added during the awaits wait for the next
+        // flush.
         _timerService.Elapsed += async () =>
         {
             if (_actions is not { Keys.Count: > 0 })
                 return;
 
-            foreach (var action in _actions.Values)
+            List<Action> pending;
+            lock (_actions)
+            {
+                pending = _actions.Values.ToList();
+                _actions.Clear();
+            }
+
+            foreach (var action in pending)
             {
                 await deviceService.RunOnMainThread(action);
             }
-
-            _actions.Clear();
         };
 
         // One-shot timer: each Reset restarts the pause, so a burst of taps sends only one call
@@ -153,9 +158,13 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
     /// </summary>
     private async void OnQuantityTimerElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
     {
-        if (_quantityTappedActions.Count >= 1)
+        List<Action> pending;
+        lock (_quantityTappedActions)
+            pending = _quantityTappedActions.ToList();
+
+        if (pending.Count >= 1)
         {
-            foreach (var action in _quantityTappedActions)
+            foreach (var action in pending)
             {
                 await _deviceService.RunOnMainThread(action);
             }
@@ -298,7 +307,7 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
             // Replaces any pending delete for this product with an update, because the key is
             // shared per product.
             if (_actions != null)
-                _actions[productDisplay.ProductWDCode.ToString()] = () => UpdateProductAction(productDisplay);
+                lock (_actions) _actions[productDisplay.ProductWDCode.ToString()] = () => UpdateProductAction(productDisplay);
 
             _timerService.Reset();
         }
@@ -317,7 +326,7 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
         productDisplay.Product.Quantity += 1;
         productDisplay.ShoppingListId = SelectedShoppingListDisplay.ShoppingList.Id;
         if (_actions != null)
-            _actions[productDisplay.ProductWDCode.ToString()] = () => UpdateProductAction(productDisplay);
+            lock (_actions) _actions[productDisplay.ProductWDCode.ToString()] = () => UpdateProductAction(productDisplay);
 
         _timerService.Reset();
     }
@@ -332,13 +341,16 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
             return;
 
         productDisplay.ShoppingListId = SelectedShoppingListDisplay.ShoppingList.Id;
+        // Loading starts when the flush runs and is balanced by the StopIsLoading in DeleteProductAction.
         if (_actions != null)
-            _actions[productDisplay.ProductWDCode.ToString()] = () => DeleteProductAction(productDisplay);
+            lock (_actions) _actions[productDisplay.ProductWDCode.ToString()] = () =>
+            {
+                StartIsLoading(1);
+                _ = DeleteProductAction(productDisplay);
+            };
         
         FirebaseExtensions.SendListDeleteProductAnalytics(this, productDisplay?.Product?.PrimaryUPC);
         
-        // Loading is balanced by the StopIsLoading in DeleteProductAction once the flush runs.
-        StartIsLoading(1);
         _timerService.Reset();
     }
 
@@ -353,7 +365,8 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
 
         productDisplay.IsQuantityAdjusterVisible = true;
         // A new hide action is added on every tap, so the list grows by one each tap.
-        _quantityTappedActions.Add(() => productDisplay.IsQuantityAdjusterVisible = false);
+        lock (_quantityTappedActions)
+            _quantityTappedActions.Add(() => productDisplay.IsQuantityAdjusterVisible = false);
 
         ResetTimer();
     }
@@ -386,18 +399,23 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
     /// <param name="productDisplay">Associated product</param>
     private async Task UpdateProductAction(ProductDisplay productDisplay)
     {
-        // Loading starts here and is stopped only after the call and analytics finish. An
-        // exception from the service would skip the stop.
+        // Loading starts here and is stopped after the call and analytics finish, or when they
+        // throw.
         StartIsLoading(1);
-        
-        var result = await _shoppingListService.UpdateProductAsync(productDisplay.ShoppingListId.ToString(), productDisplay.Product);
-        
-        FirebaseExtensions.SendListProductQuantityUpdateAnalytics(this, productDisplay.Product);
 
-        if (result)
-            Console.WriteLine($"Product updated: {productDisplay.ProductName} Quantity {productDisplay.Product.Quantity}");
-        
-        StopIsLoading(1);
+        try
+        {
+            var result = await _shoppingListService.UpdateProductAsync(productDisplay.ShoppingListId.ToString(), productDisplay.Product);
+
+            FirebaseExtensions.SendListProductQuantityUpdateAnalytics(this, productDisplay.Product);
+
+            if (result)
+                Console.WriteLine($"Product updated: {productDisplay.ProductName} Quantity {productDisplay.Product.Quantity}");
+        }
+        finally
+        {
+            StopIsLoading(1);
+        }
     }
 
     /// <summary>
