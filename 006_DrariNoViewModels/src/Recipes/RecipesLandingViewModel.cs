@@ -123,7 +123,14 @@ public partial class RecipesLandingViewModel : ViewModelBase
         base.OnAppearingInternal();
         // Favourites are reloaded every time the page appears, so changes made on other pages show
         // up here.
-        await GetRecipeFavoritesAsync();
+        try
+        {
+            await GetRecipeFavoritesAsync();
+        }
+        catch (Exception ex)
+        {
+            Console.WriteLine($"Error loading recipe favorites: {ex.Message}");
+        }
     }
 
     [RelayCommand]
@@ -416,25 +423,30 @@ public partial class RecipesLandingViewModel : ViewModelBase
         // update recipe of the month
         recipe.RecipeFavorite = newFavoriteStatus;
         // For the recipe of the month, the display is fetched again instead of patched, and a null
-        // reply clears it. The separate RecipeName, RatingDisplay and RecipeFavorite properties
-        // set in RecipeForTheMonth are not refreshed here.
+        // reply clears it. The separate properties set in RecipeForTheMonth are refreshed too.
         if (recipe.RecipeId == RecipeOfTheMonth?.RecipeId)
         {
             var newRecipeOfTheMonth = await _recipeService.GetRecipeOfTheMonthAsync();
             RecipeOfTheMonth = newRecipeOfTheMonth != null ? new RecipeDisplay(newRecipeOfTheMonth, _recipeBaseImageUrl) : null;
-        }
-        else
-        {
-            // A recipe can appear in several category carousels, so every category is searched.
-            // Only the first match within each category is updated.
-            foreach (var categoryResult in _allCategoryDisplays)
+            if (RecipeOfTheMonth != null)
             {
-                var recipeToUpdate = categoryResult.Recipes.FirstOrDefault(item => item.RecipeId == recipe.RecipeId);
+                RecipeOfTheMonth.RecipeFavorite = newFavoriteStatus;
+                RecipeName = RecipeOfTheMonth.RecipeName;
+                TotalTimeMins = RecipeOfTheMonth.TotalTimeDisplay;
+                RecipeImageThumbnail = RecipeOfTheMonth.RecipeImageThumbnail;
+                RatingDisplay = RecipeOfTheMonth.RatingDisplay;
+            }
+            RecipeFavorite = newFavoriteStatus;
+        }
+        // A recipe can appear in several category carousels, so every category is searched.
+        // Only the first match within each category is updated.
+        foreach (var categoryResult in _allCategoryDisplays)
+        {
+            var recipeToUpdate = categoryResult.Recipes.FirstOrDefault(item => item.RecipeId == recipe.RecipeId);
 
-                if (recipeToUpdate != null)
-                {
-                    recipeToUpdate.RecipeFavorite = newFavoriteStatus;
-                }
+            if (recipeToUpdate != null)
+            {
+                recipeToUpdate.RecipeFavorite = newFavoriteStatus;
             }
         }
         //get the fav carasouls
