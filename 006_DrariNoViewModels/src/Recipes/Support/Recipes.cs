@@ -136,17 +136,21 @@ namespace DrariNo.ViewModels.Recipes.Support
             set
             {
                 Recipe.RecipeFavorite = value;
-                // Raises the class's own PropertyChanged event, declared below, not the toolkit's
-                // notification.
+                // Raises the toolkit's notification; the PropertyChanged event declared below
+                // forwards subscriptions to it.
                 NotifyPropertyChanged();
             }
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public new event PropertyChangedEventHandler PropertyChanged
+        {
+            add => base.PropertyChanged += value;
+            remove => base.PropertyChanged -= value;
+        }
 
         protected void NotifyPropertyChanged([CallerMemberName] string propertyName = "")
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            OnPropertyChanged(propertyName);
         }
 
         public bool? RecipeLike
