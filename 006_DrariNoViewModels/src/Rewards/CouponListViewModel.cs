@@ -107,13 +107,13 @@ namespace DrariNo.ViewModels.Rewards
             base.UpdateInternal();
 
             // _sortParameters is non-null only after ShowSortAsync, so this applies the sort
-            // chosen on the sort page once and then clears it. All coupons are re-sorted here, not
-            // only the current category.
+            // chosen on the sort page once and then clears it. The current category is re-sorted
+            // here and its count refreshed.
             if (_sortParameters != null)
             {
                 _selectedSortType = _sortParameters.SortType;
                 _sortParameters = null;
-                GetSortedCoupons(_selectedSortType, _allCoupons);
+                SetCouponsByCategory();
             }
         }
 
@@ -145,19 +145,28 @@ namespace DrariNo.ViewModels.Rewards
         private async Task Refresh()
         {
             IsRefreshing = true;
-            var result = await _couponService.GetAllCoupons();
-            var allCoupons = result?.Select(coupon => new OfferItem(coupon)).ToList();
-            // The list is cleared before the null check, so a null result empties _allCoupons but
-            // leaves the shown list and categories as they were. Categories and featured offers
-            // are not rebuilt on refresh, and a service exception here is not caught, so
-            // IsRefreshing stays true.
-            _allCoupons.Clear();
-            if (allCoupons != null)
+            try
             {
-                _allCoupons.AddRange(allCoupons);
-                SetCouponsByCategory();
+                var result = await _couponService.GetAllCoupons();
+                var allCoupons = result?.Select(coupon => new OfferItem(coupon)).ToList();
+                // The list is cleared before the null check, so a null result empties _allCoupons but
+                // leaves the shown list and categories as they were. Categories and featured offers
+                // are not rebuilt on refresh, and a service exception here is tracked.
+                _allCoupons.Clear();
+                if (allCoupons != null)
+                {
+                    _allCoupons.AddRange(allCoupons);
+                    SetCouponsByCategory();
+                }
             }
-            IsRefreshing = false;
+            catch (Exception ex)
+            {
+                ex.TrackError();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
         }
 
         [RelayCommand]
