@@ -90,10 +90,9 @@ namespace DrariNo.ViewModels.Rewards
                         _totalClippedItemAmount += System.Convert.ToDouble(CalculateClippedSavingsAmount(couponItem));
                     }
                     ClippedCouponsList.AddRange(couponDisplayList);
-                    // The count is set to this page's size rather than added to it, so after
-                    // loading more pages it reflects only the last page while the amount keeps
+                    // The count is added to with this page's size, so like the amount it keeps
                     // accumulating across pages.
-                    _totalClippedItemCount = couponDisplayList.Count;
+                    _totalClippedItemCount += couponDisplayList.Count;
                     RefreshClippedItemSummary();
                 }
                 else if (accountClippedCouponResponse == null) {
@@ -199,10 +198,11 @@ namespace DrariNo.ViewModels.Rewards
             try
             {
                 IsRefreshing = true;
-                // Refreshing restarts at the first page and zeroes the running amount, since
-                // LoadDataAsync only ever adds to it.
+                // Refreshing restarts at the first page and zeroes the running amount and count,
+                // since LoadDataAsync only ever adds to them.
                 _lazyLoadIndex = 0;
                 _totalClippedItemAmount = 0;
+                _totalClippedItemCount = 0;
                 LoadData();
             }
             catch (Exception ex)
