@@ -60,9 +60,9 @@ public static class SharableViewModelExtensions
         {
             sb.AppendLine($"{products.Key}");
 
-            // A group with a null key throws here when Contains is called, and a key containing
+            // A group with a null key keeps its items, and a key containing
             // "True" prints its header with no items.
-            foreach (var items in products.Where(items => !products.Key.Contains(true.ToString()) && items.IsAvailableInStore))
+            foreach (var items in products.Where(items => !(products.Key?.Contains(true.ToString()) ?? false) && items.IsAvailableInStore))
             {
                 sb.AppendLine($"-{items.ProductNameWithSizeDesc}");
                 sb.AppendLine($"{LocalizationService.GetString("ListShareQuantityText")} {items.Quantity}");
