@@ -405,11 +405,11 @@ public partial class StoreDetailsViewModel : ViewModelBase {
                     if (liquorHours[0].Contains("MON - THU:")) {
                         FridayToSaturdayLiquorStore = _localizationService.GetString("FridayToSaturday", "");
                         // In the MON - THU layout index 1 holds the Friday entry, so Saturday
-                        // hours are read from index 2; this needs at least three entries, and with
-                        // only two the exception is caught below and the remaining fields keep
-                        // their earlier values.
-                        FridayToSaturdayLiquorStoreWorkHours = liquorHours[2].Replace("SAT:", string.Empty);
-                        if (day == "Saturday") StoreOpensToday += FridayToSaturdayLiquorStoreWorkHours;
+                        // hours are read from index 2, only when three entries are present.
+                        if (liquorHours.Length >= 3 && liquorHours[2] != null) {
+                            FridayToSaturdayLiquorStoreWorkHours = liquorHours[2].Replace("SAT:", string.Empty);
+                            if (day == "Saturday") StoreOpensToday += FridayToSaturdayLiquorStoreWorkHours;
+                        }
                     } else {
                         FridayToSaturdayLiquorStoreWorkHours = liquorHours[1].Replace("SAT:", string.Empty);
                         if (day == "Saturday") StoreOpensToday += FridayToSaturdayLiquorStoreWorkHours;
@@ -421,10 +421,11 @@ public partial class StoreDetailsViewModel : ViewModelBase {
                     // new rules being imposed by the local government, in these cases the name variation will be "SUN"
                     if (liquorHours[0].Contains("MON - THU:")) {
                         // In the MON - THU layout Sunday sits at index 3, one past the standard
-                        // layout, so this needs four entries even though the guard above only
-                        // checks for three.
-                        SundayLiquorStoreWorkHours = liquorHours[3].Replace("SUN:", string.Empty);
-                        if (day == "Sunday") StoreOpensToday += SundayLiquorStoreWorkHours;
+                        // layout, so it is read only when four entries are present.
+                        if (liquorHours.Length >= 4 && liquorHours[3] != null) {
+                            SundayLiquorStoreWorkHours = liquorHours[3].Replace("SUN:", string.Empty);
+                            if (day == "Sunday") StoreOpensToday += SundayLiquorStoreWorkHours;
+                        }
                     } else {
                         SundayLiquorStoreWorkHours = liquorHours[2].Replace("SUN:", string.Empty);
                         if (day == "Sunday") StoreOpensToday += SundayLiquorStoreWorkHours;
