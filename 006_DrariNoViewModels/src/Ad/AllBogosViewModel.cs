@@ -26,19 +26,28 @@ namespace DrariNo.ViewModels.Ad
         private async void LoadData()
         {
             StartIsLoading(1);
+            try
+            {
+                await LoadShoppingList();
 
-            await LoadShoppingList();
+                // Runs after the shopping list has loaded, then fills _allBogos, which the lines below
+                // read.
+                await GetFlipAsync();
 
-            // Runs after the shopping list has loaded, then fills _allBogos, which the lines below
-            // read.
-            await GetFlipAsync();
-
-            // Built from _allBogos after loading, so four bogos show "4 results".
-            TotalProductsCount = $"{_allBogos.Count} results";
-            // Cleared before adding, so a reload does not duplicate entries.
-            Products.Clear();
-            Products.AddRange(_allBogos);
-            StopIsLoading(1);
+                // Built from _allBogos after loading, so four bogos show "4 results".
+                TotalProductsCount = $"{_allBogos.Count} results";
+                // Cleared before adding, so a reload does not duplicate entries.
+                Products.Clear();
+                Products.AddRange(_allBogos);
+            }
+            catch (Exception ex)
+            {
+                ex.TrackError();
+            }
+            finally
+            {
+                StopIsLoading(1);
+            }
         }
 
         [RelayCommand]

@@ -70,14 +70,22 @@ namespace DrariNo.ViewModels.Dialogs
         private async void LoadData()
         {
             StartIsLoading(1);
-
-            ShoppingList? selectedList = await _shoppingListService.GetActiveShoppingList();
-            if (selectedList != null)
-                SelectedShoppingListDisplay = new ShoppingListDisplay(selectedList);
-            else
-                SelectedShoppingListDisplay = null;
-
-            StopIsLoading(1);
+            try
+            {
+                ShoppingList? selectedList = await _shoppingListService.GetActiveShoppingList();
+                if (selectedList != null)
+                    SelectedShoppingListDisplay = new ShoppingListDisplay(selectedList);
+                else
+                    SelectedShoppingListDisplay = null;
+            }
+            catch (Exception ex)
+            {
+                ex.TrackError();
+            }
+            finally
+            {
+                StopIsLoading(1);
+            }
         }
 
         [RelayCommand]

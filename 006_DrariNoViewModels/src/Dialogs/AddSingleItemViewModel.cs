@@ -89,15 +89,23 @@ namespace DrariNo.ViewModels.Dialogs
         private async void LoadData()
         {
             StartIsLoading(1);
-
-            CancelButtonText = _localizationService.GetString("Cancel");
-            ShoppingList? selectedList = await _shoppingListService.GetActiveShoppingList();
-            if (selectedList != null)
-                SelectedShoppingListDisplay = new ShoppingListDisplay(selectedList);
-            else
-                SelectedShoppingListDisplay = null;
-
-            StopIsLoading(1);
+            try
+            {
+                CancelButtonText = _localizationService.GetString("Cancel");
+                ShoppingList? selectedList = await _shoppingListService.GetActiveShoppingList();
+                if (selectedList != null)
+                    SelectedShoppingListDisplay = new ShoppingListDisplay(selectedList);
+                else
+                    SelectedShoppingListDisplay = null;
+            }
+            catch (Exception ex)
+            {
+                ex.TrackError();
+            }
+            finally
+            {
+                StopIsLoading(1);
+            }
         }
 
         [RelayCommand]

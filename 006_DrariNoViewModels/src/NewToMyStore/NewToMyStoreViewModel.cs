@@ -37,37 +37,45 @@ public class NewToMyStoreViewModel : ProductViewModelBase
     private async void LoadData()
     {
         StartIsLoading();
-
-        // The shopping list must load first, because mapping needs the selected list to show which
-        // products are already on it.
-        await LoadShoppingList();
-
-        // Only the first page of 25 new products is requested. Nothing here fetches further pages.
-        var newToMyStoreResult = await _shoppingListService.GetNewProductsAsync(pageNumber: 1, pageSize: 25);
-
-        var priceTypes = await _shoppingListService.GetPriceTypes();
-
-        var favorites = await _shoppingListService.GetFavorites();
-
-        // With no selected shopping list, no products are added, and the count below still reports
-        // zero results.
-        if (SelectedShoppingListDisplay?.ShoppingList != null)
+        try
         {
-            var newToMyStoreProducts = ProductResultToProductsHelper.MapToProducts(
-                newToMyStoreResult,
-                priceTypes,
-                favorites,
-                SelectedShoppingListDisplay.ShoppingList,
-                false,
-                _localizationService);
+            // The shopping list must load first, because mapping needs the selected list to show which
+            // products are already on it.
+            await LoadShoppingList();
 
-            Products.AddRange(newToMyStoreProducts);
+            // Only the first page of 25 new products is requested. Nothing here fetches further pages.
+            var newToMyStoreResult = await _shoppingListService.GetNewProductsAsync(pageNumber: 1, pageSize: 25);
+
+            var priceTypes = await _shoppingListService.GetPriceTypes();
+
+            var favorites = await _shoppingListService.GetFavorites();
+
+            // With no selected shopping list, no products are added, and the count below still reports
+            // zero results.
+            if (SelectedShoppingListDisplay?.ShoppingList != null)
+            {
+                var newToMyStoreProducts = ProductResultToProductsHelper.MapToProducts(
+                    newToMyStoreResult,
+                    priceTypes,
+                    favorites,
+                    SelectedShoppingListDisplay.ShoppingList,
+                    false,
+                    _localizationService);
+
+                Products.AddRange(newToMyStoreProducts);
+            }
+
+            // The count shows products actually mapped, not the server's total. With 25 mapped
+            // products, "25" fills the first placeholder of NumberOfResultsText.
+            TotalProductsCount = string.Format(_localizationService.GetString("NumberOfResultsText"), Products.Count.ToString());
         }
-
-        // The count shows products actually mapped, not the server's total. With 25 mapped
-        // products, "25" fills the first placeholder of NumberOfResultsText.
-        TotalProductsCount = string.Format(_localizationService.GetString("NumberOfResultsText"), Products.Count.ToString());
-
-        StopIsLoading();
+        catch (Exception ex)
+        {
+            ex.TrackError();
+        }
+        finally
+        {
+            StopIsLoading();
+        }
     }
 }

@@ -123,28 +123,38 @@ namespace DrariNo.ViewModels.Search
         private async void InitializeData()
         {
             StartIsLoading();
-            // A list passed in by the caller, with a non-empty id, fixes the target list and stops
-            // the shopper from changing it. Without one, the shopper's list is loaded and can be
-            // changed.
-            if (_parameters?.SelectedShoppingList != null && _parameters?.SelectedShoppingList.Id != Guid.Empty)
+            try
             {
-                SelectedShoppingListDisplay = new(_parameters.SelectedShoppingList);
-                CanChangeList = false;
+                // A list passed in by the caller, with a non-empty id, fixes the target list and stops
+                // the shopper from changing it. Without one, the shopper's list is loaded and can be
+                // changed.
+                if (_parameters?.SelectedShoppingList != null && _parameters?.SelectedShoppingList.Id != Guid.Empty)
+                {
+                    SelectedShoppingListDisplay = new(_parameters.SelectedShoppingList);
+                    CanChangeList = false;
+                }
+                else
+                {
+                    CanChangeList = true;
+                    await LoadShoppingList();
+                }
+
+                // The list is cleared before refilling so a repeated initialisation does not add
+                // duplicate price types; a null response leaves it empty.
+                _priceTypes.Clear();
+                var priceTypes = await _shoppingListService.GetPriceTypes();
+                if (priceTypes != null) _priceTypes.AddRange(priceTypes);
+
+                _favoriteProducts = await _shoppingListService.GetFavorites();
             }
-            else
+            catch (Exception ex)
             {
-                CanChangeList = true;
-                await LoadShoppingList();
+                ex.TrackError();
             }
-
-            // The list is cleared before refilling so a repeated initialisation does not add
-            // duplicate price types; a null response leaves it empty.
-            _priceTypes.Clear();
-            var priceTypes = await _shoppingListService.GetPriceTypes();
-            if (priceTypes != null) _priceTypes.AddRange(priceTypes);
-
-            _favoriteProducts = await _shoppingListService.GetFavorites();
-            StopIsLoading();
+            finally
+            {
+                StopIsLoading();
+            }
         }
 
         [RelayCommand]

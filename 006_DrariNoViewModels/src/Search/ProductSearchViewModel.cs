@@ -66,23 +66,31 @@ namespace DrariNo.ViewModels.Search
             // Must be paired with the StopIsLoading call using the same key, or the loading
             // indicator stays on.
             StartIsLoading((int)LoadDataObjects.PageInitialization);
+            try
+            {
+                SetRecentSearches();
+                SearchTabText = _localizationService.GetString("RecentSearches");
 
-            SetRecentSearches();
-            SearchTabText = _localizationService.GetString("RecentSearches");
+                // The shopping list loads first because the buy-again mapping reads
+                // SelectedShoppingListDisplay.
+                await LoadShoppingList();
+                await GetRecommendedProductAsync();
 
-            // The shopping list loads first because the buy-again mapping reads
-            // SelectedShoppingListDisplay.
-            await LoadShoppingList();
-            await GetRecommendedProductAsync();
-
-            // Cleared before refilling so repeated initialisation never duplicates price types. A
-            // null response leaves the list empty.
-            _priceTypes.Clear();
-            List<PriceType> priceTypes = await _shoppingListService.GetPriceTypes();
-            if (priceTypes != null)
-                _priceTypes.AddRange(priceTypes);
-
-            StopIsLoading((int)LoadDataObjects.PageInitialization);
+                // Cleared before refilling so repeated initialisation never duplicates price types. A
+                // null response leaves the list empty.
+                _priceTypes.Clear();
+                List<PriceType> priceTypes = await _shoppingListService.GetPriceTypes();
+                if (priceTypes != null)
+                    _priceTypes.AddRange(priceTypes);
+            }
+            catch (Exception ex)
+            {
+                ex.TrackError();
+            }
+            finally
+            {
+                StopIsLoading((int)LoadDataObjects.PageInitialization);
+            }
         }
         protected override async void UpdateInternal()
         {
