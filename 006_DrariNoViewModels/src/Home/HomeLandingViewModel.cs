@@ -334,7 +334,14 @@ public partial class HomeLandingViewModel : StoreSelectorViewModel
             ShowRewardsSection = ConnectivityService.IsConnected && !_bannerService.IsFenreLia;
         }
 
-        await LoadPointsBalance();
+        try
+        {
+            await LoadPointsBalance();
+        }
+        catch (Exception ex)
+        {
+            ex.TrackError();
+        }
         // The carousel moves every 5 seconds while the page is shown; the timer id is kept so
         // disappearing or See All can stop it.
         _carouselTimerIndex = _deviceService.StartTimer(TimeSpan.FromSeconds(5), UpdateCarouselIndex);

@@ -198,10 +198,16 @@ public partial class RecipesLandingViewModel : ViewModelBase
     [RelayCommand]
     private async Task RefreshAsync()
     {
-        // IsRefreshing is cleared only when InitAsync completes. An exception would leave it set.
+        // IsRefreshing is cleared when InitAsync completes or throws.
         IsRefreshing = true;
-        await InitAsync();
-        IsRefreshing = false;
+        try
+        {
+            await InitAsync();
+        }
+        finally
+        {
+            IsRefreshing = false;
+        }
     }
 
     /// <summary>
