@@ -154,7 +154,7 @@ public partial class ListStartersDetailViewModel : ViewModelBase
 
                 // Alcohol never shows a coupon flag unless the user has opted in. Other categories
                 // show it only when HasCoupons is explicitly true.
-                if (!showCouponFlagForAlcohol && productDisplay.Category == "Alcohol")
+                if (!showCouponFlagForAlcohol && productDisplay.Category.Equals("alcohol", StringComparison.CurrentCultureIgnoreCase))
                 {
                     productDisplay.IsCouponAvailable = false;
                 }

@@ -383,13 +383,10 @@ namespace DrariNo.ViewModels.Search
 
             foreach (var result in productResults)
             {
-                // Without a selected shopping list every result is skipped, and the search shows
-                // only the generic item.
-                if (!(selectedList != null && selectedList.Products != null))
-                    continue;
                 // A product already on the selected list is shown from the list's own Product so
-                // its state carries over and it is flagged as added.
-                var matchingTypeProduct = selectedList.Products.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
+                // its state carries over and it is flagged as added. Without a selected list every
+                // result is built from the search result.
+                var matchingTypeProduct = selectedList?.Products?.FirstOrDefault(x => x.ProductWDCode == result.ProductWDCode);
 
                 ProductDisplay model;
 
@@ -476,9 +473,9 @@ namespace DrariNo.ViewModels.Search
                 productDisplay.IsCompletePriceVisible = priceType != null && priceType.SalesPrice && priceType.FullPrice;
             }
 
-            // Coupons never show for the Alcohol category, or when the customer flag is off.
+            // Coupons never show for the Alcohol category when the customer flag is off.
             // Otherwise they follow HasCoupons, with null treated as false.
-            if (!showCouponFlagForAlcohol || productDisplay.Category == "Alcohol")
+            if (!showCouponFlagForAlcohol && productDisplay.Category.Equals("alcohol", StringComparison.CurrentCultureIgnoreCase))
                 productDisplay.IsCouponAvailable = false;
             else
                 productDisplay.IsCouponAvailable = productDisplay.Product.HasCoupons.GetValueOrDefault();
