@@ -12,6 +12,9 @@ public class ListJobTests(StartedApp app)
 {
     private void Do(string command) => Assert.Null(app.Host.Do(command));
 
+    /// <summary>Nothing the app ran since the last call threw.</summary>
+    private void NothingThrown() => Assert.DoesNotContain(app.Host.TakeErrors(), e => e.StartsWith("the app threw"));
+
     /// <summary>The Lists tab, with no popup and no page over it (the list tutorial acknowledged).</summary>
     private void OpenListsTab()
     {
@@ -36,6 +39,11 @@ public class ListJobTests(StartedApp app)
     {
         OpenListsTab();
         var name = "Picnic " + Guid.NewGuid().ToString("N")[..6];
+        app.Host.TakeErrors();
+        Do("tap Manage list");
+        Do("tap Share items"); // from the lists tab, with no list's products handed to the drawer
+        NothingThrown();
+        app.Host.Run(() => MopupService.Instance.PopAllAsync(false));
 
         // Create: an empty name and a name that exists keep the dialog open; the toasts say why, and that it was created.
         Do("tap Create new list");
@@ -59,7 +67,7 @@ public class ListJobTests(StartedApp app)
         Do("tap Done");
         Do("tap Add item");
         Do("tap Add multiple items");
-        Do("type entItemNames Cups, Plates");
+        Do("type entItemNames Cups, , Plates"); // the blank piece adds nothing
         Do("tap btnAdd");
         Assert.Equal(["Cups", "Napkins", "Plates"], List(name).AdhocProducts.Select(p => p.TagLine1).Order());
         Assert.Contains("\"3 Items\"", app.Host.Render());
@@ -72,11 +80,23 @@ public class ListJobTests(StartedApp app)
         for (int i = 0; i < 50 && List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity == quantity; i++) Thread.Sleep(200);
         Assert.Equal(quantity + 1, List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity);
 
-        // Check the first item, remove the checked ones (the group header's button).
+        // Check the first item (it stays checked when the list drawer closes), remove the checked ones (the group header's button).
         Do("tap chkProduct");
+        Do("tap Manage list");
+        Do("tap btnCancel");
         Do("tap Remove");
         Do("tap btnRemove");
         Assert.Equal(2, List(name).AdhocProducts.Count);
+
+        // Shared while sorted by name with the checked items hidden.
+        app.Host.TakeErrors();
+        Do("tap Filter & sort");
+        Do("tap Name");
+        Do("tap swtHideCheckedItems");
+        Do("tap Apply");
+        Do("tap chkProduct @2");
+        Do("tap imgShareList");
+        NothingThrown();
 
         // Rename (a name that exists stays refused), then delete.
         Do("tap Manage list");
