@@ -36,6 +36,9 @@ public class ListJobTests(StartedApp app)
     {
         OpenListsTab();
         var name = "Picnic " + Guid.NewGuid().ToString("N")[..6];
+        Do("tap Manage list");
+        Do("tap Share items"); // from the lists tab, with no list's products handed to the drawer
+        app.Host.Run(() => MopupService.Instance.PopAllAsync(false));
 
         // Create: an empty name and a name that exists keep the dialog open; the toasts say why, and that it was created.
         Do("tap Create new list");
@@ -59,7 +62,7 @@ public class ListJobTests(StartedApp app)
         Do("tap Done");
         Do("tap Add item");
         Do("tap Add multiple items");
-        Do("type entItemNames Cups, Plates");
+        Do("type entItemNames Cups, , Plates"); // the blank piece adds nothing
         Do("tap btnAdd");
         Assert.Equal(["Cups", "Napkins", "Plates"], List(name).AdhocProducts.Select(p => p.TagLine1).Order());
         Assert.Contains("\"3 Items\"", app.Host.Render());
@@ -72,11 +75,21 @@ public class ListJobTests(StartedApp app)
         for (int i = 0; i < 50 && List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity == quantity; i++) Thread.Sleep(200);
         Assert.Equal(quantity + 1, List(name).AdhocProducts.Single(p => p.TagLine1 == "Napkins").Quantity);
 
-        // Check the first item, remove the checked ones (the group header's button).
+        // Check the first item (it stays checked when the list drawer closes), remove the checked ones (the group header's button).
         Do("tap chkProduct");
+        Do("tap Manage list");
+        Do("tap btnCancel");
         Do("tap Remove");
         Do("tap btnRemove");
         Assert.Equal(2, List(name).AdhocProducts.Count);
+
+        // Shared while sorted by name with the checked items hidden.
+        Do("tap Filter & sort");
+        Do("tap Name");
+        Do("tap swtHideCheckedItems");
+        Do("tap Apply");
+        Do("tap chkProduct @2");
+        Do("tap imgShareList");
 
         // Rename (a name that exists stays refused), then delete.
         Do("tap Manage list");

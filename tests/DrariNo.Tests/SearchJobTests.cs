@@ -46,6 +46,8 @@ public class SearchJobTests(StartedApp app)
     public void SearchFindsTheProductAndItsDetailAddsTwoToTheListAndFavouritesIt()
     {
         OpenSearch();
+        Assert.Null(app.Host.Do("type SearchEntry salt & pepper, eggs"));
+        Assert.Contains("\"drarino large grade a eggs, 12 CT\"", app.Host.Render()); // the words after the & are searched too
         Assert.Null(app.Host.Do("type SearchEntry spinach"));
         var results = app.Host.Render();
         Assert.Contains("\"drarino baby spinach, 5 OZ\"", results);

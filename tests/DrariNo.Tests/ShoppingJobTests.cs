@@ -129,6 +129,10 @@ public class ShoppingJobTests(StartedApp app)
         Assert.Null(app.Host.Do("tap Snacks"));
         Assert.Contains("Crispy Co Chips", app.Host.Render());
         Assert.All(landing.CouponsByCategory, c => Assert.Equal("Snacks", c.Offer.JalvirioDigitalGroup));
+        Assert.Null(app.Host.Do("tap Filter & sort coupons"));
+        Assert.Null(app.Host.Do("tap Z to A"));
+        Assert.Null(app.Host.Do("tap Apply"));
+        Assert.All(landing.CouponsByCategory, c => Assert.Equal("Snacks", c.Offer.JalvirioDigitalGroup)); // sorted, still snacks
         Assert.Null(app.Host.Do("tap All coupons"));
         Assert.Null(app.Host.Do("tap Filter & sort coupons"));
         Assert.Null(app.Host.Do("tap Z to A"));

@@ -86,6 +86,8 @@ public class StartJobTests(StartedApp app)
 
         Assert.Null(app.Host.Do("link https://www.drarino.com/coupons?cid=100201"));
         Assert.Equal("AllCouponsView", app.Host.BasePage.GetType().Name);
+        Assert.Null(app.Host.Do("link https://www.drarino.com/coupons?cid=999999"));
+        Assert.Contains("Coupon not found", app.Host.Render());
         Assert.Null(app.Host.Do("link https://www.drarino.com/recipes"));
         Assert.Equal("RecipesLandingView", app.Host.BasePage.GetType().Name);
 
@@ -102,6 +104,16 @@ public class StartJobTests(StartedApp app)
             Assert.Null(app.Host.Do("online"));
         }
         Assert.Equal("MyPreferencesView", app.Host.TopPage.GetType().Name);
+        try
+        {
+            Assert.Null(app.Host.Do("offline")); // once more: the popup shows again
+            Assert.Null(app.Host.Do("link https://www.drarino.com/recipes"));
+            Assert.Equal("NoInternetConnectionView", app.Host.TopPage.GetType().Name);
+        }
+        finally
+        {
+            Assert.Null(app.Host.Do("online"));
+        }
     }
 
     /// <summary>The titles of the screens the phone printed, in order.</summary>

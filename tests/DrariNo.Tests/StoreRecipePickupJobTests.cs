@@ -166,6 +166,8 @@ public class StoreRecipePickupJobTests(StartedApp app)
         Assert.IsType<Views.Flybuy.PickupView>(app.Host.BasePage);
         var order = FlyBuy.Core.Orders.All.Single(o => o.RedemptionCode == "RC1001");
         Assert.Equal(("en_route", "SUV", "Blue"), (order.CustomerState, order.CustomerCarType, order.CustomerCarColor));
+        Assert.Null(app.Host.Do("tab 4")); // away and back: the page still follows the order
+        Assert.Null(app.Host.Do("tab 0"));
 
         Assert.Null(app.Host.Do("tap I'm parked"));
         Assert.IsType<Views.Flybuy.CarParkedView>(app.Host.BasePage);
