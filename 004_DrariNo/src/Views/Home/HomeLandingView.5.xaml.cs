@@ -4,8 +4,7 @@ using DrariNo.Controls.View;
 using DrariNo.Localization;
 using DrariNo.ViewModels;
 using DrariNo.ViewModels.Home;
-using MPackage = DrariNo.Models;
-using CPackage = DrariNo.ViewModels.Home;
+using DrariNo.Models.Home;
 
 namespace DrariNo.Views.Home;
 
@@ -21,7 +20,7 @@ public partial class HomeLandingView : ViewBase
                 AutomationId = "imgPromoTileImage",
                 Aspect = Aspect.AspectFit
             };
-            promoTileImage.SetBinding(CommandableImage.SourceProperty, nameof(MPackage.Home.HomeCarouselItem.ImageUrl));
+            promoTileImage.SetBinding(CommandableImage.SourceProperty, nameof(HomeCarouselItem.ImageUrl));
             // The tile's BindingContext is the promotion item, so the command is read from this
             // view's BindingContext, which the binding follows if it changes.
             promoTileImage.SetBinding(CommandableImage.CommandProperty,

@@ -8,7 +8,7 @@ using DrariNo.Models.Customers;
 
 public partial class MyPreferencesView : global::DrariNo.Views.ViewBase {
 
-    private sealed partial class dt {
+    private sealed partial class InterestTileTemplate {
         internal object[] parentValues = System.Array.Empty<object>();
         internal NameScope _scope227, _scope220, _scope218, _scope26, _scope22, _scope12, _scope0;
 

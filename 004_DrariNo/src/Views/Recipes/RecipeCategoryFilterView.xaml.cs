@@ -16,7 +16,7 @@ public partial class RecipeCategoryFilterView : DrariNo.Views.ViewBase
     private VerticalStackLayout staExpander;
     private Button btnShowRecipes;
 
-    private sealed class da
+    private sealed class CategoryGroupTemplate
     {
         internal NameScope _scope0, _scope1, _scope2, _scope3, _scope4, _scope5, _scope6, _scope7, _scope8, _scope9, _scope10, _scope11, _scope12, _scope13, _scope14, _scope15, _scope16, _scope17, _scope18, _scope19, _scope20, _scope21, _scope22, _scope23, _scope24, _scope25, _scope26, _scope27, _scope28, _scope29, _scope30, _scope31, _scope32, _scope33, _scope34, _scope35, _scope36, _scope37, _scope38, _scope39, _scope40, _scope41, _scope42, _scope43, _scope44, _scope45, _scope46, _scope47, _scope48, _scope49, _scope50, _scope51, _scope52, _scope53, _scope54, _scope55, _scope56, _scope57, _scope58, _scope59, _scope60, _scope61, _scope62, _scope63, _scope64, _scope65, _scope66, _scope67, _scope68, _scope69, _scope70, _scope71, _scope72, _scope73, _scope74, _scope75, _scope76, _scope77, _scope78, _scope79, _scope80, _scope81, _scope82, _scope83, _scope84, _scope85, _scope86, _scope87, _scope88, _scope89, _scope90, _scope91, _scope92, _scope93, _scope94, _scope95, _scope96, _scope97, _scope98, _scope99, _scope100, _scope101, _scope102, _scope103, _scope104, _scope105, _scope106;
         internal object[] parentValues;
@@ -132,7 +132,7 @@ public partial class RecipeCategoryFilterView : DrariNo.Views.ViewBase
         categoryStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("CategoryGroups"));
 
         var groupTemplate = new DataTemplate();
-        var groupTemplateLoader = new RecipeCategoryFilterView.da
+        var groupTemplateLoader = new RecipeCategoryFilterView.CategoryGroupTemplate
         {
             _scope0 = nameScope,
             _scope1 = nameScope,

@@ -50,14 +50,14 @@ public partial class SingleRecipeDetailView : ViewBase
 
 			stack.Children.Add(lblIngredientsValue);
 
-			var iDssageValue = new BoxView
+			var separatorLine = new BoxView
 			{
 				BackgroundColor = Colors.LightGray,
 				HeightRequest = 1,
 				Margin = new Thickness(0, 15)
 			};
 
-			stack.Children.Add(iDssageValue);
+			stack.Children.Add(separatorLine);
 
 			return stack;
 		});

@@ -22,7 +22,7 @@ public partial class ProductSearchView : ViewBase
         await this.ViewModel.RefreshListCommand.ExecuteAsync(null);
     }
 
-    private void XEntry_Focused(object sender, FocusEventArgs e)
+    private void SearchEntry_Focused(object sender, FocusEventArgs e)
     {
         this.XNumber.Text = this.ViewModel.TotalProductsCount;
     }
