@@ -75,7 +75,7 @@ public partial class UpdateProfileInfoViewModel : ViewModelBase
     /// </summary>
     /// <param name="navigationService">Navigation service.</param>
     /// <param name="configurationService">Configuration service.</param>
-    /// <param name="dynatraceService">Dyntrace service.</param>
+    /// <param name="dynatraceService">Dynatrace service.</param>
     /// <param name="identityService">Identity service.</param>
     /// <param name="localizationService">localization service.</param>
     /// <param name="settingsService">Settings service.</param>
