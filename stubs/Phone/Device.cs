@@ -52,7 +52,7 @@ public sealed class Device : IPreferences, IConnectivity, IDeviceInfo, IAppInfo,
         Hook(typeof(FileSystem), "SetCurrent", this);
         Hook(typeof(Email), "SetDefault", this);
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)!
-            .Invoke(null, [(Func<bool>)(() => main.IsOnThread), (Action<Action>)(a => main.Dispatch(a))]);
+            .Invoke(null, [() => main.IsOnThread, (Action<Action>)(a => main.Dispatch(a))]);
     }
 
     private void Say(string what) => _options.Out.WriteLine($"(phone) {what}");

@@ -15,9 +15,8 @@ public class ActiveOpacityConverter : IValueConverter
             return 1d;
         }
 
-        if (value is bool)
+        if (value is bool val)
         {
-            bool val = (bool)value;
             return (val) ? 0.5 : 1d;
         }
         else

@@ -31,9 +31,8 @@ class MultipleBooleanConverter : IMultiValueConverter
         foreach (object val in values)
         {
             // Non-bool values, including null, are skipped rather than counted as false.
-            if (val is bool)
+            if (val is bool curVal)
             {
-                bool curVal = (bool)val;
                 switch (EvaluateState)
                 {
                     case TestStates.And:

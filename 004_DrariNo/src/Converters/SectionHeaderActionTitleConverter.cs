@@ -12,10 +12,8 @@ public class SectionHeaderActionTitleConverter : IValueConverter
     /// </summary>
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        if (value is bool)
+        if (value is bool movable)
         {
-            bool movable = (bool)value;
-
             return movable ? "See all" : Title;
         }
 

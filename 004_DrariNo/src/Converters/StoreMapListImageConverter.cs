@@ -11,10 +11,8 @@ public class StoreMapListImageConverter : IValueConverter
     /// </summary>
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        if (value is bool)
+        if (value is bool isListView)
         {
-            bool isListView = (bool)value;
-
             if (!isListView)
                 return "icon_store_mapview.png";
         }

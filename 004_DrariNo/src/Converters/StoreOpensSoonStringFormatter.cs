@@ -14,10 +14,8 @@ public class StoreOpensSoonStringFormatter : IValueConverter
     /// </summary>
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        if (value is bool)
+        if (value is bool opensSoon)
         {
-            bool opensSoon = (bool)value;
-
             var result = opensSoon ? _openSoonValue : string.Empty;
 
             return result;

@@ -62,8 +62,8 @@ internal class ToastManager
             Margin = new Thickness(16),
             Content = content
         };
-        Grid.SetRowSpan((BindableObject)toast, Math.Max(1, _container.RowDefinitions.Count));
-        Grid.SetColumnSpan((BindableObject)toast, Math.Max(1, _container.ColumnDefinitions.Count));
+        Grid.SetRowSpan(toast, Math.Max(1, _container.RowDefinitions.Count));
+        Grid.SetColumnSpan(toast, Math.Max(1, _container.ColumnDefinitions.Count));
         _container.Children.Add(toast);
         Toasts.Add(toast);
 

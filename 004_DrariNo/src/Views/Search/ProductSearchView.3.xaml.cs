@@ -10,11 +10,9 @@ namespace DrariNo.Views.Search;
 /// </summary>
 public partial class ProductSearchView : ViewBase
 {
-    private ProductSearchView This => this;
-
     /// <summary>
     /// Builds one suggested-product row per item. The screen's commands live on the page's
-    /// BindingContext, not on the item's, so each command binding is sourced from This.
+    /// BindingContext, not on the item's, so each command binding is sourced from this page.
     /// </summary>
     private object LoadPickedForYouItemTemplate()
     {
@@ -22,25 +20,25 @@ public partial class ProductSearchView : ViewBase
         var item = new PickedForYouListItem();
         item.SetBinding(
             PickedForYouListItem.AddProductCommandProperty,
-            new Binding("BindingContext.AddProductToShoppingListCommand", source: This));
+            new Binding("BindingContext.AddProductToShoppingListCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.DecreaseProductCountCommandProperty,
-            new Binding("BindingContext.DecreaseProductQuantityCommand", source: This));
+            new Binding("BindingContext.DecreaseProductQuantityCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.DeleteProductCommandProperty,
-            new Binding("BindingContext.DeleteProductFromShoppingListCommand", source: This));
+            new Binding("BindingContext.DeleteProductFromShoppingListCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.DetailCommandProperty,
-            new Binding("BindingContext.NavigateToProductDetailsCommand", source: This));
+            new Binding("BindingContext.NavigateToProductDetailsCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.IncreaseProductCountCommandProperty,
-            new Binding("BindingContext.IncreaseProductQuantityCommand", source: This));
+            new Binding("BindingContext.IncreaseProductQuantityCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.QuantityAdjustedCommandProperty,
-            new Binding("BindingContext.QuantityAdjustedCommand", source: This));
+            new Binding("BindingContext.QuantityAdjustedCommand", source: this));
         item.SetBinding(
             PickedForYouListItem.QuantityTappedCommandProperty,
-            new Binding("BindingContext.QuantityTappedCommand", source: This));
+            new Binding("BindingContext.QuantityTappedCommand", source: this));
         // The getter returns the row's own BindingContext as the parameter. The true flag marks
         // the value as valid, and with no handlers it is read only when the context changes.
         item.SetBinding(
