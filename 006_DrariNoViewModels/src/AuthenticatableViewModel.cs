@@ -298,8 +298,7 @@ namespace DrariNo.ViewModels
             {
                 DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 dateTime = dateTime.AddSeconds(unixTimeStamp);
-                DateTime converted_datetime = dateTime.ToUniversalTime();
-                return converted_datetime;
+                return dateTime.ToUniversalTime();
             }
 
             return DateTime.MinValue;

@@ -16,9 +16,7 @@ public class StoreOpensSoonStringFormatter : IValueConverter
     {
         if (value is bool opensSoon)
         {
-            var result = opensSoon ? _openSoonValue : string.Empty;
-
-            return result;
+            return opensSoon ? _openSoonValue : string.Empty;
         }
 
         return string.Empty;

@@ -575,9 +575,7 @@ namespace DrariNo.Services.Api
 
                 request.Headers.Authorization = _cachedHeader;
 
-                HttpResponseMessage httpResponseMessage = await base.SendAsync(request, cancellationToken);
-
-                return httpResponseMessage;
+                return await base.SendAsync(request, cancellationToken);
             }
             
             /// <summary>

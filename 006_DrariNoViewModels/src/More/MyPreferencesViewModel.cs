@@ -156,9 +156,7 @@ public partial class MyPreferencesViewModel : ViewModelBase
             PaperLessOptInStatus = GoPaperlessToggle,
             EmailOptInStatus = ReceiptsByEmailToggle,
         };
-        var eReceiptPreference = await _customerService.UpsertEreceiptEnrollment(SaveEreceiptDetails);
-
-        return eReceiptPreference;
+        return await _customerService.UpsertEreceiptEnrollment(SaveEreceiptDetails);
     }
 
     internal void EReceiptPaperless()

@@ -81,12 +81,11 @@ namespace DrariNo.ViewModels.More
                 // The date is always formatted with the invariant culture, but the time uses the
                 // current culture, so the AM/PM marker may be localized. Both values carry padding
                 // spaces inside the format string.
-                string _updatedTimeText = string.Format(
+                return string.Format(
                     _localizationService.GetString("PointsHistoryAsOf", ""),
                     DateTime.Now.ToString(" MM/dd/yyyy ", CultureInfo.InvariantCulture),
                     DateTime.Now.ToString(" hh:mm tt")
                 );
-                return _updatedTimeText;
             }
         }
 
@@ -250,8 +249,7 @@ namespace DrariNo.ViewModels.More
         )
         {
             WalletRequest request = new() { WalletId = _settingsService.WalletId, Limit = limitsize, Offset = offset };
-            WalletTransactions walletTransactions = await _eagleEyeService.GetWalletTransactionsAsync(request);
-            return walletTransactions;
+            return await _eagleEyeService.GetWalletTransactionsAsync(request);
         }
 
         internal static TransactionWithPoints GetTransactionWithPoints(
@@ -511,14 +509,13 @@ namespace DrariNo.ViewModels.More
         {
             // The match is case-insensitive because of ToLower. Unknown names are returned exactly
             // as given.
-            string strStore = store.ToLower() switch
+            return store.ToLower() switch
             {
                 "mellevio" => "Northside Market",
                 "tormerio" => "Hillcrest Foods",
                 "frescoymas" => "Mercado Sol",
                 _ => store,
             };
-            return strStore;
         }
     }
 }

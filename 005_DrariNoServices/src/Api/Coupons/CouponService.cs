@@ -175,7 +175,7 @@ namespace DrariNo.Services.Api.Coupons
             var memberId = _sharedService.CustomerMemberId;
             var storeId = _sharedService.CustomerStoreId;
 
-            var coupons = await PostAsync<Coupon>(
+            return await PostAsync<Coupon>(
                 url,
                 "DT_LoadRecommendationAsync_WebRequestAction",
                 new
@@ -187,9 +187,6 @@ namespace DrariNo.Services.Api.Coupons
                     RecommendationId = recommendationId,
                     CatalogueId = catalogueId
                 });
-
-
-            return coupons;
         }
 
         /// <summary>
@@ -215,7 +212,7 @@ namespace DrariNo.Services.Api.Coupons
             {
                 actionType = "Mobile-IOS,MobileAppleAdvertisingId = " + _sharedService.GoogleAdId;
             }
-            var response = await PostAsync<Coupon>(url, "DT_LoadWalletAsync_WebRequestAction", new
+            return await PostAsync<Coupon>(url, "DT_LoadWalletAsync_WebRequestAction", new
             {
                 WalletId = walletId,
                 CampaignId = campaignId,
@@ -223,8 +220,6 @@ namespace DrariNo.Services.Api.Coupons
                 BannerID = _configurationService.B2C.ChainId,
                 ActionType = actionType
             });
-
-            return response;
         }
 
         /// <summary>
@@ -238,15 +233,13 @@ namespace DrariNo.Services.Api.Coupons
             var walletId = _settingsService.WalletId;
             var storeId = _sharedService.CustomerStoreId;
 
-            var response = await PostAsync<Coupon>(url, "DT_ReLoadWalletAsync_WebRequestAction", new
+            return await PostAsync<Coupon>(url, "DT_ReLoadWalletAsync_WebRequestAction", new
             {
                 WalletId = walletId,
                 AccountId = accountId,
                 StoreId = storeId,
                 BannerID = _configurationService.B2C.ChainId
             });
-
-            return response;
         }
 
         /// <summary>
@@ -295,9 +288,7 @@ namespace DrariNo.Services.Api.Coupons
             wdCodes = wdCodes.Distinct().ToList();
 
             var parameters = new CouponSearchRequest(_configurationService.B2C.ChainId, storeId, wdCodes);
-            var coupons = await PostAsync<CouponSearchResponse>(url, "DT_GetCouponsByWDCodesAsync_WebRequestAction", parameters);
-
-            return coupons;
+            return await PostAsync<CouponSearchResponse>(url, "DT_GetCouponsByWDCodesAsync_WebRequestAction", parameters);
         }
     }
 }

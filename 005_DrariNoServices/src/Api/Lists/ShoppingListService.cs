@@ -46,8 +46,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string relativeUrl =
             $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/listStarter/details/" +
             $"{listStarterId}?store_id={_sharedService.CustomerStoreId}";
-        var result = await Get<ListStarterDetailsResponse>(relativeUrl, "DT_GetListStarterDetailsAsync_WebRequestAction");
-        return result;
+        return await Get<ListStarterDetailsResponse>(relativeUrl, "DT_GetListStarterDetailsAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -63,8 +62,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
             PaginationOffset = 0,
             ListStarterId = listStarterId
         };
-        var result = await PostAsync<ListStarterResult>(url, "DT_GetListStartersAsync_WebRequestAction", data);
-        return result;
+        return await PostAsync<ListStarterResult>(url, "DT_GetListStartersAsync_WebRequestAction", data);
     }
 
     /// <summary>
@@ -97,8 +95,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         // query parameter. The order of the segments matters to the endpoint.
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/shoppingList/create/" +
                      $"{_sharedService.CustomerStoreId}/{_settingsService.JALVIRIOMemberId}";
-        bool result = await PutAsync(url, "DT_CreateShoppingListAsync_WebRequestAction", shoppingList);
-        return result;
+        return await PutAsync(url, "DT_CreateShoppingListAsync_WebRequestAction", shoppingList);
     }
 
     /// <summary>
@@ -109,8 +106,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/shoppingList/" +
                      $"delete/{_sharedService.CustomerStoreId}/{_settingsService.JALVIRIOMemberId}/" +
                      $"{shoppingList.Id}";
-        bool result = await DeleteAsync(url, "DT_DeleteShoppingListAsync_WebRequestAction");
-        return result;
+        return await DeleteAsync(url, "DT_DeleteShoppingListAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -121,8 +117,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/favorite/list/" +
                      $"{_settingsService.JALVIRIOMemberId}/" +
                      $"?store_id={_sharedService.CustomerStoreId}";
-        List<Favorite> result = await Get<List<Favorite>>(url, "DT_GetFavoritesAsync_WebRequestAction");
-        return result;
+        return await Get<List<Favorite>>(url, "DT_GetFavoritesAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -192,9 +187,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         // endpoint is called here.
         var shoppingLists = await GetShoppingLists(userId);
 
-        var result = shoppingLists?.FirstOrDefault(x => x.Id == shoppingListId);
-
-        return result;
+        return shoppingLists?.FirstOrDefault(x => x.Id == shoppingListId);
     }
 
     /// <summary>
@@ -204,8 +197,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     public async Task<List<PriceType>> GetPriceTypes()
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/pricingType/list";
-        var result = await Get<List<PriceType>>(url, "DT_ShoppingList_GetPriceTypes");
-        return result;
+        return await Get<List<PriceType>>(url, "DT_ShoppingList_GetPriceTypes");
     }
 
     /// <summary>
@@ -217,8 +209,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         // delete and fetch use JALVIRIOMemberId from settings.
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/add/{shoppingListId}/" +
                      $"{_sharedService.CustomerMemberId}/?store_id={_sharedService.CustomerStoreId}";
-        bool result = await PutAsync(url, "DT_ShoppingList_AddProductToShoppingList", product);
-        return result;
+        return await PutAsync(url, "DT_ShoppingList_AddProductToShoppingList", product);
     }
 
     /// <summary>
@@ -228,8 +219,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/favorite/add/" +
                      $"{_sharedService.CustomerMemberId}";
-        bool result = await PutAsync(url, "DT_ShoppingList_AddProductsToFavorite", products);
-        return result;
+        return await PutAsync(url, "DT_ShoppingList_AddProductsToFavorite", products);
     }
 
     /// <summary>
@@ -239,8 +229,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/favorite/" +
                      $"delete/{favoriteId}/{_sharedService.CustomerMemberId}";
-        bool result = await DeleteAsync(url, "DT_ShoppingList_RemoveProductFromFavorite");
-        return result;
+        return await DeleteAsync(url, "DT_ShoppingList_RemoveProductFromFavorite");
     }
 
     /// <summary>
@@ -249,8 +238,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     public async Task<PagedProductSearchResult> GetProductDetails(SearchCriteria searchCriteria)
     {
         string url = $"productsearch/GetProductDetails";
-        var result = await PostAsync<PagedProductSearchResult>(url, "DT_GetProductDetailsAsync_WebRequestAction", searchCriteria);
-        return result;
+        return await PostAsync<PagedProductSearchResult>(url, "DT_GetProductDetailsAsync_WebRequestAction", searchCriteria);
     }
 
     /// <summary>
@@ -269,8 +257,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string relativeUrl =
             $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/addMultiple/{shoppingListId}/" +
             $"{_sharedService.CustomerMemberId}?store_id={storeId}";
-        bool result = await PostAsync<bool>(relativeUrl, "DT_AddMultipleProductsToShoppingListAsync_WebRequestAction", products);
-        return result;
+        return await PostAsync<bool>(relativeUrl, "DT_AddMultipleProductsToShoppingListAsync_WebRequestAction", products);
     }
 
     /// <summary>
@@ -290,9 +277,8 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string relativeUrl =
             $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/updateMultiple/{shoppingListId}/" +
             $"{_sharedService.CustomerMemberId}?store_id={storeId}";
-        bool result = await PostAsync<bool>(
+        return await PostAsync<bool>(
             relativeUrl, "DT_UpdateMultipleProductsToShoppingListAsync_WebRequestAction", products);
-        return result;
     }
 
     /// <summary>
@@ -314,16 +300,14 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/update/{shoppingListId}/" +
                      $"{_sharedService.CustomerMemberId}/?store_id={_sharedService.CustomerStoreId}";
-        var result = await PostAsync<bool>(url, "DT_UpdateProductAsync_WebRequestAction", product);
-        return result;
+        return await PostAsync<bool>(url, "DT_UpdateProductAsync_WebRequestAction", product);
     }
 
     public async Task<bool> DeleteProductAsync(string shoppingListId, string productId)
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/delete/{productId}/" +
                      $"{shoppingListId}/{_sharedService.CustomerMemberId}?store_id={_sharedService.CustomerStoreId}";
-        bool result = await DeleteAsync(url, "DT_DeleteProductAsync_WebRequestAction");
-        return result;
+        return await DeleteAsync(url, "DT_DeleteProductAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -333,8 +317,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/product/delete/{shoppingListId}/" +
                      $"{_sharedService.CustomerMemberId}?store_id={_sharedService.CustomerStoreId}";
-        var result = await PostAsync<bool>(url, "DT_DeleteProductsAsync_WebRequestAction", productIds);
-        return result;
+        return await PostAsync<bool>(url, "DT_DeleteProductsAsync_WebRequestAction", productIds);
     }
 
     public async Task<PagedProductSearchResult> ProductSearchAsync(string query, int page, int pageSize)
@@ -343,8 +326,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         // "&" after "?" gives an empty first parameter.
         string url = $"productsearch/GetProductSearch?" +
                      $"&search={System.Web.HttpUtility.UrlEncode(query)}&storeid={_sharedService!.CustomerStoreId}&page={page}&pagesize={pageSize}";
-        var result = await Get<PagedProductSearchResult>(url, "DT_ProductSearchAsync_WebRequestAction");
-        return result;
+        return await Get<PagedProductSearchResult>(url, "DT_ProductSearchAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -362,8 +344,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
         string encodedQuery = System.Web.HttpUtility.UrlEncode(queryString);
         string url = $"productsearch/GetProductSearch?" +
                      $"&search={encodedQuery}&storeid={_sharedService!.CustomerStoreId}&page={page}&pagesize={pageSize}";
-        var result = await Get<PagedProductSearchResult>(url, "DT_ProductSearchAsync_WebRequestAction");
-        return result;
+        return await Get<PagedProductSearchResult>(url, "DT_ProductSearchAsync_WebRequestAction");
     }
 
     /// <summary>
@@ -395,8 +376,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/shoppingList/" +
                      $"update/{_sharedService.CustomerStoreId}/{_sharedService.CustomerMemberId}";
-        bool result = await PostAsync<bool>(url, "DT_UpdateShoppingListAsync_WebRequestAction", shoppingList);
-        return result;
+        return await PostAsync<bool>(url, "DT_UpdateShoppingListAsync_WebRequestAction", shoppingList);
     }
     #endregion
 
@@ -419,9 +399,7 @@ public class ShoppingListService : ApiServiceBase, IShoppingListService
     public async Task<bool> RemoveFavoritesAsync(List<string> favoriteIds)
     {
         string url = $"ShoppingListService{_sharedService.JALVIRIORoutEnv}/v1/favorite/update/{_sharedService.CustomerMemberId}";
-        bool result = await PostAsync<bool>(url, "DT_RemoveFavoritesAsync_WebRequestAction", favoriteIds);
-
-        return result;
+        return await PostAsync<bool>(url, "DT_RemoveFavoritesAsync_WebRequestAction", favoriteIds);
     }
 
     /// <summary>

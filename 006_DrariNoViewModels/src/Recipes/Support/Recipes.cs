@@ -170,8 +170,7 @@ namespace DrariNo.ViewModels.Recipes.Support
                 if (!int.TryParse(TotalTimeMins, out minutes)) return null;
                 // Up to 60 minutes shows minutes; above that, hours rounded to one decimal, e.g.
                 // 90 becomes " 1.5 hr • " and 60 stays " 60 min • ".
-                var result = minutes <= 60 ? $" {minutes} min • " : $" {Math.Round(minutes / 60.0, 1)} hr • ";
-                return result;
+                return minutes <= 60 ? $" {minutes} min • " : $" {Math.Round(minutes / 60.0, 1)} hr • ";
             }
         }
 
