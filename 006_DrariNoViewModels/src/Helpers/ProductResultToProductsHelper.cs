@@ -161,7 +161,7 @@ public static class ProductResultToProductsHelper
             // Looks up the price type whose Id matches the product's PriceType, falling back to
             // the entry with Id 1 when there is no match or the product has none. If neither
             // exists, the else branch below keeps the full price shown with no offer text.
-            var priceType = priceTypes.FirstOrDefault(x => x.Id == pricingType) ?? priceTypes.FirstOrDefault(x => x.Id == 1);
+            var priceType = priceTypes.FirstOrDefault(x => x.Id == pricingType) ?? priceTypes.FirstOrDefault(x => x.Id == (int)PricingTypes.RegularPricing);
 
             if (priceType != null)
             {

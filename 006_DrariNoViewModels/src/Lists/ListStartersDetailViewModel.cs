@@ -146,7 +146,7 @@ public partial class ListStartersDetailViewModel : ViewModelBase
         {
             // When the product's price type id has no match, the entry with Id 1 is used instead.
             // If that is missing too, the else branch shows the plain full price.
-            PriceType priceType = priceTypes.FirstOrDefault(x => x.Id == pricingType) ?? priceTypes.FirstOrDefault(x => x.Id == 1);
+            PriceType priceType = priceTypes.FirstOrDefault(x => x.Id == pricingType) ?? priceTypes.FirstOrDefault(x => x.Id == (int)PricingTypes.RegularPricing);
 
             if (priceType != null)
             {

@@ -229,7 +229,7 @@ public partial class ReceiptDetailViewModel : ListViewModelBase
             // An unknown pricing type falls back to the entry with Id 1; the default visibility
             // below applies only if that entry is missing too. With no price types at all, the
             // flags are left untouched.
-            priceType ??= priceTypes.FirstOrDefault(x => x.Id == 1);
+            priceType ??= priceTypes.FirstOrDefault(x => x.Id == (int)PricingTypes.RegularPricing);
 
             if (priceType != null)
             {
