@@ -8,7 +8,7 @@ using Mopups.Services;
 
 namespace DrariNo.Tests;
 
-/// <summary>Jobs 3-6 of JOBS.md (profile, preferences, receipts, the More tab), through the started app.</summary>
+/// <summary>The account pages (profile, preferences, receipts, the More tab), through the started app.</summary>
 [Collection(nameof(StartedApp))]
 public class AccountJobTests(StartedApp app)
 {

@@ -6,7 +6,7 @@ using Mopups.Services;
 
 namespace DrariNo.Tests;
 
-/// <summary>Job 10 (lists), from the Lists tab.</summary>
+/// <summary>Shopping lists, from the Lists tab.</summary>
 [Collection(nameof(StartedApp))]
 public class ListJobTests(StartedApp app)
 {

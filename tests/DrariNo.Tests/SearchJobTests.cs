@@ -8,7 +8,7 @@ using Mopups.Services;
 
 namespace DrariNo.Tests;
 
-/// <summary>Job 11 of JOBS.md (product search, product detail, barcode scanner), from the started app.</summary>
+/// <summary>Product search, product detail and the barcode scanner, from the started app.</summary>
 [Collection(nameof(StartedApp))]
 public class SearchJobTests(StartedApp app)
 {

@@ -11,7 +11,7 @@ using Mopups.Services;
 
 namespace DrariNo.Tests;
 
-/// <summary>Jobs 7-9 of JOBS.md (Home, weekly ad, rewards), from the started app, as a person uses them.</summary>
+/// <summary>Home, the weekly ad and rewards, from the started app, as a person uses them.</summary>
 [Collection(nameof(StartedApp))]
 public class ShoppingJobTests(StartedApp app)
 {

@@ -8,8 +8,9 @@ using Newtonsoft.Json.Linq;
 namespace DrariNo.Tests;
 
 /// <summary>
-/// Jobs 1, 2, 15 and 16 of JOBS.md from the app's start: the shared app (StartedApp), or the phone
-/// program as its own process on the same API stand-in where the job needs a start of its own.
+/// The app's start (connection and version checks), a new member's enrollment, the tutorials and
+/// app links, from the app's start: the shared app (StartedApp), or the phone program as its own
+/// process on the same API stand-in where a test needs a start of its own.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class StartJobTests(StartedApp app)

@@ -7,7 +7,7 @@ using DrariNo.Views;
 
 namespace DrariNo.Tests;
 
-/// <summary>Jobs 12 (stores), 13 (recipes) and 14 (curbside pickup), from the app's own pages.</summary>
+/// <summary>Stores, recipes and curbside pickup, from the app's own pages.</summary>
 [Collection(nameof(StartedApp))]
 public class StoreRecipePickupJobTests(StartedApp app)
 {
