@@ -18,7 +18,7 @@ public class StartJobTests(StartedApp app)
     [Fact]
     public void AStartWithNoConnectionRetriesUntilOnlineAndAnOldVersionAsksForAnUpdate()
     {
-        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "job1.json");
+        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "old-version.json");
 
         // Offline at the start: the popup counts down to its retry, and still offline it stays.
         var first = Phone(["--preferences", preferences, "--online", "false", "--app-version", "4.9.0"], "wait 7", "online", "tap Get started");
@@ -34,7 +34,7 @@ public class StartJobTests(StartedApp app)
     [Fact]
     public void ANewMemberGetsTheFirstCouponThenFindsAStore()
     {
-        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "job2.json");
+        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "new-member.json");
 
         var output = Phone(["--preferences", preferences, "--member", "1000002"],
             "tap Get started", "tap Add your coupon", "wait 5", "tap Select my DrariNo store", "tap imgEmptyHeart");
