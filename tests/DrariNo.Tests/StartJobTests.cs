@@ -8,8 +8,9 @@ using Newtonsoft.Json.Linq;
 namespace DrariNo.Tests;
 
 /// <summary>
-/// Jobs 1, 2, 15 and 16 of JOBS.md from the app's start: the shared app (StartedApp), or the phone
-/// program as its own process on the same API stand-in where the job needs a start of its own.
+/// The app's start (connection and version checks), a new member's enrollment, the tutorials and
+/// app links, from the app's start: the shared app (StartedApp), or the phone program as its own
+/// process on the same API stand-in where a test needs a start of its own.
 /// </summary>
 [Collection(nameof(StartedApp))]
 public class StartJobTests(StartedApp app)
@@ -17,7 +18,7 @@ public class StartJobTests(StartedApp app)
     [Fact]
     public void AStartWithNoConnectionRetriesUntilOnlineAndAnOldVersionAsksForAnUpdate()
     {
-        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "job1.json");
+        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "old-version.json");
 
         // Offline at the start: the popup counts down to its retry, and still offline it stays.
         var first = Phone(["--preferences", preferences, "--online", "false", "--app-version", "4.9.0"], "wait 7", "online", "tap Get started");
@@ -33,7 +34,7 @@ public class StartJobTests(StartedApp app)
     [Fact]
     public void ANewMemberGetsTheFirstCouponThenFindsAStore()
     {
-        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "job2.json");
+        var preferences = Path.Combine(Path.GetDirectoryName(app.PreferencesFile)!, "new-member.json");
 
         var output = Phone(["--preferences", preferences, "--member", "1000002"],
             "tap Get started", "tap Add your coupon", "wait 5", "tap Select my DrariNo store", "tap imgEmptyHeart");
