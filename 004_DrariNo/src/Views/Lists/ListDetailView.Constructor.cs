@@ -6,7 +6,7 @@ public partial class ListDetailView : ViewBase
 	{
 		// Builds the bindings and resources declared in XAML, such as EmptyDataTemplate.
 		InitializeComponent();
-		// The product rows and the group headers are built in code (ListDetailView.5 and .2).
+		// The product rows and the group headers are built in code (ListDetailView.ProductItem and .GroupHeader).
 		lstProducts.ItemTemplate = new DataTemplate(new ProductItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
 		lstProducts.GroupHeaderTemplate = CreateProductFirstGroupHeaderTemplate();
 	}
