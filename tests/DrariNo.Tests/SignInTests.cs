@@ -14,7 +14,7 @@ namespace DrariNo.Tests;
 
 /// <summary>
 /// Sign-in through IdentityService and PlatformAuthBuilder as MauiProgram registers them, with the
-/// app's B2C configuration (004_DrariNo/src/configuration.b2c.json): MSAL runs its real
+/// app's B2C configuration (DrariNo/src/configuration.b2c.json): MSAL runs its real
 /// system-browser flow against the sign-in stand-in (stubs/SignIn).
 /// </summary>
 [Collection(nameof(SignInTests))] // the stand-in's switches are static
@@ -164,7 +164,7 @@ public class SignInTests : IDisposable
     /// <summary>The app's B2C configuration, as configuration.b2c.json holds it.</summary>
     private static IConfigurationService AppConfiguration()
     {
-        var json = JsonNode.Parse(File.ReadAllText(Path.Combine(RepoRoot(), "004_DrariNo", "src", "configuration.b2c.json")))!;
+        var json = JsonNode.Parse(File.ReadAllText(Path.Combine(RepoRoot(), "DrariNo", "src", "configuration.b2c.json")))!;
         var b2c = json["B2C"].Deserialize<B2CConfiguration>()!;
         return Fake.Of<IConfigurationService>(("get_B2C", _ => b2c));
     }
