@@ -64,8 +64,7 @@ namespace DrariNo.ViewModels.Dialogs
         }
         /// <summary>
         /// Runs without being awaited from the constructor, so SelectedShoppingListDisplay stays at
-        /// its default until the active list arrives; an exception here is not observed by the
-        /// caller.
+        /// its default until the active list arrives; an exception here is tracked here.
         /// </summary>
         private async void LoadData()
         {

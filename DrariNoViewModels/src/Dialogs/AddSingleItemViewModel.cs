@@ -84,7 +84,7 @@ namespace DrariNo.ViewModels.Dialogs
         }
         /// <summary>
         /// Fire-and-forget from the constructor; the selected list is null until the awaited call
-        /// completes, and an exception here is not observed by the caller.
+        /// completes, and an exception here is tracked here.
         /// </summary>
         private async void LoadData()
         {

@@ -30,7 +30,7 @@ public class NewToMyStoreViewModel : ProductViewModelBase
 
         Title = _localizationService.GetString("NewToMyStoreTitle");
         // async void: construction does not wait for the load, and an exception thrown inside it
-        // is not caught by the caller.
+        // is tracked there.
         LoadData();
     }
 
