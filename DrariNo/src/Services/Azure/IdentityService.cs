@@ -210,15 +210,7 @@ public class IdentityService : IIdentityService
                         break;
                     case UiRequiredExceptionClassification.MessageOnly:
                         TrackError(ex, message: "MsalUiRequiredException (InvalidGrantError): UiRequiredExceptionClassification.MessageOnly");
-                        // If the user cancels this prompt, the cancel error is swallowed and
-                        // result stays null, which also ends in a sign-out.
-                        try
-                        {
-                            result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
-                        }
-                        catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
-                        {
-                        }
+                        result = await PromptAgain(() => GetAuthenticationResult(refreshTokenRequestOptions.Scopes));
                         break;
                     case UiRequiredExceptionClassification.BasicAction:
                     case UiRequiredExceptionClassification.ConsentRequired:
@@ -226,13 +218,7 @@ public class IdentityService : IIdentityService
                     case UiRequiredExceptionClassification.PromptNeverFailed:
                     case UiRequiredExceptionClassification.AcquireTokenSilentFailed:
                     default:
-                        try
-                        {
-                            result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
-                        }
-                        catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
-                        {
-                        }
+                        result = await PromptAgain(() => GetAuthenticationResult(refreshTokenRequestOptions.Scopes));
                         break;
                 }
             }
@@ -252,19 +238,13 @@ public class IdentityService : IIdentityService
 
                 // When the service asks for extra claims and an account exists, the prompt is tied
                 // to that account and carries the claims. Otherwise a plain prompt is shown.
-                try
+                if (!string.IsNullOrWhiteSpace(ex.Claims) && accounts.Any())
                 {
-                    if (!string.IsNullOrWhiteSpace(ex.Claims) && accounts.Any())
-                    {
-                        result = await GetAuthenticationResult(accounts.First(), refreshTokenRequestOptions.Scopes, ex.Claims);
-                    }
-                    else
-                    {
-                        result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
-                    }
+                    result = await PromptAgain(() => GetAuthenticationResult(accounts.First(), refreshTokenRequestOptions.Scopes, ex.Claims));
                 }
-                catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
+                else
                 {
+                    result = await PromptAgain(() => GetAuthenticationResult(refreshTokenRequestOptions.Scopes));
                 }
             }
             catch (MsalServiceException ex)
@@ -294,13 +274,7 @@ public class IdentityService : IIdentityService
                 // a loop. Other client errors get one more interactive attempt.
                 if (MsalError.AuthenticationCanceledError != ex.ErrorCode)
                 {
-                    try
-                    {
-                        result = await GetAuthenticationResult(refreshTokenRequestOptions.Scopes);
-                    }
-                    catch (MsalClientException clientEx) when (clientEx.ErrorCode == MsalError.AuthenticationCanceledError)
-                    {
-                    }
+                    result = await PromptAgain(() => GetAuthenticationResult(refreshTokenRequestOptions.Scopes));
                 }
             }
             catch (Exception ex)
@@ -584,6 +558,22 @@ public class IdentityService : IIdentityService
             };
 
             prop.SetValue(null, value);
+        }
+    }
+
+    /// <summary>
+    /// A prompt opened again after silent renewal failed. If the user cancels it, the cancel error
+    /// is swallowed and the result is null, which ends in a sign-out.
+    /// </summary>
+    private static async Task<AuthenticationResult?> PromptAgain(Func<Task<AuthenticationResult?>> prompt)
+    {
+        try
+        {
+            return await prompt();
+        }
+        catch (MsalClientException ex) when (ex.ErrorCode == MsalError.AuthenticationCanceledError)
+        {
+            return null;
         }
     }
 
