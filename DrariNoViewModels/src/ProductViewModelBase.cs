@@ -158,9 +158,14 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
     /// </summary>
     private async void OnQuantityTimerElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
     {
+        // Hide actions are taken out of the list before running, as in ListDetailViewModel, so each
+        // tick hides only the adjusters tapped since the previous tick.
         List<Action> pending;
         lock (_quantityTappedActions)
+        {
             pending = _quantityTappedActions.ToList();
+            _quantityTappedActions.Clear();
+        }
 
         if (pending.Count >= 1)
         {
@@ -364,7 +369,7 @@ public abstract partial class ProductViewModelBase : ListViewModelBase
             return;
 
         productDisplay.IsQuantityAdjusterVisible = true;
-        // A new hide action is added on every tap, so the list grows by one each tap.
+        // A new hide action is added on every tap; the timer's tick runs and removes them.
         lock (_quantityTappedActions)
             _quantityTappedActions.Add(() => productDisplay.IsQuantityAdjusterVisible = false);
 
