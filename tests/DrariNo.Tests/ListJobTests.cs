@@ -112,4 +112,22 @@ public class ListJobTests(StartedApp app)
         Assert.Null(List(name + " 2"));
         Assert.NotNull(List("Party"));
     }
+
+    [Fact]
+    public void AListStarterAddsItsCheckedProductsAndRaisesOneOnTheListAlready()
+    {
+        OpenListsTab();
+        Do("tap Breakfast Basics");
+        Do("tap btnAddItemsToList"); // all four, onto the active list
+        Do("back");
+        Do("tap Breakfast Basics");
+        var starter = (ListStartersDetailViewModel)((ListStartersDetailView)app.Host.TopPage).ViewModel;
+        var (list, first) = (starter.SelectedShoppingListDisplay.ShoppingList.Name, starter.Products[0].ProductWDCode);
+        int Quantity() => List(list).Products.Single(p => p.ProductWDCode == first).Quantity;
+        var quantity = Quantity();
+        Do("tap Uncheck all");
+        Do("tap chkProduct"); // the first alone, on the list already
+        Do("tap btnAddItemsToList");
+        Assert.Equal(quantity + 1, Quantity());
+    }
 }

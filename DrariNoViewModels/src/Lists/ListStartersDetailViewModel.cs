@@ -303,8 +303,7 @@ public partial class ListStartersDetailViewModel : ViewModelBase
     {
         try
         {
-            // This starts true, so the result check below only reflects the add call when one is
-            // made.
+            // This starts true, so the result check below reflects the calls that are made.
             bool? result = true;
 
             // Only checked products are added. With none checked, both lists stay empty and no
@@ -355,11 +354,16 @@ public partial class ListStartersDetailViewModel : ViewModelBase
                 product.IsChecked = false;
             }
 
-            // The service call and the toast happen only when there is at least one new item to
-            // add.
-            if (productsToAdd.Any())
+            // The service calls and the toast happen only when at least one item is checked: new
+            // items are added, items already on the list are raised, and a failed add skips the
+            // raise.
+            if (productsToAdd.Any() || productsToUpdate.Any())
             {
-                result = await _shoppingListService.AddMultipleProductsToShoppingListAsync(SelectedShoppingListDisplay?.ShoppingList?.Id.ToString(), productsToAdd);
+                if (productsToAdd.Any())
+                    result = await _shoppingListService.AddMultipleProductsToShoppingListAsync(SelectedShoppingListDisplay?.ShoppingList?.Id.ToString(), productsToAdd);
+
+                if (productsToUpdate.Any() && result == true)
+                    result = await _shoppingListService.UpdateMultipleProductsToShoppingListAsync(SelectedShoppingListDisplay?.ShoppingList?.Id.ToString(), productsToUpdate);
 
                 if (result.Value)
                 {
