@@ -1,10 +1,14 @@
 using DrariNo.Models.Lists;
+using DrariNo.Models.More;
+using DrariNo.Services.Api.More;
+using DrariNo.Services.Api.More.Model;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
 using DrariNo.ViewModels;
 using DrariNo.ViewModels.Dialogs;
+using DrariNo.ViewModels.More;
 
 namespace DrariNo.Tests;
 
@@ -33,5 +37,30 @@ public class ViewModelRuleTests
         await viewModel.CreateShoppingListCommand.ExecuteAsync(null);
         Assert.Empty(created);
         Assert.Equal((ToastTypes.Failure, "ShoppingListNameExists"), (toasts.Single().Type, toasts.Single().Body));
+    }
+
+    [Fact]
+    public async Task PointsHistoryPagesPastUnshownEntriesToTheEndAndARefreshShowsThePageOnce()
+    {
+        // 22 entries: the first page holds two expiries (never shown), the second a zero-value entry (never shown).
+        WalletTransactionsResult Entry(string kind, int value) => new() { Event = kind, Value = value };
+        var all = Enumerable.Range(0, 18).Select(_ => Entry("CREDIT", 10)).Append(Entry("EXPIRY", 5)).Append(Entry("EXPIRY", 5))
+            .Append(Entry("CREDIT", 0)).Append(Entry("CREDIT", 10)).ToList();
+        var wallet = Fake.Of<IEagleEyeService>(("GetWalletTransactionsAsync", a =>
+        {
+            var request = (WalletRequest)a[0];
+            return new WalletTransactions { Total = all.Count, Results = all.Skip(request.Offset).Take(request.Limit).ToList() };
+        }));
+        var viewModel = new PointsHistoryViewModel(Fake.Of<INavigationService>(), Fake.Of<IConfigurationService>(), Fake.Of<IDynatraceService>(),
+            Fake.Of<ILocalizationService>(("GetString", a => a[0])), Fake.Of<ISettingsService>(), wallet);
+        Assert.Equal(18, viewModel.TransactionItems.Count);
+
+        await viewModel.LoadMorePointsCommand.ExecuteAsync(null);
+        await viewModel.LoadMorePointsCommand.ExecuteAsync(null); // past the end: nothing more to load
+        Assert.Equal(19, viewModel.TransactionItems.Count);
+        Assert.True(viewModel.IsPointsHistoryAvailable);
+
+        await viewModel.RefreshListAsync();
+        Assert.Equal(18, viewModel.TransactionItems.Count);
     }
 }

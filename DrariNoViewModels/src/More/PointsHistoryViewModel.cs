@@ -187,6 +187,9 @@ namespace DrariNo.ViewModels.More
             );
             if (walletTransactions?.Results?.Count > 0)
             {
+                // The first page replaces the rows shown (a refresh, or the placeholder rows).
+                if (offset == 0)
+                    TransactionItems.Clear();
                 foreach (
                     WalletTransactionsResult transaction in walletTransactions.Results
                 )
@@ -304,8 +307,10 @@ namespace DrariNo.ViewModels.More
             else
             {
                 // Zero-value entries are skipped entirely but counted, so
-                // GetWalletTransactionsResult can tell when a page held nothing to show.
+                // GetWalletTransactionsResult can tell when a page held nothing to show; being
+                // never shown, they also raise _count.
                 zeroPointCount = zeroPointCount + 1;
+                _count++;
             }
         }
 
@@ -326,8 +331,8 @@ namespace DrariNo.ViewModels.More
             UserTransactionWithPoint.ForEach(c => c.StrEarnedPoints += " (" + c.Savings + ")");
             AllPoints.AddRange(UserTransactionWithPoint);
             TransactionItems.AddRange(AllPoints);
-            // EXPIRY entries are counted in _count and never shown, so they are taken off Total
-            // before comparing. With Total 45, 3 expiries and 42 rows shown, loading stops.
+            // EXPIRY and zero-value entries are counted in _count and never shown, so they are
+            // taken off Total before comparing. With Total 45, 3 expiries and 42 rows shown, loading stops.
             if (walletTransactions?.Total - _count <= TransactionItems.Count)
             {
                 isAllPointsLoaded = true;
@@ -359,9 +364,7 @@ namespace DrariNo.ViewModels.More
                     earnedPoint = -Convert.ToDouble(transaction.Value);
                     break;
                 case "EXPIRY":
-                    // This makes EXPIRY raise _count here, in addition to the increment in
-                    // GetPointCount.
-                    _count++;
+                    // GetPointCount counts the entry in _count.
                     break;
             }
             transactionWithPoints.EarnedPoints = earnedPoint;
