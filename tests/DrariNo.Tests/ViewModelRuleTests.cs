@@ -2,19 +2,23 @@ using DrariNo.Models.Lists;
 using DrariNo.Models.More;
 using DrariNo.Services.Api.More;
 using DrariNo.Services.Api.More.Model;
+using DrariNo.Services.Api.Coupons;
 using DrariNo.Services.Api.Lists;
 using DrariNo.Services.Configuration;
 using DrariNo.Services.Data;
 using DrariNo.Services.Device;
 using DrariNo.ViewModels;
+using DrariNo.ViewModels.Coupons;
 using DrariNo.ViewModels.Dialogs;
 using DrariNo.ViewModels.More;
 
 namespace DrariNo.Tests;
 
 /// <summary>
-/// The rules the view models' jobs rest on, through the real view models over fakes of their services.
+/// The rules the view models' jobs rest on, through the real view models over fakes of their services
+/// (beside the started app, whose services the analytics calls reach).
 /// </summary>
+[Collection(nameof(StartedApp))]
 public class ViewModelRuleTests
 {
     [Fact]
@@ -62,5 +66,20 @@ public class ViewModelRuleTests
 
         await viewModel.RefreshListAsync();
         Assert.Equal(18, viewModel.TransactionItems.Count);
+    }
+
+    [Fact]
+    public void RelevanceShowsTheWeightedCouponsFirstInWeightOrder()
+    {
+        Coupon Offer(string id, string weight, int days) => new()
+        {
+            CouponID = id, CouponWeight = weight, CouponEndDate = DateTime.Today.AddDays(days),
+            CatalogueGuid = weight == null ? null : "catalogue", RecommendationGuid = weight == null ? null : "recommendation"
+        };
+        var coupons = Fake.Of<ICouponService>(("GetAllCoupons", _ => new List<Coupon> { Offer("soonest", null, 1), Offer("second", "2", 5), Offer("first", "1", 9) }));
+        var viewModel = new AllCouponsViewModel(Fake.Of<INavigationService>(), Fake.Of<IConfigurationService>(), Fake.Of<IDynatraceService>(),
+            coupons, Fake.Of<ILocalizationService>(("GetString", a => a[0])), Fake.Of<IBannerService>());
+
+        Assert.Equal(["first", "second", "soonest"], viewModel.CouponsByCategory.Select(c => c.Offer.CouponID));
     }
 }

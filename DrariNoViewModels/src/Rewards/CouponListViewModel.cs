@@ -406,14 +406,13 @@ namespace DrariNo.ViewModels.Rewards
                     .ThenBy(o => Convert.ToInt32(o.Offer.CouponWeight))
                     .ToList();
 
-                // The weighted coupons are joined with the rest and the combined list is sorted
-                // again by ForceRanked, IsForYou and end date, so the weight order above survives
-                // only among coupons that tie on all three keys.
+                // The weighted coupons lead in their weight order; the rest follow, sorted by
+                // ForceRanked, IsForYou and end date.
                 var recentList =
-                    offerList.Concat(allCoupons.Except(offerList))
+                    offerList.Concat(allCoupons.Except(offerList)
                     .OrderByDescending(o => o.Offer.ForceRanked)
                     .ThenByDescending(o => o.Offer.IsForYou) 
-                    .ThenBy(e => e.Offer.CouponEndDate)
+                    .ThenBy(e => e.Offer.CouponEndDate))
                     .ToList();
 
                 return recentList;
