@@ -83,12 +83,12 @@ namespace DrariNo.ViewModels
 
                 LoadImages(productDisplay);
                 await LoadProductCoupon(productDisplay);
-                // The cross-sell mapping reads SelectedShoppingListDisplay, which at this point
-                // still holds whatever value it had before the active list is fetched below.
-                await LoadCrossSellProductsAsync();
 
                 ShoppingList selectedList = await _shoppingListService.GetActiveShoppingList();
                 SelectedShoppingListDisplay = selectedList != null ? new ShoppingListDisplay(selectedList) : null;
+                // The cross-sell mapping reads SelectedShoppingListDisplay, so it runs once the
+                // active list is fetched.
+                await LoadCrossSellProductsAsync();
             }
             else
             {

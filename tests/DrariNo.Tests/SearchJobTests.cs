@@ -46,6 +46,8 @@ public class SearchJobTests(StartedApp app)
     public void SearchFindsTheProductAndItsDetailAddsTwoToTheListAndFavouritesIt()
     {
         OpenSearch();
+        // The buy-it-again items are priced with the store's price types, as on Home.
+        Assert.Contains(ViewModel<ProductSearchViewModel>().BuyItAgainItems, p => p.IsOfferTextVisible && p.OfferText == "On Sale");
         Assert.Null(app.Host.Do("type SearchEntry salt & pepper, eggs"));
         Assert.Contains("\"drarino large grade a eggs, 12 CT\"", app.Host.Render()); // the words after the & are searched too
         Assert.Null(app.Host.Do("type SearchEntry spinach"));
@@ -72,6 +74,12 @@ public class SearchJobTests(StartedApp app)
         List<Favorite> favourites = null;
         app.Host.Run(async () => favourites = await Lists.GetFavorites());
         Assert.Equal(!wasFavourite, favourites.Any(f => f.ProductWDCode == 5015));
+
+        // The chicken's detail offers the spinach, now on the list, as added.
+        Assert.Null(app.Host.Do("back"));
+        Assert.Null(app.Host.Do("type SearchEntry chicken"));
+        Assert.Null(app.Host.Do("tap imgPickedForYouItemImage @2"));
+        Assert.Contains(ViewModel<ProductDetailViewModel>().Products, p => p.ProductWDCode == 5015 && p.IsAddedInCurrentShoppingList);
     }
 
     [Fact]

@@ -71,10 +71,9 @@ namespace DrariNo.ViewModels.Search
                 SetRecentSearches();
                 SearchTabText = _localizationService.GetString("RecentSearches");
 
-                // The shopping list loads first because the buy-again mapping reads
-                // SelectedShoppingListDisplay.
+                // The shopping list and the price types load first because the buy-again mapping
+                // reads SelectedShoppingListDisplay and _priceTypes.
                 await LoadShoppingList();
-                await GetRecommendedProductAsync();
 
                 // Cleared before refilling so repeated initialisation never duplicates price types. A
                 // null response leaves the list empty.
@@ -82,6 +81,8 @@ namespace DrariNo.ViewModels.Search
                 List<PriceType> priceTypes = await _shoppingListService.GetPriceTypes();
                 if (priceTypes != null)
                     _priceTypes.AddRange(priceTypes);
+
+                await GetRecommendedProductAsync();
             }
             catch (Exception ex)
             {
