@@ -48,6 +48,19 @@ public class ShoppingJobTests(StartedApp app)
         Assert.Contains("\"1250 points ($12.50)\"", home);
         Assert.Matches("\"You have \\$\\d+\\.\\d\\d in clipped savings", home);
 
+        // Left open while another tab is shown, the wallet drawer still shows its toasts, and the refresh picture still follows IsAnimating.
+        var page = (Views.Home.HomeLandingView)app.Host.TopPage;
+        if (!page.FindByName<Views.Drawers.WalletDrawer>("drwWallet").IsExpanded) Assert.Null(app.Host.Do("tap drwWalletView_frmContentRoot"));
+        Open(1);
+        Open(0);
+        Assert.Null(app.Host.Do("tap Switch offer"));
+        Assert.Null(app.Host.Do("tap Earn 5% back in points on produce"));
+        Assert.Contains(" back offer ", app.Host.Render());
+        var picture = page.FindByName<Image>("imgRefreshAnimation"); // shown through a context of its own, as the page's IsAnimating would
+        var shown = false;
+        app.Host.Run(() => { picture.BindingContext = new { IsAnimating = true }; shown = picture.IsVisible; picture.ClearValue(BindableObject.BindingContextProperty); });
+        Assert.True(shown);
+
         Assert.Null(app.Host.Do("tap My store"));
         Assert.Contains("\"DrariNo at 1000 Peachtree St Ne\" #lblStoreName", app.Host.Render());
         Assert.Null(app.Host.Do("tap My store"));

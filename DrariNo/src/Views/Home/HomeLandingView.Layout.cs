@@ -108,7 +108,9 @@ namespace DrariNo.Views.Home
 
             var buyItAgainSection = new VerticalStackLayout { Spacing = 8 };
             buyItAgainSection.Children.Add(CreateSelectedListLabel());
-            buyItAgainSection.Children.Add(CreateProductList());
+            var buyItAgainList = CreateProductList();
+            buyItAgainList.SetBinding(ItemsView.ItemsSourceProperty, nameof(HomeLandingViewModel.BuyItAgainSectionItems));
+            buyItAgainSection.Children.Add(buyItAgainList);
             buyItAgainSection.Children.Add(CreateCommandButton("See all", nameof(HomeLandingViewModel.SeeAllBuyItAgainCommand)));
 
             var body = new VerticalStackLayout { Spacing = 16, Padding = new Thickness(12) };

@@ -438,6 +438,14 @@ protected override void DoOnHandlerChanged()
 // Null-conditional because the lookup in the constructor can leave the field null.
 _flybuyOrderView?.SetFitchPanelHidden(true);
 }
+protected override void OnAppearing()
+{
+base.OnAppearing();
+if (drwWallet.IsExpanded)
+{
+drwWallet.BindEvents();
+}
+}
 protected override async void OnDisappearing()
 {
 if (sctLoyalty.Source != drwWallet)
@@ -445,14 +453,13 @@ if (sctLoyalty.Source != drwWallet)
 sctLoyalty.Source = drwWalletView;
 }
 // The wallet drawer is disposed on every disappear although the page instance and its field
-// remain.
+// remain; OnAppearing binds an expanded drawer's toasts again.
 drwWallet.Dispose();
 base.OnDisappearing();
 }
 protected async override void OnNavigatedTo(NavigatedToEventArgs args)
 {
 base.OnNavigatedTo(args);
-imgRefreshAnimation.IsVisible = false;
 // Any arrival clears the saved flyer store and language.
 Preferences.Remove(Preferences_Keys.StoreViewSelectedFlyerStoreId);
 Preferences.Remove(Preferences_Keys.StoreViewSelectedFlyerLanguageId);
