@@ -263,9 +263,13 @@ public partial class DrawerView : ContentView
 
                     double dragPointCoordinateDifference = _dragPoints.Count > 0 ? _dragPoints[^1].Total - _dragPoints.First().Total : 0;
 
-                    // The release decision uses the raw first-to-last travel, with no flip for
-                    // direction. Positive travel animates closed and negative travel animates
+                    // The first-to-last travel is flipped for Down and Right, as the running
+                    // diff is. Positive travel then animates closed and negative travel animates
                     // open. Travel at or under SwipeDistanceThreshold (100 by default) snaps back.
+                    if (SwipeDirection == SwipeDirections.Down || SwipeDirection == SwipeDirections.Right)
+                    {
+                        dragPointCoordinateDifference = -dragPointCoordinateDifference;
+                    }
                     if (Math.Abs(dragPointCoordinateDifference) > SwipeDistanceThreshold)
                     {
                         var openingDirection = dragPointCoordinateDifference > 0;
@@ -303,7 +307,6 @@ public partial class DrawerView : ContentView
             _hasBeenInteracted = true;
             IsExpanded = !IsExpanded;
             AnimateView(IsExpanded);
-            ExecuteCommand();
             //execute CloseCommand when drawer is closed via gesture
             if (!IsExpanded)
             {
@@ -321,8 +324,7 @@ public partial class DrawerView : ContentView
   
     private void ExecuteCommand()
     {
-        // Command runs on every open and close that goes through AnimateView, so a tap runs it
-        // twice.
+        // Command runs on every open and close that goes through AnimateView, a tap's too.
         if (Command != null && Command.CanExecute(CommandParameter))
         {
             Command.Execute(CommandParameter);
@@ -434,8 +436,10 @@ public partial class DrawerView : ContentView
             }
 
             // IsExpanded is set while _hasBeenInteracted is true, so OnExpandedChanged does not
-            // start a second animation. It then clears the flag for the next external change.
+            // start a second animation. The flag is then cleared for the next external change,
+            // also when IsExpanded already held that value and OnExpandedChanged did not run.
             IsExpanded = isOpening;
+            _hasBeenInteracted = false;
             ExecuteCommand();
             var animation = new Animation(SetSizeRequest, start, end);
             // All drawer animations share one name, so AnimationIsRunning and AbortAnimation can
@@ -456,8 +460,9 @@ public partial class DrawerView : ContentView
     {
         this.AbortAnimation(SwipeAnimationName);
 
-        // This is true only when the expanded default was set externally and no gesture has run
-        // since. The drawer is snapped to min size below, so it has to be animated back open.
+        // This is true only when the expanded default was set externally and the drawer is
+        // expanded, outside a tap or drag. The drawer is snapped to min size below, so it has to
+        // be animated back open.
         bool hasDefaultStateChanged = !_hasBeenInteracted && IsExpanded && _defaultExpandedState;
 
         IsExpanded = _defaultExpandedState;
