@@ -941,7 +941,7 @@ namespace DrariNo.ViewModels
             var eventParameters = GetOnlyAdvertisingAnalyticsDictionary();
             eventParameters.Add("category", categoryName ?? string.Empty);
 
-            SendAnalytics(FirebaseEvents.Recipes_Favorite_engaged, eventParameters);
+            SendAnalytics(FirebaseEvents.Recipes_Category, eventParameters);
         }
 
         internal static void SendRecipeDetailsAnalytics(this ViewModelBase viewModel, string recipeId)

@@ -108,6 +108,9 @@ public class StoreRecipePickupJobTests(StartedApp app)
         Assert.Contains("\"Featured recipe\"", app.Host.Render());
         Assert.Null(app.Host.Do("tap Breakfast"));
         Assert.IsType<Views.Recipes.RecipeCategoryView>(app.Host.BasePage);
+        bool Logged() => Firebase.Analytics.FirebaseAnalytics.Instance.Events.Any(e => e.Name == "Recipes_Category" && e.Parameters.GetValueOrDefault("category") == "Breakfast");
+        for (int i = 0; i < 50 && !Logged(); i++) Thread.Sleep(100); // analytics go out on the thread pool
+        Assert.True(Logged());
         Assert.Contains("Banana Oat Pancakes", app.Host.Render());
         Assert.Null(app.Host.Do("back"));
         Assert.Null(app.Host.Do("tap lblRecipeName")); // the featured recipe, of the month
