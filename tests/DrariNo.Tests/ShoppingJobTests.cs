@@ -56,6 +56,8 @@ public class ShoppingJobTests(StartedApp app)
         Assert.Null(app.Host.Do("tap Switch offer"));
         Assert.Null(app.Host.Do("tap Earn 5% back in points on produce"));
         Assert.Contains(" back offer ", app.Host.Render());
+        Assert.Null(app.Host.Do("tap Switch offer"));
+        Assert.Null(app.Host.Do("tap Earn 3% back in points on dairy")); // the member's offer again
         var picture = page.FindByName<Image>("imgRefreshAnimation"); // shown through a context of its own, as the page's IsAnimating would
         var shown = false;
         app.Host.Run(() => { picture.BindingContext = new { IsAnimating = true }; shown = picture.IsVisible; picture.ClearValue(BindableObject.BindingContextProperty); });
