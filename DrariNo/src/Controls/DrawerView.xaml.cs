@@ -162,6 +162,10 @@ public partial class DrawerView : ContentView
 
     bool IsVertical => SwipeDirection == SwipeDirections.Up || SwipeDirection == SwipeDirections.Down;
     /// <summary>
+    /// Down and Right grow as the finger moves toward positive X/Y; Up and Left toward negative.
+    /// </summary>
+    bool GrowsTowardPositive => SwipeDirection == SwipeDirections.Down || SwipeDirection == SwipeDirections.Right;
+    /// <summary>
     /// With no VisualElement parent the container size is 0, so min and max are 0 and every size
     /// request clamps to 0.
     /// </summary>
@@ -235,7 +239,7 @@ public partial class DrawerView : ContentView
 
                     // Down and Right grow as the finger moves toward positive X/Y, so the sign is
                     // flipped to keep "negative diff = grow" for SetViewSize.
-                    if (SwipeDirection == SwipeDirections.Down || SwipeDirection == SwipeDirections.Right)
+                    if (GrowsTowardPositive)
                     {
                         diff = -diff;
                     }
@@ -266,7 +270,7 @@ public partial class DrawerView : ContentView
                     // The first-to-last travel is flipped for Down and Right, as the running
                     // diff is. Positive travel then animates closed and negative travel animates
                     // open. Travel at or under SwipeDistanceThreshold (100 by default) snaps back.
-                    if (SwipeDirection == SwipeDirections.Down || SwipeDirection == SwipeDirections.Right)
+                    if (GrowsTowardPositive)
                     {
                         dragPointCoordinateDifference = -dragPointCoordinateDifference;
                     }
