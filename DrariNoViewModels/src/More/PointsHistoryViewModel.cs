@@ -332,7 +332,8 @@ namespace DrariNo.ViewModels.More
             AllPoints.AddRange(UserTransactionWithPoint);
             TransactionItems.AddRange(AllPoints);
             // EXPIRY and zero-value entries are counted in _count and never shown, so they are
-            // taken off Total before comparing. With Total 45, 3 expiries and 42 rows shown, loading stops.
+            // taken off Total before comparing. With Total 45, 3 expiries and 42 rows shown,
+            // loading stops.
             if (walletTransactions?.Total - _count <= TransactionItems.Count)
             {
                 isAllPointsLoaded = true;
